@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.IO;
+
+namespace ZalreZo
+{
+    public class DirInfo
+    {
+        /// <summary>
+        /// Номер машины.
+        /// </summary>
+        public int CarNum;
+        /// <summary>
+        /// Информация о файлах. Первое - имя файла, второе - длина файла.
+        /// </summary>
+        public Dictionary<string, long> FilesInfo;
+
+        public DirInfo(int ACarNum, string DirPath)
+        {
+            this.CarNum = ACarNum;
+            FilesInfo = new Dictionary<string, long>();
+            string[] _files = Directory.GetFiles(DirPath).Where(p => (p.Contains(".bin") || p.Contains(".sbin") ||p.Contains(".route"))).ToArray();
+            foreach (string file in _files)
+            FilesInfo.Add(file, new FileInfo(file).Length);
+        }
+     }
+
+    public class SoundClass
+    {
+        private int _priority;
+        private string _NotifyName;
+        private string _SoundFileName;
+        private CS.NotifiesEnum _type;
+
+        public int priority
+        {
+            get { return _priority; }
+            set { _priority = value; }
+        }
+
+        public string NotifyName
+        {
+            get { return _NotifyName; }
+            set { _NotifyName = value; }
+        }
+
+        public string SoundFileName
+        {
+            get { return _SoundFileName; }
+            set { _SoundFileName = value; }
+        }
+
+        public CS.NotifiesEnum type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+
+        public SoundClass(int _priority, string _NotifyName, string _SoundFileName, CS.NotifiesEnum _type)
+        {
+            this.priority = _priority;
+            this.NotifyName = _NotifyName;
+            this.SoundFileName = _SoundFileName;
+            this.type = _type;
+        }
+
+
+    }
+
+}

@@ -1,0 +1,15 @@
+using System.Net.Sockets;
+
+
+namespace DataLoader
+{
+    public sealed class GetFileListResult
+    {
+        public ResponseFileItem[] Items;
+        public UserRights UserRights;
+        public override string ToString()
+        {
+            return "Items: "+(Items!=null?Items.Length.ToString():"NULL") + ", UserRights: " + UserRights;
+        }
+    }
+}
