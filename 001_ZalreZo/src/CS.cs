@@ -303,7 +303,7 @@ namespace ZalreZo
             {
                 PreFillSounds();
 
-                string fileName = ExePath + "\\Settings\\Settings.xml";
+                string fileName = Path.Combine(ExePath, "Settings", "Settings.xml");
                 XmlDocument xDoc = new XmlDocument();
                 if (!File.Exists(fileName)) return;
                 xDoc.Load(fileName);
@@ -438,7 +438,7 @@ namespace ZalreZo
                         {
                             soundClass.priority = int.Parse(xmlNode.Attributes["Priority"].Value);
                             soundClass.SoundFileName = xmlNode.Attributes["SoundFileName"].Value;
-                            if (!File.Exists(ExePath + "\\Sounds\\" + soundClass.SoundFileName))
+                            if (!File.Exists(Path.Combine(ExePath, "Sounds", soundClass.SoundFileName)))
                                 soundClass.SoundFileName = "";
                         }
                     }
@@ -460,10 +460,10 @@ namespace ZalreZo
         {
             try
             {
-                if (!Directory.Exists(ExePath + "\\Settings"))
-                    Directory.CreateDirectory(ExePath + "\\Settings");
+                if (!Directory.Exists(Path.Combine(ExePath, "Settings")))
+                    Directory.CreateDirectory(Path.Combine(ExePath, "Settings"));
 
-                string fileName = ExePath + "\\Settings\\Settings.xml";
+                string fileName = Path.Combine(ExePath, "Settings", "Settings.xml");
                 XmlDocument xDoc = new XmlDocument();
                 xDoc.LoadXml("<?xml version=\"1.0\"?><Settings></Settings>");
                 XmlElement root = xDoc.DocumentElement;

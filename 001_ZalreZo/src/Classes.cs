@@ -68,4 +68,17 @@ namespace ZalreZo
 
     }
 
+    public enum Notify_OnCondEnabled { POWER_PMAIN = 0, POWER_NO_PMAIN = 1, POWER_BOTH_State = 2 }
+
+    public static class ByteImageConverter
+    {
+        public static byte[] ToByteArray(System.Drawing.Image image, System.Drawing.Imaging.ImageFormat format)
+        {
+            using (var ms = new MemoryStream())
+            {
+                image.Save(ms, format);
+                return ms.ToArray();
+            }
+        }
+    }
 }

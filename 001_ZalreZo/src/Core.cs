@@ -138,7 +138,7 @@ namespace ZalreZo
             {
                 if (!string.IsNullOrEmpty(CS.DataFolder) && !Directory.Exists(CS.DataFolder))
                     return;
-                var dirname = CS.DataFolder + "\\" + CP.CarDevice.ToString().PadLeft(7, '0');
+                var dirname = Path.Combine(CS.DataFolder, CP.CarDevice.ToString().PadLeft(7, '0'));
                 if (!Directory.Exists(dirname))
                     Directory.CreateDirectory(dirname);
 

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Data;
 using System.IO;
 using BINParser;
-using CS;
+using static ZalreZo.CS;
 
 namespace ZalreZo
 {

@@ -414,7 +414,7 @@ namespace ZalreZo
         private void SoundsFill()
         {
             gridControl1.DataSource = CS.Sounds;
-            string sourcePath = CS.ExePath + "\\Sounds\\";
+            string sourcePath = Path.Combine(CS.ExePath, "Sounds");
             if (Directory.Exists(sourcePath))
             {
                 repositoryItemSounds.Items.AddRange(
@@ -427,7 +427,7 @@ namespace ZalreZo
         {
             if (gridView1.GetFocusedRow() != null)
             {
-                string path = CS.ExePath + "\\Sounds\\" + (gridView1.GetFocusedRow() as SoundClass).SoundFileName;
+                string path = Path.Combine(CS.ExePath, "Sounds", (gridView1.GetFocusedRow() as SoundClass).SoundFileName);
                 if (File.Exists(path))
                 {
                     var player = new SoundPlayer();
@@ -484,7 +484,7 @@ namespace ZalreZo
             if (e.Button.Index == 1)
             {
                 repositoryItemSounds.Items.Clear();
-                var sourcePath = CS.ExePath + "\\Sounds\\";
+                var sourcePath = Path.Combine(CS.ExePath, "Sounds");
                 if (Directory.Exists(sourcePath))
                 {
                     repositoryItemSounds.Items.AddRange(

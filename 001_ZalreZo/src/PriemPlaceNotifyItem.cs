@@ -4,7 +4,7 @@ using System;
 using System.Data;
 
 using BINParser;
-using CS;
+using static ZalreZo.CS;
 
 namespace ZalreZo
 {

@@ -358,9 +358,9 @@ namespace ZalreZo
         {
             try
             {
-                if (!Directory.Exists(CS.ExePath + "\\Settings"))
+                if (!Directory.Exists(Path.Combine(CS.ExePath, "Settings")))
                 {
-                    Directory.CreateDirectory(CS.ExePath + "\\Settings");
+                    Directory.CreateDirectory(Path.Combine(CS.ExePath, "Settings"));
                 }
                 XmlDocument newDoc = new XmlDocument();
                 newDoc.LoadXml("<?xml version=\"1.0\"?><Settings></Settings>");
@@ -395,7 +395,7 @@ namespace ZalreZo
                         xmlElement = newDoc.CreateElement(col.Name + "Width"); xmlElement.InnerText = col.Width.ToString(); root.AppendChild(xmlElement);
                     }
                 }
-                newDoc.Save(CS.ExePath + "\\Settings\\mainsettings.xml");
+                newDoc.Save(Path.Combine(CS.ExePath, "Settings", "mainsettings.xml"));
             }
             catch{ }
         }
@@ -403,10 +403,10 @@ namespace ZalreZo
         {
             try
             {
-                if (File.Exists(CS.ExePath + "\\Settings\\mainsettings.xml"))
+                if (File.Exists(Path.Combine(CS.ExePath, "Settings", "mainsettings.xml")))
                 {
                     XmlDocument newDoc = new XmlDocument();
-                    newDoc.Load(CS.ExePath + "\\Settings\\mainsettings.xml");
+                    newDoc.Load(Path.Combine(CS.ExePath, "Settings", "mainsettings.xml"));
                     XmlElement root = newDoc.DocumentElement;
 
                     this.Left = Int32.Parse(root.SelectSingleNode("LeftPos").InnerText);
