@@ -208,8 +208,8 @@ namespace BINParser
                                 currentYEAR = 0x7d0 + ((int) ((num6 >> 0x12) & 0x7f));
                                 break;
                             }
-                            case RecordType.GPS:
-                            case RecordType.Code:
+                            case RecordType.Counter12:
+                            case RecordType.Counter34:
                                 record = new DeviceCounterRecord(fATR, num5, num6);
                                 break;
 
@@ -223,8 +223,8 @@ namespace BINParser
                                 }
                                 break;
                             }
-                            case RecordType.Genset:
-                            case RecordType.Fuel:
+                            case RecordType.LLS1234:
+                            case RecordType.LLS5678:
                                 record = new DeviceLLSRecord(fATR, num5, num6);
                                 break;
 
@@ -232,58 +232,58 @@ namespace BINParser
                                 record = new DeviceIButtonRecord(fATR, num5, num6);
                                 break;
 
-                            case RecordType.CAN1:
+                            case RecordType.CANMotion:
                                 record = new DeviceCAN1Record(fATR, num5, num6, 0);
                                 break;
 
-                            case RecordType.CAN2:
+                            case RecordType.CANLevels:
                                 record = new DeviceCAN2Record(fATR, num5, num6, 0);
                                 break;
 
-                            case RecordType.CAN3:
+                            case RecordType.CANEngine:
                                 record = new DeviceCAN3Record(fATR, num5, num6, 0);
                                 break;
 
-                            case RecordType.CAN4:
+                            case RecordType.CANTemperature:
                                 record = new DeviceCAN4Record(fATR, num5, num6, 0);
                                 break;
 
-                            case RecordType.CAN5:
+                            case RecordType.CANDistance:
                                 record = new DeviceCAN5Record(fATR, num5, num6, 0);
                                 break;
 
-                            case RecordType.CAN6:
+                            case RecordType.CANEvent:
                                 record = new DeviceEventRecord(fATR, num5, num6);
                                 break;
 
-                            case RecordType.CAN7:
-                            case RecordType.CAN8:
-                            case RecordType.CAN9:
-                            case RecordType.CAN10:
-                            case RecordType.CAN11:
-                            case RecordType.CAN12:
-                            case RecordType.CAN13:
-                            case RecordType.CAN14:
-                            case RecordType.CAN15:
-                            case RecordType.CAN16:
-                            case RecordType.CAN17:
-                            case RecordType.CAN18:
-                            case RecordType.CAN19:
-                            case RecordType.CAN20:
-                            case RecordType.CAN21:
-                            case RecordType.CAN22:
+                            case RecordType.CANAxis01:
+                            case RecordType.CANAxis02:
+                            case RecordType.CANAxis03:
+                            case RecordType.CANAxis04:
+                            case RecordType.CANAxis05:
+                            case RecordType.CANAxis06:
+                            case RecordType.CANAxis07:
+                            case RecordType.CANAxis08:
+                            case RecordType.CANAxis09:
+                            case RecordType.CANAxis10:
+                            case RecordType.CANAxis11:
+                            case RecordType.CANAxis12:
+                            case RecordType.CANAxis13:
+                            case RecordType.CANAxis14:
+                            case RecordType.CANAxis15:
+                            case RecordType.CANAxis16:
                                 record = new DeviceCAN6Record(fATR, num5, num6);
                                 break;
 
-                            case RecordType.GPS_greed_5:
-                            case RecordType.GPS_greed_30:
-                            case RecordType.GPS_greed_60:
-                            case RecordType.GPS_greed_120:
+                            case RecordType.CANUser1:
+                            case RecordType.CANUser2:
+                            case RecordType.CANUser3:
+                            case RecordType.CANUser4:
                                 record = new DeviceCAN7Record(fATR, num5, num6, 0);
                                 break;
 
-                            case RecordType.Light:
-                            case RecordType.SolarBattery:
+                            case RecordType.Wire1_Temperature1234:
+                            case RecordType.Wire1_Temperature5678:
                                 record = new DeviceTempSensorRecord(fATR, num5, num6);
                                 break;
 
@@ -298,6 +298,7 @@ namespace BINParser
                     }
                 }
                 record.FileDate = fileDate;
+                record.RecordLength = base.RECORD_LENGTH;
                 record.DT = dT;
                 record.MainRecordPrev = mainRecordPrev;
                 if (record is DeviceMainRecord)

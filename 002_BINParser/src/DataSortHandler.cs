@@ -88,7 +88,7 @@ namespace BINParser
             // boundary records may be included and may arrive out of order. We combine and sort them again
             foreach (var group in binaryRecords.GroupBy(p => fileNameByDateTime(p.DT.ToLocalTime())))
             {
-                string fileName = deviceDirectory + "\\" + serial.ToString("D7") + "-" + group.Key + (isGsmRecords ? ".sbin" : ".bin");
+                string fileName = Path.Combine(deviceDirectory, serial.ToString("D7") + "-" + group.Key + (isGsmRecords ? ".sbin" : ".bin"));
                 DeviceRecord[] records = File.Exists(fileName) ?
                     AbstractLoader.LoaderByFileName(fileName).Items.Concat(group)
                     .OrderBy(p => p.DT).ThenBy(p => p.Index).ToArray() :
@@ -106,9 +106,6 @@ namespace BINParser
             {
                 if (records.Length > 0)
                 {
-                    DeviceRecord dr = records[0];
-                    dr.WriteEntireRecord(ms);
-
                     records = records
                         .Distinct(eqComparer)
                         .OrderBy(p => p.DT)
@@ -153,7 +150,7 @@ namespace BINParser
             // handle not only last file
             foreach (var group in files.GroupBy(p => fileNameByDateTime(p.DT.ToLocalTime())))
             {
-                string fileName = deviceDirectory + "\\" + serial.ToString("D7") + "-" + group.Key + (isGsmRecords ? ".sbin" : ".bin");
+                string fileName = Path.Combine(deviceDirectory, serial.ToString("D7") + "-" + group.Key + (isGsmRecords ? ".sbin" : ".bin"));
                 int length = writeRecords(fileName, group.ToArray(), recordSize);
                 if (onDeletReadWriteFileDelegate != null)
                     onDeletReadWriteFileDelegate(serial, DSHFileOperation.Write, fileName, group.Count(), length);

@@ -484,6 +484,7 @@ namespace BINParser
     [System.Flags]
     public enum WheelPressureAlert
     {
+        None = 0,
         LowPressure = 0x01,
         HighPressure = 0x02,
         HighTemperature = 0x04,
