@@ -47,7 +47,7 @@ namespace BrariNo
 		public AGServerUser(string usersDir, string userName)
 		{
 			UserName = userName;
-			var userDir = usersDir + @"\" + userName + @"\";
+			var userDir = Path.Combine(usersDir, userName) + Path.DirectorySeparatorChar;
 
 			var parm = File.ReadAllLines(userDir + FILE_USER_SETTING).Where(p => !p.StartsWith("["))
 					.Select(p => p.Split('=')).ToDictionary(p => p[0], p => p[1]);

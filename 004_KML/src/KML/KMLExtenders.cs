@@ -62,11 +62,11 @@ namespace KML
         }
 
         /// <summary>
-        /// Converts KML color "aabbggrr" to Color; a missing color is white (KML default).
+        /// Converts KML color "aabbggrr" to Color; a missing color gives Color.Empty.
         /// </summary>
         public static Color ToColor(string color)
         {
-            if (string.IsNullOrEmpty(color)) return Color.White;
+            if (string.IsNullOrEmpty(color)) return Color.Empty;
             var c = uint.Parse(color.Trim().TrimStart('#'), NumberStyles.HexNumber);
             return Color.FromArgb((int)(c >> 24), (int)(c & 0xFF), (int)((c >> 8) & 0xFF), (int)((c >> 16) & 0xFF));
         }

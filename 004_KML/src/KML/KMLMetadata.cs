@@ -48,7 +48,7 @@ namespace KML
                     return false;
                 
                 var item = to[kvp.Key];
-                if (item.DisplayName != kvp.Value.DisplayName || item.Value != kvp.Value.Value)
+                if ((item.DisplayName ?? "") != (kvp.Value.DisplayName ?? "") || item.Value != kvp.Value.Value)
                     return false;
             }
 

@@ -100,6 +100,7 @@ namespace KML
                 new XElement("altitude", Altitude.ToString("F3", CultureInfo.InvariantCulture)),
                 new XElement("heading", Azimuth.ToString("F3", CultureInfo.InvariantCulture)));
             if (AltitudeMode != KMLAltitudeMode.none) lookAt.Add(new XElement("altitudeMode", AltitudeMode));
+            result.Add(lookAt);
 
             var point = new XElement("Point");
             if (AltitudeMode != KMLAltitudeMode.none) point.Add(new XElement("altitudeMode", AltitudeMode));

@@ -54,7 +54,7 @@ namespace KML
 
         public KMLStyle(Color lineColor, double width)
         {
-            Label = new KMLStyleLine
+            Line = new KMLStyleLine
             {
                 Color = lineColor,
                 Width = width
@@ -64,7 +64,7 @@ namespace KML
 
         public KMLStyle(Color lineColor)
         {
-            Label = new KMLStyleLine
+            Line = new KMLStyleLine
             {
                 Color = lineColor,
                 Width = 1
