@@ -16,5 +16,6 @@ namespace DataLoader
         Conf = 4,
         Messages = 8,
         FromDevFiles = 0x10,
+        SavedToISS = 0x20,
     }
 }

@@ -170,17 +170,6 @@ namespace DataLoader
         Remote = 0,
     }
 
-    public enum PhotoRequestStatus : int
-    {
-        RequestNotFound = 0,
-        LoadingList,
-        ApproveWaiting,
-        LoadingFiles,
-        Completed,
-        DeviceWaiting,
-        ConnectionBroken,
-    }
-
     public enum PhotoRequestType : int
     {
         Create = 0,
@@ -223,6 +212,7 @@ namespace DataLoader
     [Flags]
     public enum ServerFlags : int
     {
+        OK = 0,
         IsSBIN = 0x0001,
         MoreFilesExists = 0x0002,
         IncompletedRequest = 0x0004,
@@ -234,8 +224,9 @@ namespace DataLoader
         UserNotFound = 0x0100,
         UnableProcessRequest = 0x0200,
         ErrorWritingATG = 0x0400,
-        ErrorCreateFile = 0x0800
-
+        ErrorCreateFile = 0x0800,
+        MultipleFiles = MoreFilesExists,
+        SBIN = IsSBIN,
 
     }
 
@@ -251,6 +242,7 @@ namespace DataLoader
     [Flags]
     public enum UserRights : int
     {
+        None = 0,
         AllowCreateUser = 0x0001,
         AllowDownloadFiles = 0x0002,
         AllowOnlyLastPosition = 0x0004,
@@ -274,6 +266,10 @@ namespace DataLoader
         AllowULMessages = 0x10000000,
         AllowULFromDevFiles = 0x20000000,
         AllowULForeignUserFiles = 0x40000000,
+        LastPosition = AllowOnlyLastPosition,
+        ListUserRight = ServerAdmin,
+        AllDevices = AllowAllDevices,
+        UploadFiles = AllowULFilesOwn,
     }
 
 }

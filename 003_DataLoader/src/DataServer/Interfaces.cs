@@ -25,7 +25,10 @@ namespace DataServer
     {
         OK = 0,
         Absent,
-        InvalidPass
+        InvalidPass,
+        Success = OK,
+        InvalidPassword = InvalidPass,
+        DeviceNotFound = Absent,
     }
 
     public enum PacketFormat

@@ -1,4 +1,4 @@
-namespace Version4
+namespace DataLoader.Version4
 {
 	static class Consts
 	{

@@ -1,6 +1,6 @@
 using System.Net.Sockets;
 
-namespace Version4
+namespace DataLoader.Version4
 {
     enum ServerRequestType : ushort
     {

@@ -8,8 +8,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
-using Devices.Common;
-using Devices.Server.Common;
 
 namespace DataLoader.ServerLoader
 {

@@ -1,0 +1,6 @@
+namespace DataLoader
+{
+    public sealed class UserAttributeValue
+    {
+    }
+}

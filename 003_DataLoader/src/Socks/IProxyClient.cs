@@ -1,0 +1,9 @@
+using System.Net.Sockets;
+
+namespace Socks
+{
+    public interface IProxyClient
+    {
+        TcpClient CreateConnection(string destinationHost, int destinationPort);
+    }
+}
