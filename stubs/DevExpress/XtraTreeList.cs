@@ -120,7 +120,7 @@ namespace DevExpress.XtraTreeList.Columns
         public new void AddRange(IEnumerable<TreeListColumn> columns)
         {
             foreach (var c in columns) { c.Tree = Tree; Add(c); }
-            Tree.Changed();
+            Tree.SetVisibleIndex(null, -1);
         }
     }
 }
@@ -294,6 +294,7 @@ namespace DevExpress.XtraTreeList
         TreeListColumn sizing;
         int updates, nextId, rowHeight = 18, levelWidth = 18, sizingStart;
         TreeListState state;
+        bool initializing;
 
         public TreeList()
         {
@@ -353,8 +354,8 @@ namespace DevExpress.XtraTreeList
         public void BeginUnboundLoad() { BeginUpdate(); }
         public void EndUnboundLoad() { EndUpdate(); if (focused == null && roots.Count > 0) FocusedNode = roots[0]; }
         public void RefreshDataSource() { Rebuild(); }
-        public void BeginInit() { BeginUpdate(); }
-        public void EndInit() { EndUpdate(); }
+        public void BeginInit() { initializing = true; BeginUpdate(); }
+        public void EndInit() { initializing = false; EndUpdate(); }
 
         public void ExpandAll()
         {
@@ -468,22 +469,26 @@ namespace DevExpress.XtraTreeList
             Invalidate();
         }
 
+        /// <summary>Moves column to index among the visible columns (-1 hides it) and numbers them again; null only renumbers.</summary>
         internal void SetVisibleIndex(TreeListColumn column, int index)
         {
-            int before = column.VisibleIndex;
             List<TreeListColumn> cols = VisibleColumns();
-            cols.Remove(column);
-            column.SetVisibleIndexRaw(-1);
-            if (index >= 0) cols.Insert(Math.Min(index, cols.Count), column);
+            int before = cols.IndexOf(column);
+            if (column != null)
+            {
+                cols.Remove(column);
+                column.SetVisibleIndexRaw(-1);
+                if (index >= 0) cols.Insert(Math.Min(index, cols.Count), column);
+            }
             for (int i = 0; i < cols.Count; i++) cols[i].SetVisibleIndexRaw(i);
             Changed();
-            if (before != column.VisibleIndex && ColumnChanged != null) ColumnChanged(this, new ColumnChangedEventArgs(column));
+            if (column != null && before != column.VisibleIndex && !initializing && ColumnChanged != null) ColumnChanged(this, new ColumnChangedEventArgs(column));
         }
 
         internal void OnColumnWidthChanged(TreeListColumn column)
         {
             Changed();
-            if (ColumnWidthChanged != null) ColumnWidthChanged(this, new ColumnChangedEventArgs(column));
+            if (!initializing && ColumnWidthChanged != null) ColumnWidthChanged(this, new ColumnChangedEventArgs(column));
         }
 
         List<TreeListColumn> VisibleColumns()
