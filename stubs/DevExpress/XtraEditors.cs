@@ -81,8 +81,9 @@ namespace DevExpress.XtraEditors
             for (int i = Properties.Buttons.Count - 1; i >= 0; i--)
             {
                 EditorButton eb = Properties.Buttons[i];
-                var b = new Button { Dock = DockStyle.Right, Width = 18, Text = eb.Image == null ? "…" : "", Image = eb.Image, Cursor = Cursors.Default, TabStop = false };
+                var b = new Button { Dock = DockStyle.Right, Width = 20, Image = eb.Image, Cursor = Cursors.Default, TabStop = false };
                 b.Click += (s, e) => Look.Raise(Properties, this, eb);
+                if (eb.Image == null) b.Paint += (s, e) => TextRenderer.DrawText(e.Graphics, eb.Kind == ButtonPredefines.Combo ? "▾" : "…", Font, b.ClientRectangle, ForeColor);
                 shown.Add(b);
                 Controls.Add(b);
             }
@@ -592,10 +593,18 @@ namespace DevExpress.XtraLayout
         public bool AllowHotTrack { get; set; }
     }
 
-    /// <summary>Places each item's control at the item's location and size, inside the root group's 10 px margin and the item's 2 px padding.</summary>
+    /// <summary>Places each item's control at the item's location and size, inside the root group's 10 px margin and the item's 2 px padding, scaled as the form scales.</summary>
     public class LayoutControl : Panel, ISupportInitialize
     {
+        SizeF scale = new SizeF(1, 1);
+
         public LayoutControlGroup Root { get; set; }
+
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            scale = new SizeF(scale.Width * factor.Width, scale.Height * factor.Height);
+            base.ScaleControl(factor, specified);
+        }
 
         protected override void OnLayout(LayoutEventArgs levent)
         {
@@ -605,7 +614,8 @@ namespace DevExpress.XtraLayout
             {
                 var ci = item as LayoutControlItem;
                 if (ci != null && ci.Control != null)
-                    ci.Control.Bounds = new Rectangle(Root.Location.X + ci.Location.X + 12, Root.Location.Y + ci.Location.Y + 12, ci.Size.Width - 4, ci.Size.Height - 4);
+                    ci.Control.Bounds = Rectangle.Round(new RectangleF((Root.Location.X + ci.Location.X + 12) * scale.Width, (Root.Location.Y + ci.Location.Y + 12) * scale.Height,
+                        (ci.Size.Width - 4) * scale.Width, (ci.Size.Height - 4) * scale.Height));
             }
         }
 
