@@ -10,10 +10,10 @@ using System.Windows.Forms;
 namespace DevExpress.Utils
 {
     public enum DefaultBoolean { True, False, Default }
-    public enum FormatType { None, Numeric, DateTime, Custom }
+    public enum FormatType { None, Numeric }
     public enum HorzAlignment { Default, Near, Center, Far }
-    public enum VertAlignment { Default, Top, Center, Bottom }
-    public enum Trimming { Default, None, Character, Word }
+    public enum VertAlignment { Default, Center }
+    public enum Trimming { Default, Character }
 
     public class AppearanceOptions
     {
@@ -143,7 +143,7 @@ namespace DevExpress.Utils
 
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
+    public enum LookAndFeelStyle { Skin, Flat }
 
     public class UserLookAndFeel
     {

@@ -10,8 +10,8 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
-    public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
+    public enum BarDockStyle { None, Top, Bottom }
+    public enum BarItemPaintStyle { Standard, CaptionInMenu }
 
     public class BarShortcut
     {
@@ -186,9 +186,8 @@ namespace DevExpress.XtraBars
             foreach (var item in Items) item.Manager = this;
             foreach (var bar in Bars)
             {
-                DockStyle side = bar.DockStyle == BarDockStyle.Top ? DockStyle.Top : bar.DockStyle == BarDockStyle.Bottom ? DockStyle.Bottom
-                    : bar.DockStyle == BarDockStyle.Left ? DockStyle.Left : DockStyle.Right;
-                BarDockControl dock = DockControls.Find(d => d.Dock == side);
+                DockStyle side = bar.DockStyle == BarDockStyle.Top ? DockStyle.Top : DockStyle.Bottom;
+                BarDockControl dock = bar.DockStyle == BarDockStyle.None ? null : DockControls.Find(d => d.Dock == side);
                 if (dock == null) continue;
                 var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, Text = bar.Text, ShowItemToolTips = true };
                 if (Images != null) strip.ImageScalingSize = Images.ImageSize;

@@ -12,8 +12,8 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public enum ImageLocation { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight }
-    public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+    public enum ImageLocation { Default, MiddleCenter }
+    public enum LabelAutoSizeMode { Default, None }
 
     public class XtraForm : Form { }
 
@@ -240,8 +240,7 @@ namespace DevExpress.XtraEditors
             Properties = new RepositoryItemPictureEdit();
             Properties.Changed = () =>
             {
-                SizeMode = Properties.SizeMode == PictureSizeMode.Clip ? PictureBoxSizeMode.Normal
-                    : Properties.SizeMode == PictureSizeMode.Stretch ? PictureBoxSizeMode.StretchImage : PictureBoxSizeMode.Zoom;
+                SizeMode = Properties.SizeMode == PictureSizeMode.Squeeze ? PictureBoxSizeMode.Zoom : PictureBoxSizeMode.Normal;
                 Look.Apply(this, Properties.Appearance);
             };
         }
@@ -293,11 +292,11 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
-    public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ok, Plus, Minus, Redo, Undo, Combo, SpinUp, SpinDown, Ellipsis, Delete, DropDown }
-    public enum CheckStyles { Standard, Radio, UserDefined }
-    public enum PictureSizeMode { Clip, Stretch, Zoom, Squeeze }
-    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+    public enum BorderStyles { Default, NoBorder, Simple, UltraFlat }
+    public enum ButtonPredefines { Ellipsis, Glyph, Combo }
+    public enum CheckStyles { Standard, UserDefined }
+    public enum PictureSizeMode { Clip, Squeeze }
+    public enum TextEditStyles { Standard, DisableTextEditor }
 
     public class EditorButton
     {
@@ -488,7 +487,7 @@ namespace DevExpress.XtraEditors.Repository
         int minimum, maximum = 10;
         TickStyle tickStyle = TickStyle.BottomRight;
 
-        public bool AutoSize { get; set; }
+        public bool AutoSize { get; set; } = true;
         public BorderStyles BorderStyle { get; set; }
         public int Maximum { get { return maximum; } set { maximum = value; OnChanged(); } }
         public int Minimum { get { return minimum; } set { minimum = value; OnChanged(); } }
@@ -556,7 +555,7 @@ namespace DevExpress.XtraTab
 
 namespace DevExpress.XtraLayout
 {
-    public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
+    public enum SizeConstraintsType { Default, Custom }
 
     public abstract class BaseLayoutItem : Component, ISupportInitialize
     {

@@ -16,8 +16,8 @@ using DevExpress.XtraGrid.Views.Grid;
 
 namespace DevExpress.XtraGrid
 {
-    public enum ColumnSortMode { Default, Value, DisplayText, Custom }
-    public enum FormatConditionEnum { None, Equal, NotEqual, Between, NotBetween, Less, Greater, GreaterOrEqual, LessOrEqual, Expression }
+    public enum ColumnSortMode { Default, Value }
+    public enum FormatConditionEnum { None, Expression }
 
     public class ViewRepositoryCollection : List<BaseView> { }
 
@@ -127,7 +127,7 @@ namespace DevExpress.XtraGrid.Columns
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
+    public enum ShowButtonModeEnum { Default, ShowAlways }
 
     public abstract class BaseView : Component, ISupportInitialize
     {

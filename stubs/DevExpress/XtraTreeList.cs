@@ -43,12 +43,12 @@ namespace DevExpress.XtraTreeList.Nodes
 
 namespace DevExpress.XtraTreeList.Data
 {
-    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
+    public enum UnboundColumnType { Bound, Integer }
 }
 
 namespace DevExpress.XtraTreeList.Columns
 {
-    public enum FixedStyle { None, Left, Right }
+    public enum FixedStyle { None, Left }
 
     public class TreeListOptionsColumn
     {
@@ -153,10 +153,10 @@ namespace DevExpress.XtraTreeList
 {
     public enum HitInfoType { None, Column, Button, Cell, NodeCheckBox, SelectImage }
     public enum TreeListState { Regular, NodeDragging, ColumnSizing }
-    public enum LineStyle { None, Percent50, Dark, Light, Wide, Large, Solid }
-    public enum DrawFocusRectStyle { None, CellFocus, RowFocus }
-    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
-    public enum TreeListDragNodesMode { Standard, Advanced }
+    public enum LineStyle { Percent50, None, Solid }
+    public enum DrawFocusRectStyle { CellFocus, None }
+    public enum ShowButtonModeEnum { Default, ShowOnlyInEditor }
+    public enum TreeListDragNodesMode { Standard }
 
     public class TreeListOptionsBehavior
     {
