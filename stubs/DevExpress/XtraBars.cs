@@ -272,6 +272,7 @@ namespace DevExpress.XtraBars.Alerter
         }
 
         public AlertInfo Info { get; }
+        protected override bool ShowWithoutActivation { get { return true; } }
 
         protected override void OnPaint(PaintEventArgs e)
         {

@@ -210,7 +210,6 @@ namespace DevExpress.XtraEditors
             bool limits = Properties.MinValue != 0 || Properties.MaxValue != 0;
             Minimum = limits ? Properties.MinValue : -1000000000;
             Maximum = limits ? Properties.MaxValue : 1000000000;
-            DecimalPlaces = Properties.IsFloatValue && !(Properties.Mask.EditMask ?? "").EndsWith("0") ? 2 : 0;
             Look.Apply(this, Properties.Appearance);
         }
     }
