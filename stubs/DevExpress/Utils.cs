@@ -108,7 +108,6 @@ namespace DevExpress.Utils
     {
         Bitmap blank;
 
-        public ImageCollection() { }
         public ImageCollection(IContainer container) { if (container != null) container.Add(this); }
 
         public Size ImageSize { get; set; } = new Size(16, 16);

@@ -21,7 +21,7 @@ namespace DevExpress.XtraBars
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item) { Item = item; }
+        internal ItemClickEventArgs(BarItem item) { Item = item; }
         public BarItem Item { get; }
     }
 
@@ -140,7 +140,6 @@ namespace DevExpress.XtraBars
     {
         Control form;
 
-        public BarManager() { }
         public BarManager(IContainer container) { if (container != null) container.Add(this); }
 
         public Bars Bars { get; } = new Bars();
@@ -200,7 +199,6 @@ namespace DevExpress.XtraBars
     /// <summary>A context menu made from its links each time it opens.</summary>
     public class PopupMenu : Component, ISupportInitialize
     {
-        public PopupMenu() { }
         public PopupMenu(IContainer container) { if (container != null) container.Add(this); }
 
         public string Name { get; set; }
@@ -306,7 +304,6 @@ namespace DevExpress.XtraBars.Alerter
     /// <summary>Shows alert windows in a corner of the screen (stacked), closes each after AutoFormDelay.</summary>
     public class AlertControl : Component
     {
-        public AlertControl() { }
         public AlertControl(IContainer container) { if (container != null) container.Add(this); }
 
         public List<AlertForm> AlertFormList { get; } = new List<AlertForm>();

@@ -222,14 +222,13 @@ namespace DevExpress.XtraTreeList
 
     public class ColumnChangedEventArgs : EventArgs
     {
-        public ColumnChangedEventArgs(TreeListColumn column) { Column = column; }
+        internal ColumnChangedEventArgs(TreeListColumn column) { Column = column; }
         public TreeListColumn Column { get; }
     }
 
     public class FocusedNodeChangedEventArgs : EventArgs
     {
-        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node) { OldNode = oldNode; Node = node; }
-        public TreeListNode OldNode { get; }
+        internal FocusedNodeChangedEventArgs(TreeListNode node) { Node = node; }
         public TreeListNode Node { get; }
     }
 
@@ -266,7 +265,7 @@ namespace DevExpress.XtraTreeList
         internal CustomDrawNodeButtonEventArgs(Graphics g, Rectangle bounds, TreeListNode node) { Graphics = g; Bounds = bounds; Node = node; }
         public Graphics Graphics { get; }
         public Rectangle Bounds { get; }
-        public TreeListNode Node { get; }
+        internal TreeListNode Node;
         public bool Expanded { get { return Node.Expanded; } }
         public bool Handled { get; set; }
     }
@@ -453,11 +452,10 @@ namespace DevExpress.XtraTreeList
         {
             if (!keepSelection) { Selection.Clear(); if (node != null) Selection.Add(node); }
             if (node == focused) { Changed(); return; }
-            TreeListNode old = focused;
             focused = node;
             MakeVisible(node);
             Changed();
-            if (FocusedNodeChanged != null) FocusedNodeChanged(this, new FocusedNodeChangedEventArgs(old, node));
+            if (FocusedNodeChanged != null) FocusedNodeChanged(this, new FocusedNodeChangedEventArgs(node));
         }
 
         internal void Changed()
