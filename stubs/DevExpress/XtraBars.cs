@@ -10,8 +10,8 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
-    public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
+    public enum BarDockStyle { None, Top, Bottom }
+    public enum BarItemPaintStyle { Standard, CaptionInMenu }
 
     public class BarShortcut
     {
@@ -21,7 +21,7 @@ namespace DevExpress.XtraBars
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item) { Item = item; }
+        internal ItemClickEventArgs(BarItem item) { Item = item; }
         public BarItem Item { get; }
     }
 
@@ -140,7 +140,6 @@ namespace DevExpress.XtraBars
     {
         Control form;
 
-        public BarManager() { }
         public BarManager(IContainer container) { if (container != null) container.Add(this); }
 
         public Bars Bars { get; } = new Bars();
@@ -186,9 +185,8 @@ namespace DevExpress.XtraBars
             foreach (var item in Items) item.Manager = this;
             foreach (var bar in Bars)
             {
-                DockStyle side = bar.DockStyle == BarDockStyle.Top ? DockStyle.Top : bar.DockStyle == BarDockStyle.Bottom ? DockStyle.Bottom
-                    : bar.DockStyle == BarDockStyle.Left ? DockStyle.Left : DockStyle.Right;
-                BarDockControl dock = DockControls.Find(d => d.Dock == side);
+                DockStyle side = bar.DockStyle == BarDockStyle.Top ? DockStyle.Top : DockStyle.Bottom;
+                BarDockControl dock = bar.DockStyle == BarDockStyle.None ? null : DockControls.Find(d => d.Dock == side);
                 if (dock == null) continue;
                 var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, Text = bar.Text, ShowItemToolTips = true };
                 if (Images != null) strip.ImageScalingSize = Images.ImageSize;
@@ -201,7 +199,6 @@ namespace DevExpress.XtraBars
     /// <summary>A context menu made from its links each time it opens.</summary>
     public class PopupMenu : Component, ISupportInitialize
     {
-        public PopupMenu() { }
         public PopupMenu(IContainer container) { if (container != null) container.Add(this); }
 
         public string Name { get; set; }
@@ -273,6 +270,7 @@ namespace DevExpress.XtraBars.Alerter
         }
 
         public AlertInfo Info { get; }
+        protected override bool ShowWithoutActivation { get { return true; } }
 
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -306,7 +304,6 @@ namespace DevExpress.XtraBars.Alerter
     /// <summary>Shows alert windows in a corner of the screen (stacked), closes each after AutoFormDelay.</summary>
     public class AlertControl : Component
     {
-        public AlertControl() { }
         public AlertControl(IContainer container) { if (container != null) container.Add(this); }
 
         public List<AlertForm> AlertFormList { get; } = new List<AlertForm>();
