@@ -75,7 +75,7 @@ namespace ZalreZo
             this.spnCamera.Value = 1;
             this.chbRemote.Location = new System.Drawing.Point(12, 64);
             this.chbRemote.Size = new System.Drawing.Size(270, 20);
-            this.chbRemote.Text = "Выносная камера";
+            this.chbRemote.Properties.Caption = "Выносная камера";
             this.btnPhoto.Location = new System.Drawing.Point(12, 92);
             this.btnPhoto.Size = new System.Drawing.Size(120, 23);
             this.btnPhoto.Text = "Сделать снимок";
