@@ -22,7 +22,16 @@ namespace ZalreZo
             core = new Core();
             photoLoader = new PhotoLoader();
             MainMessengerForm = new TZalreZoForm();
-            Application.Run(MainMessengerForm);
+            try
+            {
+                Application.Run(MainMessengerForm);
+            }
+            catch (Exception ex)
+            {
+                // под Mono таймеры формы срабатывают и после Application.Exit
+                if (!MainMessengerForm.CanClose)
+                    new ExceptionForm(ex.Message, ex.ToString()).ShowDialog();
+            }
         }
 
         private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)

@@ -346,6 +346,7 @@ namespace ZalreZo
                     photoForm.CanClose = true;
                 CS.SaveSettings();
                 SaveLayoutAndSizes();
+                notifyIcon1.Visible = false;
                 Application.Exit();
             }
             catch (Exception ex)

@@ -30,6 +30,18 @@ namespace ZalreZo.UC
             txtParams = AddText("Параметры (Params)", ref y);
             txtSettingsName = AddText("Название настройки", ref y);
             Size = new System.Drawing.Size(330, y + 60);
+            // картинок перенаправлений нет: обычные флажки с подписями
+            chbMailRedirect.Properties.Caption = "E-mail";
+            chbJabberRedirect.Properties.Caption = "Jabber";
+            chbSMSRedirect.Properties.Caption = "SMS";
+            int x = 12;
+            foreach (CheckEdit chb in new[] { chbMailRedirect, chbJabberRedirect, chbSMSRedirect })
+            {
+                chb.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Standard;
+                chb.Left = x;
+                chb.Width = 75;
+                x += 80;
+            }
         }
 
         private void AddLabel(string caption, int y)
