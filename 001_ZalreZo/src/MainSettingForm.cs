@@ -277,6 +277,7 @@ namespace ZalreZo
             try
             {
                 Type graphType = Type.GetTypeFromCLSID(Guid.Parse("D8625B15-227D-4927-B466-E80DCACEEBC2"));
+                if (Type.GetType("Mono.Runtime") != null) throw new PlatformNotSupportedException(); // COM-активация под Mono роняет среду
                 igraph = Activator.CreateInstance(graphType) as AutoGRAPH.AutoGRAPHAutomation; 
             }
             catch (Exception )
