@@ -39,10 +39,10 @@ namespace DataLoader
         private string getFileName(ResponseData data,string subdir="")
         {
             string idString = data.ID.ToString("D7");
-            string dataDir=DataDirectory + "\\" + idString;
+            string dataDir=Path.Combine(DataDirectory, idString);
             Match reDate = rxFILENAME.Match(data.FileName);
 
-            string fileName = String.Format("{0}\\{4}{1}-{2}.{3}", dataDir, idString, reDate.Groups[3].Value + reDate.Groups[2].Value + reDate.Groups[1].Value, data.Flags.HasFlag(ServerFlags.IsSBIN) ? "sbin" : "bin",String.IsNullOrEmpty(subdir)?"":subdir+"\\");
+            string fileName = Path.Combine(dataDir, String.IsNullOrEmpty(subdir)?"":subdir, String.Format("{0}-{1}.{2}", idString, reDate.Groups[3].Value + reDate.Groups[2].Value + reDate.Groups[1].Value, data.Flags.HasFlag(ServerFlags.IsSBIN) ? "sbin" : "bin"));
 
             return fileName;
         }

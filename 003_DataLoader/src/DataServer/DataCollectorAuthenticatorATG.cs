@@ -31,6 +31,7 @@ namespace DataServer
             watcher.Deleted += watcher_Changed;
             watcher.Created += watcher_Changed;
             watcher.EnableRaisingEvents = true;
+            ReadFiles();
         }
 
         void IStartStop.Stop()

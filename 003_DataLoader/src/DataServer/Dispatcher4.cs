@@ -102,7 +102,7 @@ namespace DataServer
                 if (!Directory.Exists(user.FilesPath)) Directory.CreateDirectory(user.FilesPath);
                 try
                 {
-                    string fName = user.FilesPath + "\\" + requests[i].FileName;
+                    string fName = Path.Combine(user.FilesPath, requests[i].FileName);
                     bool isNewFile = File.Exists(fName);
                     File.WriteAllBytes(fName, br.ReadBytes(requests[i].Length));
                     logger.Info("{0}\tPutFile [{1}/{2}]: File {3} ({4}) {6}written ({5} bytes)", peer, i + 1, requestCount, requests[i].FileName, requests[i].UserName, requests[i].Length, isNewFile ? "over" : "");
@@ -345,7 +345,7 @@ namespace DataServer
 			}
             else
             {
-                var fullPath = forUser.FilesPath + "\\" + req.FileName;
+                var fullPath = Path.Combine(forUser.FilesPath, req.FileName);
                 if (string.IsNullOrEmpty(forUser.FilesPath) || !Directory.Exists(forUser.FilesPath) || !StringHelpers.IsValidRelativePath(req.FileName) || !File.Exists(fullPath))
                 {
                     req.Data = new byte[0];
@@ -380,7 +380,7 @@ namespace DataServer
             logger.Debug("{0}\tGetData: process requests", peer);
             foreach (var j in requests)
             {
-				var dir = DataPath + "\\" + j.ID.ToString("D7");
+				var dir = Path.Combine(DataPath, j.ID.ToString("D7"));
 
                 if (!peer.User.Devices.ContainsKey(j.ID))
                 {

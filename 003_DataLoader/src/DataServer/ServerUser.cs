@@ -32,10 +32,10 @@ namespace DataServer
       {DayOfWeek.Sunday, 6}
     };
 
-    private const string PATH_USERS = @"\Users";
-    private const string PATH_BILLING = @"\Billing";
-    private const string PATH_DOWNLOAD = @"\Download";
-    private const string PATH_DBF = @"\DBF";
+    private const string PATH_USERS = "Users";
+    private const string PATH_BILLING = "Billing";
+    private const string PATH_DOWNLOAD = "Download";
+    private const string PATH_DBF = "DBF";
 
     public string Login;
     public string LoginFull;
@@ -81,7 +81,7 @@ namespace DataServer
 
     internal static ServerUser Load(string path, string fullName)
     {
-      string par = path + @"\UserSettings.ini";
+      string par = Path.Combine(path, "UserSettings.ini");
       if(!File.Exists(par))
         return null;
 
@@ -142,10 +142,10 @@ namespace DataServer
       else
         su.PassHash = new byte[20];
 
-      su.UsersPath = path + PATH_USERS;
-      su.DevicesPath = path + PATH_DBF;
-      su.BillingPath = path + PATH_BILLING;
-      su.FilesPath = path + PATH_DOWNLOAD;
+      su.UsersPath = Path.Combine(path, PATH_USERS);
+      su.DevicesPath = Path.Combine(path, PATH_DBF);
+      su.BillingPath = Path.Combine(path, PATH_BILLING);
+      su.FilesPath = Path.Combine(path, PATH_DOWNLOAD);
 
       su.ChildUsers = 
         Directory.Exists(su.UsersPath) ? Directory

@@ -97,7 +97,7 @@ namespace DataServer
         {
           curFullLogin = loginSplitted[i] + curFullLogin;
 
-          ServerUser curUser = ServerUser.Load(totalSearchPath + "\\" + loginSplitted[i], curFullLogin);
+          ServerUser curUser = ServerUser.Load(Path.Combine(totalSearchPath, loginSplitted[i]), curFullLogin);
 
           if(curUser == null)
             return null;
