@@ -12,7 +12,7 @@ namespace DataLoader
     {
         private const string SBIN_EXT = ".sbin";
         private const string BIN_EXT = ".bin";
-        private const string FILE_MASK = "-*.*bin";
+        private const string FILE_MASK = "*-*.*bin";
 
         private readonly Logger logger;
         private static readonly DateTime INVALID_DT_THRESHOLD = new DateTime(2005, 1, 1, 0, 0, 0, DateTimeKind.Utc);
@@ -72,7 +72,7 @@ namespace DataLoader
                 foreach (DeviceRecord f in fileGroup)
                     f.WriteEntireRecord(memory);
 
-                string binFileName = string.Format(@"{0}\{1}-{2}{3}", deviceDirectory, serial.ToString("D7"), fileGroup.Key, isStatus ? SBIN_EXT : BIN_EXT);
+                string binFileName = Path.Combine(deviceDirectory, string.Format(@"{0}-{1}{2}", serial.ToString("D7"), fileGroup.Key, isStatus ? SBIN_EXT : BIN_EXT));
 
                 try
                 {
@@ -108,7 +108,7 @@ namespace DataLoader
                 foreach (DeviceRecord f in fileGroup)
                     f.WriteEntireRecord(memory);
 
-                string binFileName = string.Format(@"{0}\{1}-{2}{3}", deviceDirectory, serial.ToString("D7"), fileGroup.Key, isStatus ? SBIN_EXT : BIN_EXT);
+                string binFileName = Path.Combine(deviceDirectory, string.Format(@"{0}-{1}{2}", serial.ToString("D7"), fileGroup.Key, isStatus ? SBIN_EXT : BIN_EXT));
 
                 try
                 {

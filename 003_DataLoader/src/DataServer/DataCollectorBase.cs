@@ -246,6 +246,7 @@ namespace DataServer
             try
             {
                 (args.AsyncState as PeerStateCollector).RemoteSocket.EndDisconnect(args);
+                (args.AsyncState as PeerStateCollector).RemoteSocket.Close();
             }
             catch (Exception ex)
             {

@@ -200,6 +200,7 @@ namespace DataServer
         {
             PeerStateDispatcher peer = ar.AsyncState as PeerStateDispatcher;
             peer.RemoteSocket.EndDisconnect(ar);
+            peer.RemoteSocket.Close();
             double seconds = DateTime.Now.Subtract(peer.Created).TotalSeconds;
             logger.Info("{0}\tClosed connection, reason: {1}, {2} bytes sent, {3} bytes received, duration: {4} seconds, avg speed: {5} KB/sec", peer, peer.Reason, peer.Sent, peer.Recv, seconds.ToString("F3", CultureInfo.InvariantCulture), (peer.Sent / seconds / 1024.0).ToString("F1", CultureInfo.InvariantCulture));
         }
