@@ -41,15 +41,8 @@ namespace DataServer
 
             foreach (var p in parts)
                 p.Start();
-            logger.Info("Started");
-
-            var stop = new ManualResetEvent(false);
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
-            stop.WaitOne();
-
-            foreach (var p in parts)
-                p.Stop();
-            logger.Info("Stopped");
+            logger.Info("Started, Ctrl+C to stop");
+            Thread.Sleep(Timeout.Infinite);
             return 0;
         }
     }
