@@ -17,9 +17,10 @@ namespace ZalreZo
         public AboutBox1()
         {
             InitializeComponent();
-            AssemblyName name = Assembly.GetExecutingAssembly().GetName();
-            lblProduct.Text = name.Name;
-            lblVersion.Text = "Версия " + name.Version;
+            Assembly assembly = Assembly.GetExecutingAssembly();
+            var product = (AssemblyProductAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyProductAttribute));
+            lblProduct.Text = product != null ? product.Product : assembly.GetName().Name;
+            lblVersion.Text = "Версия " + assembly.GetName().Version;
         }
 
         private void btnOK_Click(object sender, EventArgs e)
