@@ -26,7 +26,7 @@ namespace Tests.BINParser
         public static byte[] Main(DateTime dt, double lat, double lng, InputFlags inputs = InputFlags.PMain, int hdop = 1)
         {
             uint w1 = ((uint)(int)Math.Round(lat * DeviceMainRecord.COORD_SCALE) & 0xFFFFFF) | (((uint)inputs & 0xFF) << 24);
-            uint w2 = (uint)(dt.Year - 2008) | (((uint)(int)Math.Round(lng * DeviceMainRecord.COORD_SCALE) & 0x1FFFFFF) << 4) | ((((uint)inputs >> 8) & 7) << 29);
+            uint w2 = (uint)((dt.Year - 2008) & 15) | (((uint)(int)Math.Round(lng * DeviceMainRecord.COORD_SCALE) & 0x1FFFFFF) << 4) | ((((uint)inputs >> 8) & 7) << 29);
             return Words(Attr(dt) | 0x4000000 | 0x8000000 | ((uint)hdop << 28), w1, w2);
         }
 
