@@ -156,5 +156,21 @@ namespace ZalreZoTests
             Assert.Equal(5550014, back.CarDevice);
             Assert.Equal("+79001112233", back.TelNum);
         }
+
+        [Fact]
+        public void WindowsHideInsteadOfClosingWhileCanCloseIsFalse()
+        {
+            foreach (Form form in new Form[] { new HistoryForm(), new SetSettingsForm(), new MessageViewer(), new PhotoForm() })
+            {
+                form.Show();
+                form.Close();
+                Assert.False(form.Visible);
+                Assert.False(form.IsDisposed);
+                form.GetType().GetField("CanClose").SetValue(form, true);
+                form.Show();
+                form.Close();
+                Assert.True(form.IsDisposed);
+            }
+        }
     }
 }
