@@ -99,7 +99,7 @@ namespace ZalreZoTests
                 try
                 {
                     loader.AddPhotoInfo(dt, 2, car);
-                    for (var end = DateTime.UtcNow.AddSeconds(20); NotifyDB.GetDataBySernum(5550012).Count == 0 && DateTime.UtcNow < end; Thread.Sleep(100))
+                    for (var end = DateTime.UtcNow.AddSeconds(20); (loader.PhotoList.Count > 0 || NotifyDB.GetDataBySernum(5550012).Count == 0) && DateTime.UtcNow < end; Thread.Sleep(100))
                         Application.DoEvents();
 
                     string photo = Path.Combine(CS.PhotoFolder, name);
