@@ -61,6 +61,7 @@ namespace KMLTests
             queue.Enqueue(2);
             queue.Enqueue(3);
             producer.Start();
+            Assert.True(producer.Join(5000));
             var fromSet = new[] { set.Get(), set.Get() };
 
             Assert.True(consumer.Join(5000));
