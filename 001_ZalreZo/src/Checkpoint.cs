@@ -188,7 +188,7 @@ namespace ZalreZo
                         f.Read(bufKT, 0, lf);
                         string sr = System.Text.Encoding.Default.GetString(
                             System.Text.Encoding.Convert(System.Text.Encoding.GetEncoding(1251), System.Text.Encoding.Default, bufKT));
-                        strKT = sr.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+                        strKT = sr.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                     }
                 }
                 foreach (var lr in strKT)

@@ -100,7 +100,7 @@ namespace ZalreZo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void Check(DeviceRecord dr)
         {
-            if (!IsExtra)
+            if (IsExtra)
                 CheckComplex(dr);
             else
                 CheckSimple(dr);

@@ -42,11 +42,12 @@ namespace ZalreZoTests
             return (T)Program.MainMessengerForm.Invoke(f);
         }
 
-        public static void Wait(Func<bool> cond, int seconds = 20)
+        public static bool Wait(Func<bool> cond, int seconds = 20)
         {
             for (var end = DateTime.UtcNow.AddSeconds(seconds); !cond(); Thread.Sleep(100))
                 if (DateTime.UtcNow > end)
-                    throw new TimeoutException();
+                    return false;
+            return true;
         }
 
         /// <summary>A new vehicle in the list (as "Добавить ТС" does), with a watched folder under Data.</summary>
