@@ -736,7 +736,7 @@ namespace ZalreZo
             var SC = CS.Sounds[typeInt];
             if (SC == null) return;
 
-            var path = CS.ExePath + "\\Sounds\\" + SC.SoundFileName;
+            var path = Path.Combine(CS.ExePath, "Sounds", SC.SoundFileName);
             if (!File.Exists(path)) return;
 
             if (CurrentFileName == "")

@@ -18,7 +18,7 @@ namespace ZalreZoTests
     static class ProgramRun
     {
         public static readonly string Data = Start();
-        static int nextSerial = 1000100;
+        static int nextSerial = 10100; // BINLoader takes a .bin file's year from its name only for device numbers up to 21999
 
         static string Start()
         {
@@ -51,9 +51,14 @@ namespace ZalreZoTests
         }
 
         /// <summary>A new vehicle in the list (as "Добавить ТС" does), with a watched folder under Data.</summary>
-        public static CarGRParams NewCar()
+        public static int NextSerial()
         {
-            int serial = Interlocked.Increment(ref nextSerial);
+            return Interlocked.Increment(ref nextSerial);
+        }
+
+        public static CarGRParams NewCar(int serial = 0)
+        {
+            serial = serial > 0 ? serial : NextSerial();
             return UI(() =>
             {
                 CarGRParams.AddNewCar(-1, "ТС " + serial, serial, false, "");
@@ -62,11 +67,16 @@ namespace ZalreZoTests
         }
 
         /// <summary>Appends records to &lt;Data&gt;\&lt;serial:D7&gt;\&lt;serial:D7&gt;-&lt;yyMMdd of the week's Monday&gt;.ext</summary>
-        public static void Append(CarGRParams car, string ext, params byte[][] records)
+        public static void Append(int serial, string ext, params byte[][] records)
         {
             DateTime now = DateTime.UtcNow;
-            string name = car.CarDevice.ToString("D7") + "-" + now.AddDays(-(((int)now.DayOfWeek + 6) % 7)).ToString("yyMMdd") + ext;
-            BinFiles.Write(Path.Combine(Data, car.CarDevice.ToString("D7")), name, records);
+            string name = serial.ToString("D7") + "-" + now.AddDays(-(((int)now.DayOfWeek + 6) % 7)).ToString("yyMMdd") + ext;
+            BinFiles.Write(Path.Combine(Data, serial.ToString("D7")), name, records);
+        }
+
+        public static void Append(CarGRParams car, string ext, params byte[][] records)
+        {
+            Append(car.CarDevice, ext, records);
         }
 
         public static DataRow[] Rows(CarGRParams car)
