@@ -33,6 +33,8 @@ namespace ZalreZoTests
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
+            // the runner aborts the UI thread when it unloads; the program then closes as on "Выход", without its error window
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => Program.MainMessengerForm.CanClose = true;
             Wait(() => typeof(Core).GetField("OnNotify", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) != null, 60);
             return data;
         }
