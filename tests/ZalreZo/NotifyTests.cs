@@ -11,6 +11,9 @@ using System.Linq;
 using System.Text;
 using BINParser;
 using Tests.BINParser;
+using DataLoader;
+using DataServer;
+using Tests.DataLoader;
 using Xunit;
 using ZalreZo;
 
@@ -51,11 +54,9 @@ namespace ZalreZoTests
             Set(car, CS.NotifiesEnum.NT_Power, (int)Notify_OnCondEnabled.POWER_NO_PMAIN, 0);
             Set(car, CS.NotifiesEnum.NT_Pressure, (int)WheelPressureAlert.LowPressure, 0);
             ProgramRun.UI(() => { car.speed = car.zone = car.sens1 = car.power = car.pressure = true; car.setTempParam(1, true); return 0; });
-            CS.PhotoControl = true;
             var t = ProgramRun.Now().AddMinutes(-5);
 
             ProgramRun.Append(car, ".bin", BinFiles.Typed(t, RecordType.Wire1_Temperature1234, 20 | 0x808000, 0x80),
-                BinFiles.Typed(t.AddSeconds(1), RecordType.CANEvent, (uint)EventType.NewPhoto | 2 << 8 | (uint)EventPhotoReason.ByInput << 16, 0),
                 BinFiles.Typed(t.AddSeconds(2), RecordType.Wire1_Temperature1234, 35 | 0x808000, 0x80));
             ProgramRun.WaitRows(car, 1);
             var on = InputFlags.PMain | InputFlags.I1;
@@ -75,11 +76,46 @@ namespace ZalreZoTests
             Assert.Contains("NT_Power: Отсутствие основного питания", rows);
             Assert.Contains("NT_Pressure: Ось: 2, Колесо: 1, Предупр.: низкое давл., P: " + 1.2.ToString("F1") + "бар, T: 25C°", rows);
             Assert.Equal(7, rows.Length);
-            Assert.Contains(Program.photoLoader.PhotoList, p => p.cgp == car && p.CameraNum == 2 && p.PhotoDT == t.AddSeconds(1));
             Assert.True(ProgramRun.Wait(() => ProgramRun.Alerts(car).Length == 7, 30));
             Assert.True(car.HasNewNotifies);
         }
     
+        [Fact]
+        public void PhotoEventDownloadsThePhotoFromTheServerAndNotifies()
+        {
+            var car = ProgramRun.NewCar();
+            var t = ProgramRun.Now().AddMinutes(-1);
+            string name = car.CarDevice.ToString("D7") + "_p_p_p_p_02_" + t.ToString("yyMMdd") + "_" + t.ToString("HHmmss") + "_1.jpg";
+            using (var servers = new Servers())
+            {
+                int port = Servers.FreePort();
+                servers.AddUser("disp", "secret", "DisabledUser=0\r\n", car.CarDevice + ":pass\r\n");
+                Servers.Write(Path.Combine(servers.Users, "disp", "Download", name), "JPEG");
+                var d4 = new Dispatcher4(port, servers.DBF, servers.Users, servers.Data, new DataInterceptorHonest(), "admin", "adminpass".hashPass(), Servers.Log);
+                d4.Start();
+                CS.PhotoControl = CS.PhotoNotify = true;
+                CS.ServerAddress = "127.0.0.1";
+                CS.ServerPort = port;
+                CS.ServerUser = "disp";
+                CS.ServerPassword = "secret";
+                CS.PhotoFolder = Path.Combine(AppFolder.Path, "photo");
+                try
+                {
+                    ProgramRun.Append(car, ".bin", BinFiles.Typed(t, RecordType.CANEvent, (uint)EventType.NewPhoto | 2 << 8 | (uint)EventPhotoReason.ByRequest << 16, 0));
+                    var row = ProgramRun.WaitRows(car, 1, 30).Single();
+                    Assert.Equal("NT_Photo", row["NotifyType"]);
+                    Assert.Equal(Path.Combine(CS.PhotoFolder, name), row["Message"]);
+                    Assert.Equal("JPEG", File.ReadAllText(Path.Combine(CS.PhotoFolder, name)));
+                    Assert.True(ProgramRun.Wait(() => ProgramRun.Alerts(car).Length == 1));
+                }
+                finally
+                {
+                    CS.PhotoControl = false;
+                    d4.Stop();
+                }
+            }
+        }
+
         [Fact]
         public void TimerRaisesNoDataNoPositionAndTheComposite()
         {
