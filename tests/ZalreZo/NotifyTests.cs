@@ -78,6 +78,7 @@ namespace ZalreZoTests
             Assert.Equal(7, rows.Length);
             Assert.True(ProgramRun.Wait(() => ProgramRun.Alerts(car).Length == 7, 30));
             Assert.True(car.HasNewNotifies);
+            Assert.True(ProgramRun.Blinks());
         }
     
         [Fact]

@@ -97,6 +97,13 @@ namespace ZalreZoTests
             return UI(() => Application.OpenForms.OfType<DevExpress.XtraBars.Alerter.AlertForm>().Where(a => (int)a.Info.Tag == car.CarDevice).ToArray());
         }
 
+        /// <summary>The tray icon blinks: the form's BlinkTimer switches IsBlink (notify/newnotify icon) every 500 ms</summary>
+        public static bool Blinks()
+        {
+            var seen = new System.Collections.Generic.HashSet<bool>();
+            return Wait(() => seen.Add(Program.MainMessengerForm.IsBlink) && seen.Count == 2, 3);
+        }
+
         public static DateTime Now()
         {
             DateTime now = DateTime.UtcNow;
