@@ -733,7 +733,7 @@ namespace ZalreZo
             if (typeInt < 0)
                 typeInt += 30 + typeInt;
 
-            var SC = CS.Sounds[typeInt];
+            var SC = CS.Sounds.FirstOrDefault(p => p.type == type);
             if (SC == null) return;
 
             var path = Path.Combine(CS.ExePath, "Sounds", SC.SoundFileName);

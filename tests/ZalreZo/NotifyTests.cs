@@ -100,6 +100,10 @@ namespace ZalreZoTests
                 CS.ServerUser = "disp";
                 CS.ServerPassword = "secret";
                 CS.PhotoFolder = Path.Combine(AppFolder.Path, "photo");
+                string wav = Path.Combine(Directory.CreateDirectory(Path.Combine(AppFolder.Path, "Sounds")).FullName, "photo.wav");
+                File.WriteAllBytes(wav, Wav(9));
+                CS.Sounds.Single(p => p.type == CS.NotifiesEnum.NT_Photo).SoundFileName = "photo.wav";
+                CS.SoundsEnabled = CS.SoundsLoop = true;
                 try
                 {
                     ProgramRun.Append(car, ".bin", BinFiles.Typed(t, RecordType.CANEvent, (uint)EventType.NewPhoto | 2 << 8 | (uint)EventPhotoReason.ByRequest << 16, 0));
@@ -108,10 +112,11 @@ namespace ZalreZoTests
                     Assert.Equal(Path.Combine(CS.PhotoFolder, name), row["Message"]);
                     Assert.Equal("JPEG", File.ReadAllText(Path.Combine(CS.PhotoFolder, name)));
                     Assert.True(ProgramRun.Wait(() => ProgramRun.Alerts(car).Length == 1));
+                    Assert.True(ProgramRun.Wait(() => (string)typeof(Core).GetField("CurrentFileName", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) == wav));
                 }
                 finally
                 {
-                    CS.PhotoControl = false;
+                    CS.PhotoControl = CS.SoundsEnabled = CS.SoundsLoop = car.HasNewNotifies = false;
                     d4.Stop();
                 }
             }
