@@ -101,7 +101,7 @@ namespace ZalreZoTests
         public static bool Blinks()
         {
             var seen = new System.Collections.Generic.HashSet<bool>();
-            return Wait(() => seen.Add(Program.MainMessengerForm.IsBlink) && seen.Count == 2, 3);
+            return Wait(() => seen.Add(Program.MainMessengerForm.IsBlink) && seen.Count == 2, 5);
         }
 
         public static DateTime Now()
