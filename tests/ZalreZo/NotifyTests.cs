@@ -316,6 +316,7 @@ namespace ZalreZoTests
         {
             var car = CarWithSensor();
             SensorsOn(car, ProgramRun.Now().AddSeconds(-10));
+            ProgramRun.WaitRows(car, 1);
             ProgramRun.Append(car, ".bin", BinFiles.Main(ProgramRun.Now().AddSeconds(-5), 0, 0, InputFlags.PMain, 0));
             Assert.True(ProgramRun.Wait(() => ProgramRun.Alerts(car).Length == 2));
             var viewer = Program.MainMessengerForm.messageViewerForm;
