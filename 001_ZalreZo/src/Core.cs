@@ -733,10 +733,10 @@ namespace ZalreZo
             if (typeInt < 0)
                 typeInt += 30 + typeInt;
 
-            var SC = CS.Sounds[typeInt];
+            var SC = CS.Sounds.FirstOrDefault(p => p.type == type);
             if (SC == null) return;
 
-            var path = CS.ExePath + "\\Sounds\\" + SC.SoundFileName;
+            var path = Path.Combine(CS.ExePath, "Sounds", SC.SoundFileName);
             if (!File.Exists(path)) return;
 
             if (CurrentFileName == "")
