@@ -43,6 +43,9 @@ namespace Tests.DataLoader
                     Assert.Equal("CONF ACCEPT\r\n", Exchange(s, Encoding.ASCII.GetBytes("@@1234567@pass1234L5:hello\r\n")));
                 }
                 Assert.Equal(Enumerable.Repeat((byte)1, 16).Concat(Enumerable.Repeat((byte)2, 16)), File.ReadAllBytes(WeekFile(Data, ".sbin")));
+                // the server answers CONF ACCEPT before it writes the config log
+                for (int i = 0; i < 50 && !File.Exists(WeekFile(Data, ".txt")); i++)
+                    System.Threading.Thread.Sleep(100);
                 Assert.Contains("@@1234567@pass1234L5:hello", File.ReadAllText(WeekFile(Data, ".txt")));
             }
             finally { gsm.Stop(); ((IStartStop)auth).Stop(); }
