@@ -310,6 +310,8 @@ namespace BINParser
                     }
                 }
                 record.MainRecord = mainRecordPrev ?? new DeviceMainRecord(0, 0, 0, 0);
+                if (!(record is DeviceMainRecord))
+                    record.Inputs = record.MainRecord.Inputs;  // входы записываются только в основной записи
                 record.Index = num3++;
                 DateTime key = record.DT.Date;
                 if (base.ItemsByDate.ContainsKey(key))

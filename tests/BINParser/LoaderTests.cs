@@ -52,6 +52,7 @@ namespace Tests.BINParser
             Assert.Equal(270, main.Azimuth);
             Assert.Equal(T(2, 10), main.DT);
             Assert.Same(main, items[1].MainRecord);
+            Assert.Equal(main.Inputs, items[1].Inputs);
 
             var fromBuffer = AbstractLoader.LoaderByFileName(sbin, new MemoryStream(File.ReadAllBytes(sbin))).Items;
             var guard = Assert.IsType<DeviceGuardRecord>(fromBuffer[0]);
