@@ -66,7 +66,7 @@ namespace BINParser
             return newDir;
         }
 
-        static string fileNameByDateTime(DateTime dt)
+        internal static string fileNameByDateTime(DateTime dt)
         {
             return dt.AddDays(WeekStartOffset[dt.DayOfWeek]).ToString("yyMMdd");
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -12,12 +11,6 @@ namespace BINParser
     public abstract class DeviceRecord : DeviceRecordLite
     {
         internal static readonly DateTime DT_FROM = new DateTime(2000, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-
-        private static readonly Dictionary<DayOfWeek, int> WeekStartOffset = new Dictionary<DayOfWeek, int>
-        {
-            { DayOfWeek.Monday, 0 }, { DayOfWeek.Tuesday, -1 }, { DayOfWeek.Wednesday, -2 }, { DayOfWeek.Thursday, -3 },
-            { DayOfWeek.Friday, -4 }, { DayOfWeek.Saturday, -5 }, { DayOfWeek.Sunday, -6 }
-        };
 
         public uint ATTR;
         public uint FLAGS;
@@ -34,7 +27,7 @@ namespace BINParser
         /// </summary>
         public string FileName
         {
-            get { return DT.AddDays(WeekStartOffset[DT.DayOfWeek]).ToString("yyMMdd") + (RecordLength == 16 ? ".sbin" : ".bin"); }
+            get { return DataSortHandler.fileNameByDateTime(DT) + (RecordLength == 16 ? ".sbin" : ".bin"); }
         }
 
         protected DeviceRecord(uint TIME, uint P1, uint P2, uint FLAGS)
