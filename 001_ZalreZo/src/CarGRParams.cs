@@ -757,6 +757,9 @@ namespace ZalreZo
         public void DeleteNotifyByIDAndType(string type)
         {
             NotifySettings.DeleteByIDAndType(ID, type);
+            NotifiesItems.RemoveAll(p => p.NotifyType.ToString() == type);
+            NotifiesItems.OfType<ExtraNotifyItem>().ToList().ForEach(e => e.NotifiesList.RemoveAll(p => p.ExtraType + "&" + p.NotifyType == type));
+            if (!type.Contains("&")) SetSettingsName(type, "", false);
         }
 
         public void SetSettingsName(string type, string SettingName, bool SaveToBase)

@@ -53,7 +53,7 @@ namespace BINParser
                 }
                 else if ((fATR & 0x8000000) > 0)
                 {
-                    currentYEAR = 0x7d0 + (((int) num3) & 15) + 8;
+                    currentYEAR = year - ((((year - 0x7d8 - (((int) num3) & 15)) % 16) + 16) % 16); // год - 2008 по модулю 16: последний такой год, не позже текущего
                     if (currentYEAR > year)
                     {
                         currentYEAR = year;
@@ -298,7 +298,6 @@ namespace BINParser
                     }
                 }
                 record.FileDate = fileDate;
-                record.RecordLength = base.RECORD_LENGTH;
                 record.DT = dT;
                 record.MainRecordPrev = mainRecordPrev;
                 if (record is DeviceMainRecord)

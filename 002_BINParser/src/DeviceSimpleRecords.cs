@@ -30,27 +30,27 @@ namespace BINParser
 
     public sealed class DeviceCAN1Record : DeviceRecord
     {
-        internal DeviceCAN1Record(uint TIME, uint P1, uint P2, uint FLAGS) : base(TIME, P1, P2, FLAGS) { }
+        internal DeviceCAN1Record(uint F_ATR, uint W1, uint W2, uint FLAGS) : base(F_ATR, W1, W2) { }
     }
 
     public sealed class DeviceCAN2Record : DeviceRecord
     {
-        internal DeviceCAN2Record(uint TIME, uint P1, uint P2, uint FLAGS) : base(TIME, P1, P2, FLAGS) { }
+        internal DeviceCAN2Record(uint F_ATR, uint W1, uint W2, uint FLAGS) : base(F_ATR, W1, W2) { }
     }
 
     public sealed class DeviceCAN3Record : DeviceRecord
     {
-        internal DeviceCAN3Record(uint TIME, uint P1, uint P2, uint FLAGS) : base(TIME, P1, P2, FLAGS) { }
+        internal DeviceCAN3Record(uint F_ATR, uint W1, uint W2, uint FLAGS) : base(F_ATR, W1, W2) { }
     }
 
     public sealed class DeviceCAN4Record : DeviceRecord
     {
-        internal DeviceCAN4Record(uint TIME, uint P1, uint P2, uint FLAGS) : base(TIME, P1, P2, FLAGS) { }
+        internal DeviceCAN4Record(uint F_ATR, uint W1, uint W2, uint FLAGS) : base(F_ATR, W1, W2) { }
     }
 
     public sealed class DeviceCAN5Record : DeviceRecord
     {
-        internal DeviceCAN5Record(uint TIME, uint P1, uint P2, uint FLAGS) : base(TIME, P1, P2, FLAGS) { }
+        internal DeviceCAN5Record(uint F_ATR, uint W1, uint W2, uint FLAGS) : base(F_ATR, W1, W2) { }
     }
 
     public sealed class DeviceCAN6Record : DeviceRecord
@@ -60,7 +60,7 @@ namespace BINParser
 
     public sealed class DeviceCAN7Record : DeviceRecord
     {
-        internal DeviceCAN7Record(uint TIME, uint P1, uint P2, uint FLAGS) : base(TIME, P1, P2, FLAGS) { }
+        internal DeviceCAN7Record(uint F_ATR, uint W1, uint W2, uint FLAGS) : base(F_ATR, W1, W2) { }
     }
 
     #endregion

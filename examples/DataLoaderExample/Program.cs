@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using DataLoader;
 using NLog;
@@ -26,7 +27,12 @@ namespace DataLoaderExample
             Console.WriteLine("Devices: " + string.Join(", ", devices.Items));
             foreach (int serial in devices.Items)
             {
-                var request = loader.CreateRequest(serial, "");
+                // start from the newest local week file and its length, so that only what is new is fetched
+                var folder = new DirectoryInfo(Path.Combine(args[5], serial.ToString("D7")));
+                var last = folder.Exists ? folder.GetFiles(serial.ToString("D7") + "-*.*bin").OrderBy(p => p.Name).LastOrDefault() : null;
+                string yyMMdd = last == null ? null : Path.GetFileNameWithoutExtension(last.Name).Substring(8);
+                var request = last == null ? loader.CreateRequest(serial, "") :
+                    loader.CreateRequest(serial, "", yyMMdd.Substring(4, 2) + yyMMdd.Substring(2, 2) + yyMMdd.Substring(0, 2), (int)last.Length);
                 while (request != null)
                 {
                     var data = loader.GetData(new[] { request }).Single();

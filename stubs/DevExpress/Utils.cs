@@ -103,10 +103,10 @@ namespace DevExpress.Utils
         public void SetKeyName(int index, string name) { Keys[index] = name; }
     }
 
-    /// <summary>Images by index and by key; an image that is missing is a blank placeholder.</summary>
+    /// <summary>Images by index and by key; an image that is missing is a plain square, its colour taken from its key or index.</summary>
     public class ImageCollection : Component, ISupportInitialize
     {
-        Bitmap blank;
+        readonly Dictionary<string, Bitmap> blanks = new Dictionary<string, Bitmap>();
 
         public ImageCollection(IContainer container) { if (container != null) container.Add(this); }
 
@@ -122,7 +122,8 @@ namespace DevExpress.Utils
             get
             {
                 if (index >= 0 && index < Images.List.Count && Images.List[index] != null) return Images.List[index];
-                return blank ?? (blank = new Bitmap(ImageSize.Width, ImageSize.Height));
+                string key;
+                return Blank(Images.Keys.TryGetValue(index, out key) ? key : "#" + index);
             }
         }
 
@@ -131,8 +132,20 @@ namespace DevExpress.Utils
             get
             {
                 foreach (var k in Images.Keys) if (k.Value == key) return this[k.Key];
-                return this[-1];
+                return Blank(key);
             }
+        }
+
+        Image Blank(string key)
+        {
+            Bitmap b;
+            if (blanks.TryGetValue(key, out b)) return b;
+            int h = 0;
+            foreach (char c in key) h = h * 31 + c;
+            b = new Bitmap(ImageSize.Width, ImageSize.Height);
+            using (var g = Graphics.FromImage(b))
+                g.Clear(Color.FromArgb(40 + (h & 0xFF) % 180, 40 + ((h >> 8) & 0xFF) % 180, 40 + ((h >> 16) & 0xFF) % 180));
+            return blanks[key] = b;
         }
 
         public void BeginInit() { }

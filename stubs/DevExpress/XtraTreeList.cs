@@ -557,6 +557,7 @@ namespace DevExpress.XtraTreeList
 
         void MakeVisible(TreeListNode node)
         {
+            for (var p = node == null ? null : node.ParentNode; p != null; p = p.ParentNode) if (!p.Expanded) p.Expanded = true;
             int i = node == null ? -1 : Rows().IndexOf(node);
             if (i < 0) return;
             int y = i * rowHeight, top = -AutoScrollPosition.Y, room = ClientSize.Height - HeaderHeight;

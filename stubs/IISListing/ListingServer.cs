@@ -1,6 +1,6 @@
 // Stand-in for an IIS web site with directory browsing on, as DataLoaderHTTP reads it: serves one folder on
 // 127.0.0.1; a folder answers with IIS's listing lines ("<dir> <A HREF>name</A>" for folders, "size <A HREF>name</A>"
-// for files), a file answers with its bytes.
+// for files), a file answers with its bytes, or with 206 and the bytes of a "Range: bytes=from-to" header.
 // Run: mono IISListing.exe <port> <folder>
 using System;
 using System.IO;
@@ -63,6 +63,17 @@ namespace IISListing
             {
                 ctx.Response.ContentType = "application/octet-stream";
                 body = File.ReadAllBytes(path);
+                var range = ctx.Request.Headers["Range"];
+                if (range != null && range.StartsWith("bytes="))
+                {
+                    // "bytes=from-to", to inclusive and cut at the end of the file
+                    var parts = range.Substring(6).Split('-');
+                    int from = int.Parse(parts[0]);
+                    int to = parts[1].Length > 0 ? Math.Min(int.Parse(parts[1]), body.Length - 1) : body.Length - 1;
+                    ctx.Response.StatusCode = 206;
+                    ctx.Response.AddHeader("Content-Range", string.Format("bytes {0}-{1}/{2}", from, to, body.Length));
+                    body = body.Skip(from).Take(Math.Max(0, to - from + 1)).ToArray();
+                }
             }
             else
                 ctx.Response.StatusCode = 404;

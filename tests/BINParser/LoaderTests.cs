@@ -102,6 +102,14 @@ namespace Tests.BINParser
         }
 
         [Fact]
+        public void BinRecordOfThisYearForDeviceAbove21999ReadsBackWithThisYear()
+        {
+            var now = DateTime.UtcNow.Date.AddHours(10);
+            var record = AbstractLoader.LoaderByFileName("1234567-" + now.ToString("yyMMdd") + ".bin", new MemoryStream(Main(now, 55.75, 37.61))).Items.Single();
+            Assert.Equal(now, record.DT);
+        }
+
+        [Fact]
         public void BinLoaderFiltersByTimeTypeAndCoordinates()
         {
             byte[] data = new[] {

@@ -146,10 +146,10 @@ namespace Tests.DataLoader
         }
 
         [Fact]
-        public void Job4_HTTP_DeviceListAndData_FromListing()
+        public void Job4_HTTP_DeviceListAndData_FromListing_NextCallFetchesOnlyNewBytes()
         {
             int port = FreePort();
-            AppendData("261207", RECORDS);
+            string serverFile = AppendData("261207", RECORDS);
             var web = new ListingServer(port, Data);
             web.Start();
             try
@@ -159,12 +159,20 @@ namespace Tests.DataLoader
                 var data = loader.GetData(new[] { loader.CreateRequest(SERIAL, "") }).Single();
                 Assert.Equal(RECORDS, data.Data);
                 Assert.Equal("071226", data.FileName);
+
+                IDataWriter writer = new DataDiskWriter(Path.Combine(Dir, "out"), false, Log);
+                var next = writer.Write(data, "");
+                File.AppendAllText(serverFile, "0123456789AB");
+                data = loader.GetData(new[] { next }).Single();
+                Assert.Equal(12, data.Data.Length);
+                writer.Write(data, "");
+                Assert.Equal(File.ReadAllBytes(serverFile), File.ReadAllBytes(Path.Combine(Dir, "out", "1234567", "1234567-261207.bin")));
             }
             finally { web.Stop(); }
         }
 
         [Fact]
-        public void Job5_HttpDispatcher_FileListAsXml()
+        public void Job5_HttpDispatcher_FileListAsXml_FileDownloadOfListedFile()
         {
             int port = FreePort();
             AppendData("261207", RECORDS);
@@ -179,6 +187,14 @@ namespace Tests.DataLoader
                 var device = XDocument.Parse(xml).Root.Element("device");
                 Assert.Equal("1234567", device.Attribute("id").Value);
                 Assert.Equal(new[] { "261214" }, device.Elements("file").Select(p => p.Attribute("date").Value));
+
+                using (var wc = new WebClient())
+                {
+                    Assert.Equal(RECORDS, wc.UploadData("http://127.0.0.1:" + port + "/FileDownload", Encoding.ASCII.GetBytes("device=" + SERIAL + "&date=261214")));
+                    Assert.Equal(RECORDS.Skip(20), wc.UploadData("http://127.0.0.1:" + port + "/FileDownload", Encoding.ASCII.GetBytes("device=" + SERIAL + "&date=261214&offset=20")));
+                    var missing = Assert.Throws<WebException>(() => wc.UploadData("http://127.0.0.1:" + port + "/FileDownload", Encoding.ASCII.GetBytes("device=" + SERIAL + "&date=261221")));
+                    Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)missing.Response).StatusCode);
+                }
             }
             finally { http.Stop(); }
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -52,20 +53,28 @@ namespace Tests.DataLoader
         }
 
         [Fact]
-        public void V3_AfterWholeFileNextWeekFile_WrongDevicePasswordNoData()
+        public void V3_EveryWeekFileInOrder_WrongDevicePasswordNoData()
         {
             int port = FreePort();
             AppendData("261207", new byte[24]);
             AppendData("261214", new byte[12]);
+            AppendData("261130", new byte[12]);
+            AppendData("261123", new byte[12]);
             var d3 = new Dispatcher3(port, DBF, Data, Log);
             d3.Start();
             try
             {
                 var loader = DataLoaderFactory.Create(ServerVersion.V3, "127.0.0.1", port, "", "");
-                var next = loader.GetData(new[] { loader.CreateRequest(SERIAL, DEVICE_PASS, "071226", 24) }).Single();
-                Assert.Equal("141226", next.FileName);
-                Assert.Equal(0, next.ClientFileLength);
-                Assert.Equal(12, next.Data.Length);
+                var names = new List<string>();
+                var request = loader.CreateRequest(SERIAL, DEVICE_PASS);
+                ResponseData data;
+                while ((data = loader.GetData(new[] { request }).Single()).IsSuccess)
+                {
+                    Assert.Equal(0, data.ClientFileLength);
+                    names.Add(data.FileName);
+                    request = loader.CreateRequest(SERIAL, DEVICE_PASS, data.FileName, data.ServerFileLength);
+                }
+                Assert.Equal(new[] { "231126", "301126", "071226", "141226" }, names);
 
                 var refused = loader.GetData(new[] { loader.CreateRequest(SERIAL, "wrong123") }).Single();
                 Assert.False(refused.IsSuccess);

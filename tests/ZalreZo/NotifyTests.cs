@@ -86,12 +86,14 @@ namespace ZalreZoTests
         {
             var car = ProgramRun.NewCar();
             var t = ProgramRun.Now().AddMinutes(-1);
-            string name = car.CarDevice.ToString("D7") + "_p_p_p_p_02_" + t.ToString("yyMMdd") + "_" + t.ToString("HHmmss") + "_1.jpg";
+            Func<int, string> name = serial => Path.Combine(serial.ToString(), t.ToString("'Year_'yyyy"), t.ToString("'Mon_'MM"), t.ToString("'Date_'dd"),
+                "AGDS_" + serial + "_02_" + t.ToString("yyMMdd") + "_" + t.ToString("HHmmss") + "_1.jpg");
             using (var servers = new Servers())
             {
                 int port = Servers.FreePort();
                 servers.AddUser("disp", "secret", "DisabledUser=0\r\n", car.CarDevice + ":pass\r\n");
-                Servers.Write(Path.Combine(servers.Users, "disp", "Download", name), "JPEG");
+                Servers.Write(Path.Combine(servers.Users, "disp", "Download", name(car.CarDevice)), "JPEG");
+                Servers.Write(Path.Combine(servers.Users, "disp", "Download", name(7654321)), "other device");
                 var d4 = new Dispatcher4(port, servers.DBF, servers.Users, servers.Data, new DataInterceptorHonest(), "admin", "adminpass".hashPass(), Servers.Log);
                 d4.Start();
                 CS.PhotoControl = CS.PhotoNotify = true;
@@ -109,9 +111,10 @@ namespace ZalreZoTests
                     ProgramRun.Append(car, ".bin", BinFiles.Typed(t, RecordType.CANEvent, (uint)EventType.NewPhoto | 2 << 8 | (uint)EventPhotoReason.ByRequest << 16, 0));
                     var row = ProgramRun.WaitRows(car, 1, 30).Single();
                     Assert.Equal("NT_Photo", row["NotifyType"]);
-                    Assert.Equal(Path.Combine(CS.PhotoFolder, name), row["Message"]);
-                    Assert.Equal("JPEG", File.ReadAllText(Path.Combine(CS.PhotoFolder, name)));
+                    Assert.Equal(Path.Combine(CS.PhotoFolder, name(car.CarDevice)), row["Message"]);
+                    Assert.Equal("JPEG", File.ReadAllText(Path.Combine(CS.PhotoFolder, name(car.CarDevice))));
                     Assert.True(ProgramRun.Wait(() => ProgramRun.Alerts(car).Length == 1));
+                    Assert.False(File.Exists(Path.Combine(CS.PhotoFolder, name(7654321))));
                     Assert.True(ProgramRun.Wait(() => (string)typeof(Core).GetField("CurrentFileName", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) == wav));
                 }
                 finally

@@ -18,7 +18,7 @@ namespace ZalreZoTests
     static class ProgramRun
     {
         public static readonly string Data = Start();
-        static int nextSerial = 10100; // BINLoader takes a .bin file's year from its name only for device numbers up to 21999
+        static int nextSerial = 1000100;
 
         static string Start()
         {
@@ -52,12 +52,13 @@ namespace ZalreZoTests
             return true;
         }
 
-        /// <summary>A new vehicle in the list (as "Добавить ТС" does), with a watched folder under Data.</summary>
+        /// <summary>A device number no other test uses.</summary>
         public static int NextSerial()
         {
             return Interlocked.Increment(ref nextSerial);
         }
 
+        /// <summary>A new vehicle in the list (as "Добавить ТС" does), with a watched folder under Data.</summary>
         public static CarGRParams NewCar(int serial = 0)
         {
             serial = serial > 0 ? serial : NextSerial();

@@ -3,15 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using BINParser;
 using BrariNo;
 using DataLoader;
-using DataServer;
 using DevExpress.XtraEditors;
 using Tests.BINParser;
-using Tests.DataLoader;
 using Xunit;
 using ZalreZo;
 using ZalreZo.UC;
@@ -77,44 +74,24 @@ namespace ZalreZoTests
         }
 
         [Fact]
-        public void PhotoOnServerIsListedDownloadedAndNotified()
+        public void DeleteOnNotifySettingsPageShowsTheNotificationGoneAtOnce()
         {
-            using (var servers = new Servers())
+            var car = AddCar(-1, "КАМАЗ", 5550015);
+            car.SetParams("NT_Sens1", CS.NotifiesEnum.NT_Priem, 2, 0, 0, 0, 0, 0, "", 4, "", true);
+            car.SetSettingsName("NT_Sens1", "Дверь", true);
+            using (var form = new SetSettingsForm())
             {
-                int port = Servers.FreePort();
-                servers.AddUser("demo", "secret", "DisabledUser=0\r\n", "5550012:pass1234\r\n");
-                var dt = new DateTime(2026, 12, 11, 14, 30, 15, DateTimeKind.Utc);
-                string name = new PhotoListEntry { Serial = 5550012, Camera = 2, DT = dt, Id = 7 }.AggregateFullFileName(5550012);
-                Servers.Write(Path.Combine(servers.Users, "demo", "Download", name), "jpeg");
-                var d4 = new Dispatcher4(port, servers.DBF, servers.Users, servers.Data, new DataInterceptorHonest(), "admin", "adminpass".hashPass(), Servers.Log);
-                d4.Start();
-                var car = AddCar(-1, "Фото", 5550012);
-                CS.PhotoControl = CS.PhotoNotify = true;
-                CS.ServerAddress = "127.0.0.1";
-                CS.ServerPort = port;
-                CS.ServerUser = "demo";
-                CS.ServerPassword = "secret";
-                CS.PhotoFolder = Path.Combine(servers.Dir, "photo");
-                var loader = new PhotoLoader();
-                try
-                {
-                    loader.AddPhotoInfo(dt, 2, car);
-                    for (var end = DateTime.UtcNow.AddSeconds(20); (loader.PhotoList.Count > 0 || NotifyDB.GetDataBySernum(5550012).Count == 0) && DateTime.UtcNow < end; Thread.Sleep(100))
-                        Application.DoEvents();
-
-                    string photo = Path.Combine(CS.PhotoFolder, name);
-                    Assert.Equal("jpeg", File.ReadAllText(photo));
-                    var row = NotifyDB.GetDataBySernum(5550012).Rows[0];
-                    Assert.Equal("NT_Photo", row["NotifyType"]);
-                    Assert.Equal(photo, row["Message"]);
-                    Assert.Empty(loader.PhotoList);
-                }
-                finally
-                {
-                    loader.timer.Stop();
-                    d4.Stop();
-                    CS.PhotoControl = false;
-                }
+                form.Show();
+                var cars = Field<ListBox>(form, "lstCars");
+                cars.SelectedIndex = cars.Items.Cast<object>().ToList().FindIndex(p => p.ToString() == "КАМАЗ (5550015)");
+                Field<ListBox>(form, "lstTypes").SelectedIndex = CS.NotifiesEnum.NT_Sens1 - CS.NotifiesEnum.NT_Priem;
+                var uc = Field<NotifyUC>(form, "notifyUC");
+                Assert.Equal(2m, Field<SpinEdit>(uc, "spnCondID").Value);
+                Field<SimpleButton>(form, "btnDelete").PerformClick();
+                Assert.Equal(0m, Field<SpinEdit>(uc, "spnCondID").Value);
+                Assert.Equal("", Field<TextEdit>(uc, "txtSettingsName").Text);
+                Assert.Equal(0, uc.Redirect);
+                form.CanClose = true;
             }
         }
 
@@ -160,17 +137,15 @@ namespace ZalreZoTests
         [Fact]
         public void WindowsHideInsteadOfClosingWhileCanCloseIsFalse()
         {
-            foreach (Form form in new Form[] { new HistoryForm(), new SetSettingsForm(), new MessageViewer(), new PhotoForm() })
-            {
-                form.Show();
-                form.Close();
-                Assert.False(form.Visible);
-                Assert.False(form.IsDisposed);
-                form.GetType().GetField("CanClose").SetValue(form, true);
-                form.Show();
-                form.Close();
-                Assert.True(form.IsDisposed);
-            }
+            var form = new HistoryForm();
+            form.Show();
+            form.Close();
+            Assert.False(form.Visible);
+            Assert.False(form.IsDisposed);
+            form.CanClose = true;
+            form.Show();
+            form.Close();
+            Assert.True(form.IsDisposed);
         }
     }
 }

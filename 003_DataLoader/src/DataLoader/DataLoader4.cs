@@ -221,8 +221,25 @@ namespace DataLoader
 		public override GetFileListResult GetFileList(string userName)
 		{ return fileList(new RequestDeleteFile(userName ?? "", "filelist")); }
 
+		/// <summary>
+		/// Файлы из папки устройства: &lt;serial&gt;\Year_yyyy\Mon_MM\Date_dd\AGDS_&lt;serial&gt;_&lt;cam&gt;_&lt;yyMMdd&gt;_&lt;HHmmss&gt;_&lt;id&gt;.jpg, с временем в имени в пределах from/to
+		/// </summary>
 		public override GetFileListResult GetFileList(int deviceId, FileSource source, DateTime? PhotoListFrom = null, DateTime? PhotoListTo = null)
-		{ return fileList(new RequestDeleteFile(deviceId, "filelist", source)); }
+		{
+			var result = fileList(new RequestDeleteFile(deviceId, "filelist", source));
+			result.Items = result.Items.Where(p => p.FileName.Split('/', '\\')[0].TrimStart('0') == deviceId.ToString() && inPeriod(p.FileName, PhotoListFrom, PhotoListTo)).ToArray();
+			return result;
+		}
+
+		static bool inPeriod(string fileName, DateTime? from, DateTime? to)
+		{
+			if (!from.HasValue && !to.HasValue)
+				return true;
+			var st = fileName.Split('/', '\\').Last().Split('_');
+			DateTime dt;
+			return st.Length > 4 && DateTime.TryParseExact(st[3] + st[4], "yyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out dt)
+				&& (!from.HasValue || dt >= from.Value) && (!to.HasValue || dt <= to.Value);
+		}
 
 		public override byte[] GetFile(ResponseFileItem item, FileProgressDelegate progressDelegate = null)
 		{ return getFiles(new[] { new RequestDeleteFile(item) }, progressDelegate).Select(p => p.Data).FirstOrDefault(); }

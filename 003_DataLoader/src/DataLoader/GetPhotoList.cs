@@ -75,7 +75,7 @@ namespace DataLoader
 
         public string AggregateFullFileName(int deviceSerial)
         {
-            return System.IO.Path.Combine(deviceSerial.ToString(), DT.ToString("'Year_'yyyy"), DT.ToString("'Mon_'MM"), DT.ToString("'Date_'dd"), string.Format("AGDS_{1}_{2:D2}_{0:yyMMdd}_{0:HHmmss}_{3}.jpg", DT, Serial, Camera, Id));
+            return string.Format("{0}\\Year_{1:yyyy}\\Mon_{1:MM}\\Date_{1:dd}\\AGDS_{2}_{3:D2}_{1:yyMMdd}_{1:hhmmss}_{4}.jpg", deviceSerial, DT, Serial, Camera, Id);
         }
         public override string ToString()
         {

@@ -143,6 +143,45 @@ namespace DataLoader
 
     void processFileDownload(HttpListenerRequest req, HttpListenerResponse resp)
     {
+      string str = "";
+      using (StreamReader sr = new StreamReader(req.InputStream))
+        str = sr.ReadToEnd();
+
+      // device=<serial>&date=<date as FileList gives it>[&offset=<bytes to skip>]
+      Dictionary<string, string> dsRequest = str.Split('&').Select(p => {
+
+        int eqIndex = p.IndexOf('=');
+
+        return (eqIndex < 0) ?
+          new KeyValuePair<string, string>(p, "") :
+          new KeyValuePair<string, string>(p.Substring(0, eqIndex), p.Substring(eqIndex + 1));
+
+      }).ToDictionary(p => p.Key, p => p.Value);
+
+      string idPadded = int.Parse(dsRequest["device"]).ToString("D7");
+      string wayToFile = Path.Combine(PathData, idPadded);
+
+      string fileName = Directory.Exists(wayToFile) ?
+        Directory.EnumerateFiles(wayToFile, idPadded + "-" + dsRequest["date"] + ".*bin").FirstOrDefault() : null;
+
+      if (fileName == null)
+      {
+        resp.StatusCode = 404;
+        resp.Close(new byte[0], false);
+        return;
+      }
+
+      int offset = dsRequest.ContainsKey("offset") ? int.Parse(dsRequest["offset"]) : 0;
+      byte[] body;
+      using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+      {
+        body = new byte[Math.Max(0, stream.Length - offset)];
+        stream.Seek(offset, SeekOrigin.Begin);
+        stream.Read(body, 0, body.Length);
+      }
+
+      resp.ContentType = "application/octet-stream";
+      resp.Close(body, false);
     }
     
   }

@@ -110,7 +110,7 @@ namespace DataServer
             {
                 //новый файл, выбираем первый файл из списка
                 logger.Debug("{0}\t{1}\tClient file: {2}", peer, item.serial, "none");
-                string fileName = Directory.EnumerateFiles(wayToFile, searchPattern).FirstOrDefault();
+                string fileName = Directory.EnumerateFiles(wayToFile, searchPattern).OrderBy(p => p).FirstOrDefault();
                 if (string.IsNullOrEmpty(fileName))
                 {
                     logger.Warn("{0}\t{1}\tServer file: no files, exit", peer, item.serial);
@@ -175,7 +175,7 @@ namespace DataServer
                             //если размер текущего файла меньше или равен указанному - проверяем наличие следующего
                             var fileName = serialStr + "-" + dos;
                             Func<string, bool> cmp = p => string.Compare(Path.GetFileNameWithoutExtension(p), fileName) > 0;
-                            currentFile = Directory.EnumerateFiles(wayToFile, serialStr + "-" + "*.*bin").FirstOrDefault(cmp);
+                            currentFile = Directory.EnumerateFiles(wayToFile, serialStr + "-" + "*.*bin").OrderBy(p => p).FirstOrDefault(cmp);
                             if (string.IsNullOrEmpty(currentFile))
                             {
                                 logger.Debug("{0}\t{1}\tServer file: no more files", peer, item.serial);

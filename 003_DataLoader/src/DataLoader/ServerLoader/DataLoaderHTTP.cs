@@ -303,7 +303,7 @@ namespace DataLoader.ServerLoader
 
                 int delta = (int)(srvFileName == reqFileName ? (serverFile.Length - requestFile.lastFileLength) : serverFile.Length);
                 if (progress != null) progress(srvFileName, header.ID, 0, delta, header.Tag);
-                (header as ResponseData).Data = srvFileName == reqFileName ?
+                (header as ResponseData).Data = srvFileName != reqFileName ?
                     readFromServer(getUrl(requestFile.ID) + "/" + serverFile.Name, false, 0, 0) :
                     readFromServer(getUrl(requestFile.ID) + "/" + serverFile.Name, false, /* RequestData начать с позиции */ srvFileName != reqFileName ? 0 : (int)requestFile.lastFileLength, delta);
                 if (progress != null) progress(srvFileName, header.ID, delta, delta, header.Tag);
