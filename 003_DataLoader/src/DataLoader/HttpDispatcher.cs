@@ -87,13 +87,14 @@ namespace DataLoader
       }
     }
 
-    void processFileList(HttpListenerRequest req, HttpListenerResponse resp)
+    /// <summary>Тело запроса name=value&amp;name=value</summary>
+    static Dictionary<string, string> readRequest(HttpListenerRequest req)
     {
       string str = "";
       using (StreamReader sr = new StreamReader(req.InputStream))
         str = sr.ReadToEnd();
 
-      Dictionary<string, string> dsRequest = str.Split('&').Select(p => {
+      return str.Split('&').Select(p => {
         
         int eqIndex = p.IndexOf('=');
 
@@ -102,6 +103,11 @@ namespace DataLoader
           new KeyValuePair<string, string>(p.Substring(0, eqIndex), p.Substring(eqIndex + 1));
 
       }).ToDictionary(p => p.Key, p => p.Value);
+    }
+
+    void processFileList(HttpListenerRequest req, HttpListenerResponse resp)
+    {
+      Dictionary<string, string> dsRequest = readRequest(req);
 
       Dictionary<int, string> devices = 
         dsRequest["devices"].Split(',').Select(p => p.Split(':')).ToDictionary(p => int.Parse(p[0]), p => p[1]);
@@ -143,20 +149,8 @@ namespace DataLoader
 
     void processFileDownload(HttpListenerRequest req, HttpListenerResponse resp)
     {
-      string str = "";
-      using (StreamReader sr = new StreamReader(req.InputStream))
-        str = sr.ReadToEnd();
-
       // device=<serial>&date=<date as FileList gives it>[&offset=<bytes to skip>]
-      Dictionary<string, string> dsRequest = str.Split('&').Select(p => {
-
-        int eqIndex = p.IndexOf('=');
-
-        return (eqIndex < 0) ?
-          new KeyValuePair<string, string>(p, "") :
-          new KeyValuePair<string, string>(p.Substring(0, eqIndex), p.Substring(eqIndex + 1));
-
-      }).ToDictionary(p => p.Key, p => p.Value);
+      Dictionary<string, string> dsRequest = readRequest(req);
 
       string idPadded = int.Parse(dsRequest["device"]).ToString("D7");
       string wayToFile = Path.Combine(PathData, idPadded);
