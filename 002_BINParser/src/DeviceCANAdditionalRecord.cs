@@ -40,9 +40,9 @@ namespace BINParser
 			t = (P1 >> 24) & 0xFF;      // 3 байт
 			this.AirPressure = t == 0xFF ? (double?)null : t * 2.0 * 0.25;
 			t = P2 & 0xFFFF;    // 0-1 байт
-			this.Rotation= t == 0xFFFF ? 0 : (t * 0.125);
+			this.Rotation= t == 0xFFFF ? (double?)null : (t * 0.125);
 			t = (P2 >> 16) & 0xFF;      // 2 байт
-			this.MotorLoading = t == 0xFF ? 0 : (int)(t*1);
+			this.MotorLoading = t == 0xFF ? (int?)null : (int)(t*1);
 		}
 
 		public override string ToString()

@@ -67,7 +67,7 @@ namespace BINParser
 
 			FMI = (int)(P2 >> 24) & 0x1F;
 
-			SPN = ((int)(P1 >> 8) & 0xFF) | ((int)(P1 >> 13));
+			SPN = ((int)(P1 >> 8) & 0xFFFF) | ((int)(P1 >> 13) & 0x70000);
 
 			FlashLampStatus = (int)(P2 >> 8) & 255;
 

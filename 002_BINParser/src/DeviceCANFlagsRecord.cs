@@ -20,7 +20,7 @@ namespace BINParser
 		internal DeviceCANFlagsRecord(uint TIME, uint P1, uint P2, uint FLAGS)
 			: base(TIME, P1, P2, FLAGS)
 		{
-			this.Value = (long)P1 >> 8 | (long)P2 << 32;
+			this.Value = (long)P1 >> 8 | (long)P2 << 24;
 		}
 
 		public override string ToString()

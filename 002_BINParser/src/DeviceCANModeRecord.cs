@@ -68,9 +68,9 @@ namespace BINParser
 			this.CruiseSpeed = cruiseSpeed;
 
 			this.BatteryVoltage = ((P2 >> 8) & 0xFFFF) * 0.05;  // SPN 168, 2 окт
-			this.FrictionPercent = ((int)P2 & 0xFF); // SPN 514, 514 (алиас 530), 1 окт, v1-v4
+			this.FrictionPercent = ((int)P2 & 0xFF) - 125; // SPN 514, 514 (алиас 530), 1 окт, v1-v4
 
-			var cruiseState = (byte)((P1 >> 29) & 0x7); // SPN 527, 3 bits(0,125 окт) v1-v4 -- "Состояние крюиза"
+			var cruiseState = (byte)((P2 >> 29) & 0x7); // SPN 527, 3 bits(0,125 окт) v1-v4 -- "Состояние крюиза"
 			this.CruiseState = (CANCruiseState)cruiseState;
 			var rto = (byte)((P2 >> 24) & 0x1F); // SPN 1885, 5 bits(0,625 окт) v4 only -- PTO Driver’s Switch * Activity?
 			this.PTOStatus = (CANPTOStatus)rto;

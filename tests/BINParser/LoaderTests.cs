@@ -102,6 +102,34 @@ namespace Tests.BINParser
         }
 
         [Fact]
+        public void SbinCanRecordsDecodeTheirFields()
+        {
+            byte[] sbin = new[] {
+                SBIN(T(2, 10), RecordType.CANErrors, 0x2345 | (1 << 21), 3u << 24 | 5 << 16 | 4),
+                SBIN(T(2, 11), RecordType.PalesseFlags, 0xABCDEF, 0x12345678),
+                SBIN(T(2, 12), RecordType.CANAdditional, 0x2620, 0xFFFFFF),
+                SBIN(T(2, 13), RecordType.CANMode, 150 | (1 << 8) | (90 << 16), 135 | (560 << 8) | ((uint)CANCruiseState.Set << 29)) }
+                .SelectMany(p => p).ToArray();
+            var items = AbstractLoader.LoaderByFileName("0012345-240101.sbin", new MemoryStream(sbin)).Items;
+
+            var error = Assert.IsType<DeviceCANErrorRecord>(items[0]);
+            Assert.Equal(0x12345, error.SPN);
+            Assert.Equal(3, error.FMI);
+            Assert.Equal(5, error.OC);
+            Assert.Equal(0x12345678ABCDEF, Assert.IsType<DeviceCANFlagsRecord>(items[1]).Value);
+            var additional = Assert.IsType<DeviceCANAdditionalRecord>(items[2]);
+            Assert.Equal(32, additional.AirTemp.Value, 5);
+            Assert.Null(additional.Rotation);
+            Assert.Null(additional.MotorLoading);
+            var mode = Assert.IsType<DeviceCANModeRecord>(items[3]);
+            Assert.Equal(25, mode.TorquePercent);
+            Assert.Equal(90, mode.CruiseSpeed);
+            Assert.Equal(CANCruiseState.Set, mode.CruiseState);
+            Assert.Equal(10, mode.FrictionPercent);
+            Assert.Equal(28, mode.BatteryVoltage, 5);
+        }
+
+        [Fact]
         public void BinRecordOfThisYearForDeviceAbove21999ReadsBackWithThisYear()
         {
             var now = DateTime.UtcNow.Date.AddHours(10);
