@@ -65,7 +65,7 @@ namespace BINParser
 		{
 			IsVersion4 = (P2 & 0x00800000) == 0;
 
-			FMI = (int)(P2 >> 24) & 0x1F;
+			FMI = (int)(P1 >> 24) & 0x1F;
 
 			SPN = ((int)(P1 >> 8) & 0xFFFF) | ((int)(P1 >> 13) & 0x70000);
 

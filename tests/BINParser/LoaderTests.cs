@@ -105,7 +105,7 @@ namespace Tests.BINParser
         public void SbinCanRecordsDecodeTheirFields()
         {
             byte[] sbin = new[] {
-                SBIN(T(2, 10), RecordType.CANErrors, 0x2345 | (1 << 21), 3u << 24 | 5 << 16 | 4),
+                SBIN(T(2, 10), RecordType.CANErrors, 0x2345 | (3 << 16) | (1 << 21), 5 << 16 | 4),
                 SBIN(T(2, 11), RecordType.PalesseFlags, 0xABCDEF, 0x12345678),
                 SBIN(T(2, 12), RecordType.CANAdditional, 0x2620, 0xFFFFFF),
                 SBIN(T(2, 13), RecordType.CANMode, 150 | (1 << 8) | (90 << 16), 135 | (560 << 8) | ((uint)CANCruiseState.Set << 29)) }
@@ -116,6 +116,7 @@ namespace Tests.BINParser
             Assert.Equal(0x12345, error.SPN);
             Assert.Equal(3, error.FMI);
             Assert.Equal(5, error.OC);
+            Assert.False(error.IsActive);
             Assert.Equal(0x12345678ABCDEF, Assert.IsType<DeviceCANFlagsRecord>(items[1]).Value);
             var additional = Assert.IsType<DeviceCANAdditionalRecord>(items[2]);
             Assert.Equal(32, additional.AirTemp.Value, 5);
