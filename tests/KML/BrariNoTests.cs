@@ -31,6 +31,7 @@ namespace KMLTests
             Assert.Null(cache["car:1"]);
             Assert.Null(cache["car:2"]);
             Assert.Equal("v4", cache["user:1"]);
+            Assert.Equal(5, cache.Get("number", () => 5, TimeSpan.FromMinutes(1)));
         }
 
         [Fact]
@@ -123,7 +124,7 @@ namespace KMLTests
         public void ServerUserReadsSettingsAndChecksPassword()
         {
             var users = Path.Combine(Dir, "Users");
-            MakeUser(users, "main", "DisabledUser=0\r\nIsAdmin=1\r\nValidTo=86400\r\nPassHash=" + PassHash("secret"),
+            MakeUser(users, "main", "DisabledUser=0\r\nIsAdmin=1\r\nValidTo=86400\r\nPassHash=" + PassHash("secret") + "\r\n\r\n[Client]\r\nDisabledUser=0",
                 "100001:Car 1\r\n100002:Car 2\r\n100001:again\r\nnot a device\r\n", "100001:Car 1\r\n");
 
             var user = new AGServerUser(users, "main");

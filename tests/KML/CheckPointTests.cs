@@ -25,10 +25,13 @@ namespace KMLTests
                 "IDPT=17",
                 "Name=Точка",
                 "PExt=(55.75 37.62 R150)",
-                "Prms=0,0,0,0"
+                "Prms=0,0,0,0",
+                "Name=Юг",
+                "PExt=(-33.90 -18.40,-33.90 -18.30,-33.80 -18.30)"
             }, Encoding.GetEncoding(1251));
 
             var file = CheckPoint.ImportChpFile(path);
+            using (new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.None)) { }
 
             Assert.Equal("points.chp", file.Name);
             var zone = (KMLPolygon)file.Items[0];
@@ -50,6 +53,10 @@ namespace KMLTests
             Assert.Equal(150, point.Radius);
             Assert.True(file[point.StyleID].Line.Color.IsEqual(Color.Green));
             Assert.Equal(2, file.Styles.Count);
+
+            var south = (KMLPolygon)file.Items[2];
+            Assert.Equal(new[] { -33.9, -33.9, -33.8 }, south.Points.Select(p => p.Lat));
+            Assert.Equal(new[] { -18.4, -18.3, -18.3 }, south.Points.Select(p => p.Lng));
         }
     }
 }

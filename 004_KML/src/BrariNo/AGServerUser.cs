@@ -49,8 +49,8 @@ namespace BrariNo
 			UserName = userName;
 			var userDir = Path.Combine(usersDir, userName) + Path.DirectorySeparatorChar;
 
-			var parm = File.ReadAllLines(userDir + FILE_USER_SETTING).Where(p => !p.StartsWith("["))
-					.Select(p => p.Split('=')).ToDictionary(p => p[0], p => p[1]);
+			var parm = File.ReadAllLines(userDir + FILE_USER_SETTING).Where(p => !p.StartsWith("[") && p.Contains("="))
+					.Select(p => p.Split('=')).GroupBy(p => p[0]).ToDictionary(p => p.Key, p => p.First()[1]);
 
 			Enabled = parm.ContainsKey(PARM_DISABLED) && parm[PARM_DISABLED] == "0";
 			IsAdmin = parm.ContainsKey(PARM_ISADMIN) && parm[PARM_ISADMIN] == "1";

@@ -36,15 +36,15 @@ namespace BrariNo
 			if (lifeDuration == TimeSpan.Zero)
 				return objectFactory();
 
-			var val = (T)this[key];
-			if (this[key] != null)
+			var cached = this[key];
+			if (cached != null)
 			{
 				Trace.WriteLine("Cache.Hit [" + key + "]", "CustomMemoryCache.Get<T>");
-				return val;
+				return (T)cached;
 			}
 
 			Trace.WriteLine("Cache.Miss [" + key + "]", "CustomMemoryCache.Get<T>");
-			val = objectFactory();
+			var val = objectFactory();
 			if (val != null)
 			{
 				AddOrGetExisting(key, val, DateTimeOffset.Now.Add(lifeDuration));

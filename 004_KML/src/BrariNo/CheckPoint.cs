@@ -42,10 +42,11 @@ namespace BrariNo
         public static KMLFile ImportChpFile(string pathFile)
         {
             var file = new KMLFile(Path.GetFileName(pathFile));
+            StreamReader srr = null;
             try
             {
                 Stream myStream = new FileStream(pathFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-                StreamReader srr = new StreamReader(myStream, Encoding.GetEncoding(1251));
+                srr = new StreamReader(myStream, Encoding.GetEncoding(1251));
                 string line = srr.ReadLine();
                 while (line != null)
                 {
@@ -162,13 +163,17 @@ namespace BrariNo
             {
                 file = null;
             }
+            finally
+            {
+                if (srr != null) srr.Close();
+            }
             return file;
         }
 
         private static CheckPoint[] ExtractingCoordinates(string coordinates)
         {
             List<CheckPoint> arrayCheckPoint = new List<CheckPoint>();
-            string[] chp = coordinates.Replace("),(", "-").Replace("(", "").Replace(")", "").Split(new char[] { '-' });
+            string[] chp = coordinates.Replace("),(", ";").Replace("(", "").Replace(")", "").Split(new char[] { ';' });
             foreach (var chpitem in chp)
             {
                 var chpitems = chpitem.Split(new char[] { ',' });

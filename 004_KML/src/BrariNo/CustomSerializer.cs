@@ -129,7 +129,7 @@ namespace BrariNo
             if (fromStream == null) return BitConverter.ToUInt16(this.Read(2), 0);
 
             Byte[] buff = new byte[2];
-            fromStream.Read(buff, 0, buff.Length);
+            readFully(fromStream, buff);
             return BitConverter.ToUInt16(buff, 0);
         }
 
@@ -138,8 +138,16 @@ namespace BrariNo
             if (fromStream == null) return BitConverter.ToInt32(this.Read(4), 0);
 
             Byte[] buff = new byte[4];
-            fromStream.Read(buff, 0, buff.Length);
+            readFully(fromStream, buff);
             return BitConverter.ToInt32(buff, 0);
+        }
+
+        private static void readFully(Stream fromStream, byte[] buff)
+        {
+            int byteRead = 0, n;
+            while (byteRead < buff.Length && (n = fromStream.Read(buff, byteRead, buff.Length - byteRead)) > 0)
+                byteRead += n;
+            if (byteRead != buff.Length) throw new CustomSerializerException(SerializerFailType.StreamCorrupted, string.Format("Want {0} bytes, but read {1} bytes", buff.Length, byteRead));
         }
 
         internal int writeHeader()
@@ -247,7 +255,7 @@ namespace BrariNo
             byte[] buff = new byte[8 + 2];
             for (int i = 0; i < objectsCount; i++)
             {
-                ns.Read(buff, 0, buff.Length);
+                readFully(ns, buff);
 
                 this.objects.Add(new ObjectHeader(BitConverter.ToInt64(buff, 0))
                 {
@@ -260,7 +268,7 @@ namespace BrariNo
                 UInt16 id = this.readUInt16(ns);
 
                 buff = new Byte[this.readUInt16(ns)];
-                ns.Read(buff, 0, buff.Length);
+                readFully(ns, buff);
 
                 string name = Encoding.Default.GetString(buff);
 
@@ -516,7 +524,7 @@ namespace BrariNo
             if (o == null) state.Write(BitConverter.GetBytes(-1));
             else
             {
-                Byte[] buf = Encoding.Convert(Encoding.Default, Encoding.UTF8, Encoding.Default.GetBytes((string)o));
+                Byte[] buf = Encoding.UTF8.GetBytes((string)o);
                 state.Write(BitConverter.GetBytes(buf.Length));
                 state.Write(buf);
             }
@@ -528,7 +536,7 @@ namespace BrariNo
 
             if (len < 0) return null;
 
-            return Encoding.Default.GetString(Encoding.Convert(Encoding.UTF8, Encoding.Default, state.Read(len, false)));
+            return Encoding.UTF8.GetString(state.Read(len, false));
         }
     }
     #endregion

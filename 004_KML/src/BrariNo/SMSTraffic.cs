@@ -67,7 +67,7 @@ namespace BrariNo
         public IDictionary<string, List<long>> Send(IEnumerable<string> phones, string message, bool isFlashMessage = false, string from = null)
         {
             if (!phones.Any()) return new Dictionary<string, List<long>>();
-            var messageEncoded = (from p in Encoding.Convert(Encoding.Default, Encoding.GetEncoding(1251), Encoding.Default.GetBytes(message)) select "%" + p.ToString("x2"));
+            var messageEncoded = (from p in Encoding.GetEncoding(1251).GetBytes(message) select "%" + p.ToString("x2"));
             var code = messageEncoded.Aggregate((acc, sel) => acc + sel);
             var parms = new Dictionary<string, string>() { 
                 {PARM_LOGIN, SMS_LOGIN}, 
@@ -141,7 +141,7 @@ namespace BrariNo
             var url = (from p in parms select p.Key + '=' + p.Value).Aggregate((acc, sel) => acc + '&' + sel);
             var result = client.DownloadData(SMS_SERVER + '?' + url);
             // Раскодировка по человечески. Сервер всегда выдает в UTF-8, а он в показаниях полезной нагрузки веб-сервиса указан в кодировании 1251
-            var resp = checkResult(XDocument.Parse(Encoding.Default.GetString(Encoding.Convert(Encoding.UTF8, Encoding.Default, result))), "Receive");
+            var resp = checkResult(XDocument.Parse(Encoding.UTF8.GetString(result)), "Receive");
             // <reply><messages><message><sms_id>95738360</sms_id><from_phone>...</from_phone><send_date>2010-11-27 09:59:56</send_date><delivery_date>2010-11-27 10:00:45</delivery_date><text>Text from phone</text></message></messages><result>OK</result></reply>
             var messages = (from p in resp.Element(RESP_REPLY).Element("messages").Elements(PARM_MESSAGE) select new SMSIncoming(long.Parse(p.Element("sms_id").Value), p.Element("from_phone").Value, p.Element("text").Value)
             {
@@ -156,7 +156,7 @@ namespace BrariNo
             for (int i = 0; i < messages.Length; i++)
             {
                 // Сообщенье было идентичным
-                if ((last != null) && messages[i].SentUTC == last.SentUTC && messages[i].From == last.From) continue;
+                if ((last != null) && messages[i].ID == messages[i - 1].ID) continue;
                 // сообщенья не содержатся в одном пакете, последовательные, время их прихода входит в наш интервал, а также если от одного отправителя, то довбавиь к концу существующего
                 if ((last == null) || (messages[i].From != last.From) || ((messages[i].SentUTC.Subtract(last.SentUTC) > timeshift) && (messages[i].SentUTC != last.SentUTC)))
                 {
@@ -184,7 +184,7 @@ namespace BrariNo
             };
             var url = (from p in parms select p.Key + '=' + p.Value).Aggregate((acc, sel) => acc + '&' + sel);
             var result = client.DownloadData(SMS_SERVER + '?' + url);
-            var rr = checkResult(XDocument.Parse(Encoding.Default.GetString(Encoding.Convert(Encoding.UTF8, Encoding.Default, result))), "Receive", true);
+            var rr = checkResult(XDocument.Parse(Encoding.UTF8.GetString(result)), "Receive", true);
             // <reply><status>9</status><send_date>2011-11-25 10:35:40</send_date><phone>...</phone><id>191046581</id><description>SMS message could not be delivered, phone is busy</description><result>OK</result></reply>
             var r = rr.Element(RESP_REPLY);
             SMSStatus rs = new SMSStatus()

@@ -197,15 +197,22 @@ namespace KML
             foreach (var nl in networkLinks)
             {
                 var lnk = nl.Element(nse + "Link").Element(nse + "href").Value;
+                Uri uri;
+                if (!Uri.TryCreate(lnk, UriKind.Absolute, out uri) || uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps)
+                    throw new InvalidDataException("Invalid KML file, NetworkLink/Link/href is not an http address: " + lnk);
+                //A link back to a document that encloses it is loaded there already
+                if (nl.Ancestors().Any(p => p.Annotation<string>() == lnk)) continue;
                 System.Diagnostics.Trace.WriteLine(@"Download from: " + lnk, @"KML");
 
-                var ms = new MemoryStream(new WebClient().DownloadData(lnk));
+                var ms = new MemoryStream(new WebClient().DownloadData(uri));
                 var folder = getDocumentNode(Path.GetExtension(lnk).ToLower() == ".kmz"
                     ? getFromKMZ(ms)
                     : XDocument.Load(ms));
                 var name = folder.Element(nse + "name");
 
-                nl.ReplaceWith(new XElement(nse + "Folder", new XElement(nse + "name", name != null ? name.Value : Path.GetFileName(lnk)), folder.Elements()));
+                var linked = new XElement(nse + "Folder", new XElement(nse + "name", name != null ? name.Value : Path.GetFileName(lnk)), folder.Elements());
+                linked.AddAnnotation(lnk);
+                nl.ReplaceWith(linked);
             }
             foreach (var xElement in n.Elements())
                 prepareNode(xElement);
@@ -273,7 +280,7 @@ namespace KML
         }
 
         /// <summary>
-        /// Removes duplicate styles from the collection and updates the objects to use reference the correct style key.
+        /// Removes duplicate styles from the collection and updates the objects and style maps to use reference the correct style key.
         /// This is used to optimize the KML file size, mainly for more complex data sets.
         /// It returns an array of XElements which should be used by ToXDocument for the final document.
         /// </summary>
@@ -291,6 +298,10 @@ namespace KML
                 {
                     foreach (var obj in geoObjects.Where(w => w.StyleID == id))
                         obj.StyleID = idToLeave;
+                    foreach (var map in StyleMap.Values.Where(w => w.styleIdNormal == id))
+                        map.styleIdNormal = idToLeave;
+                    foreach (var map in StyleMap.Values.Where(w => w.styleIdHighlight == id))
+                        map.styleIdHighlight = idToLeave;
                     rets.Remove(id);
                 }
             }

@@ -57,7 +57,7 @@ namespace KML
             var extendedData = node.nodeElement(KMLExtenders.nsDEF + "ExtendedData");
             if (extendedData != null)
             {
-                var metaItems = extendedData.Elements().Select(p=>new KMLMetaItem(p.Attribute("name").Value, p.nodeValue("displayName"), p.nodeValue("value")));
+                var metaItems = extendedData.Elements().Select(p=>new KMLMetaItem(p.Attribute("name") != null ? p.Attribute("name").Value : string.Empty, p.nodeValue("displayName"), p.nodeValue("value")));
                 foreach (var i in metaItems) if (!Metadata.ContainsKey(i.Name)) Metadata.Add(i.Name, i);
             }
 

@@ -86,12 +86,12 @@ namespace KML
 
             if (!string.IsNullOrEmpty(StyleID)) result.Add(new XElement("styleUrl", "#" + StyleID));
             if (!string.IsNullOrEmpty(Description)) result.Add(new XElement("description", Description));
-            if (AltitudeMode != KMLAltitudeMode.none) result.Add(new XElement("altitudeMode", AltitudeMode.ToString()));
 
             var coords = new XElement("Polygon",
                 new XElement("outerBoundaryIs",
                     new XElement("LinearRing",
                         new XElement("coordinates", Points.FromCoordinates()))));
+            if (AltitudeMode != KMLAltitudeMode.none) coords.AddFirst(new XElement("altitudeMode", AltitudeMode.ToString()));
             if (Holes != null && Holes.Any())
             {
                    var holes = Holes
@@ -116,6 +116,7 @@ namespace KML
                 Holes = new List<List<KMLSinglePoint>>(),
                 StyleID = StyleID,
                 Description = Description,
+                AltitudeMode = AltitudeMode,
                 Metadata = Metadata.Clone(),
                 Tag = Tag
             };

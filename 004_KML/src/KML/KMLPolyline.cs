@@ -47,7 +47,7 @@ namespace KML
             if (extendedData != null)
             {
                 var metaItems = extendedData.Elements()
-                    .Select(p => new KMLMetaItem(p.Attribute("name").Value, p.nodeValue("displayName"), p.nodeValue("value")));
+                    .Select(p => new KMLMetaItem(p.Attribute("name") != null ? p.Attribute("name").Value : string.Empty, p.nodeValue("displayName"), p.nodeValue("value")));
                 foreach (var i in metaItems) if (!Metadata.ContainsKey(i.Name)) Metadata.Add(i.Name, i);
             }
         }
@@ -65,7 +65,7 @@ namespace KML
             return result;
         }
 
-        public override object Clone() => new KMLPolyline(ID, Name, style != null ? style.Clone() as KMLStyle : null, Points.Select(p=>p.Clone() as KMLSinglePoint).ToArray()) { StyleID = StyleID, Description = Description, Metadata = Metadata.Clone(), Tag = Tag };
+        public override object Clone() => new KMLPolyline(ID, Name, style != null ? style.Clone() as KMLStyle : null, Points.Select(p=>p.Clone() as KMLSinglePoint).ToArray()) { StyleID = StyleID, Description = Description, AltitudeMode = AltitudeMode, Metadata = Metadata.Clone(), Tag = Tag };
 
         public override bool IsEqual(KMLGeoObject to)
         {

@@ -57,6 +57,7 @@ namespace KML
 			</IconStyle>
             */
             return new XElement("IconStyle",
+                this.Color.IsEmpty ? null : new XElement("color", colorToString(this.Color)),
                 new XElement("scale", Scale.ToString("F1", KMLExtenders.ci)),
                 new XElement("Icon",
                     new XElement("href", IconRef
