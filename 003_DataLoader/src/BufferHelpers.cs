@@ -13,7 +13,7 @@ internal static class BufferHelpers
         if (data == null || data.Length == 0 || length <= 0 || offs < 0 || length + offs > data.Length)
             return "";
 
-        var text = Encoding.Default.GetString(Encoding.Convert(enc1251, Encoding.Default, data, offs, length));
+        var text = enc1251.GetString(data, offs, length);
         offs += length;
         return text.Trim('\0', ' ');
     }

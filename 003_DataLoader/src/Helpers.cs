@@ -27,7 +27,7 @@ internal static class SocketHelpers
             offset += ret;
         }
         while (offset < b.Length);
-        return Encoding.Default.GetString(Encoding.Convert(enc1251, Encoding.Default, b)).Trim(new char[] { '\0', ' ' });
+        return enc1251.GetString(b).Trim(new char[] { '\0', ' ' });
     }
 
     [DebuggerStepThrough]
@@ -43,7 +43,7 @@ internal static class SocketHelpers
             offset += ret;
         }
         while (offset < b.Length && ret > 0);
-        return Encoding.Default.GetString(Encoding.Convert(Encoding.Unicode, Encoding.Default, b)).Trim(new char[] { '\0', ' ' });
+        return Encoding.Unicode.GetString(b).Trim(new char[] { '\0', ' ' });
     }
 
 
@@ -226,6 +226,6 @@ public static class StringHelpers
     {
         return !string.IsNullOrEmpty(fileName)
             && !fileName.StartsWith(@"\") && !fileName.StartsWith(".") && !fileName.StartsWith(@"//")
-            && !Path.IsPathRooted(fileName);
+            && !Path.IsPathRooted(fileName) && !fileName.Split('\\', '/').Contains("..");
     }
 }

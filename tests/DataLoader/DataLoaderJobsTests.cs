@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using BrariNo;
 using DataLoader;
@@ -79,7 +80,7 @@ namespace Tests.DataLoader
         }
 
         [Fact]
-        public void Job2_V3_DataToDisk_NextCallContinues()
+        public async Task Job2_V3_DataToDisk_NextCallContinues()
         {
             int port = FreePort();
             string serverFile = AppendData("261207", RECORDS);
@@ -104,6 +105,13 @@ namespace Tests.DataLoader
                 Assert.Equal(12, data.Data.Length);
                 writer.Write(data, "");
                 Assert.Equal(File.ReadAllBytes(serverFile), File.ReadAllBytes(Path.Combine(Dir, "out", "1234567", "1234567-261207.bin")));
+
+                // a cancel stops the one request it meets; the async list is read before the task ends
+                loader.CancelAsync();
+                Assert.Throws<InvalidOperationException>(() => loader.GetDataHeader(request));
+                var headers = await loader.GetDataHeaderAsync(new[] { request });
+                d3.Stop();
+                Assert.Equal(36, headers.Single().ServerFileLength);
             }
             finally { d3.Stop(); }
         }
@@ -190,6 +198,8 @@ namespace Tests.DataLoader
 
                 using (var wc = new WebClient())
                 {
+                    var bad = Assert.Throws<WebException>(() => wc.UploadData("http://127.0.0.1:" + port + "/FileDownload", Encoding.ASCII.GetBytes("date=261214")));
+                    Assert.Equal(HttpStatusCode.BadRequest, ((HttpWebResponse)bad.Response).StatusCode);
                     Assert.Equal(RECORDS, wc.UploadData("http://127.0.0.1:" + port + "/FileDownload", Encoding.ASCII.GetBytes("device=" + SERIAL + "&date=261214")));
                     Assert.Equal(RECORDS.Skip(20), wc.UploadData("http://127.0.0.1:" + port + "/FileDownload", Encoding.ASCII.GetBytes("device=" + SERIAL + "&date=261214&offset=20")));
                     var missing = Assert.Throws<WebException>(() => wc.UploadData("http://127.0.0.1:" + port + "/FileDownload", Encoding.ASCII.GetBytes("device=" + SERIAL + "&date=261221")));

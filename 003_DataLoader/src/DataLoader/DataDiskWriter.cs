@@ -99,19 +99,24 @@ namespace DataLoader
                         fs.Write(data.Data, 0, dataLen);
                         fs.Flush(true);
                         fs.Close();
+                        writeResult = true;
                         if (IsRehashFiles)
                         {
                             string hash = hasher.ComputeHash(System.IO.File.ReadAllBytes(fileName)).Select(p => p.ToString("x2")).Aggregate((acc, sel) => acc + sel);
                             logger.Trace("{0}\t{1}\t+{2}\t{3}", data.ID, Path.GetFileName(fileName), dataLen, hash);
                         }
                         else logger.Trace("{0}\t{1}\t+{2}", data.ID, Path.GetFileName(fileName), dataLen);
-                        writeResult = true;
                         if (WriteCompleted != null) WriteCompleted(data.ID, Path.GetDirectoryName(getFileName(data,"")), fileName, data.Data);
                         break;
                     }
                 }
                 catch (Exception e)
                 {
+                    if (writeResult)
+                    {
+                        logger.Warn("{0}\tWritten to {1}, then failed: {2}", data.ID, fileName, e.Message);
+                        break;
+                    }
                     logger.Warn("{0}\tCan't write to {1} ({2}), trying again after 100 ms", data.ID, fileName, e.Message);
                     Thread.Sleep(100);
                     continue;

@@ -30,9 +30,7 @@ namespace DataLoader
 
 		public ServerVersion CurrentVersion { get; set; }
 
-		#if !SILVERLIGHT
 		public Socks.IProxyClient ProxyClient { get; set; }
-		#endif
 
 		string IDataLoader.Host
 		{
@@ -127,7 +125,10 @@ namespace DataLoader
 				s.ReceiveTimeout = sendRecvTimeoutMS ?? RECV_TIMEOUT;
 				s.SendTimeout = sendRecvTimeoutMS ?? RECV_TIMEOUT;
 				if (_EventStop.WaitOne(0))
+				{
+					_EventStop.Reset();
 					throw new System.InvalidOperationException("Stop requested");
+				}
 				int cto = this.connectionTimeout;
 				if (cto == 0) cto = 30000;
 				var dwh = s.BeginConnect(ServerHost, ServerPort, null, null).AsyncWaitHandle;
@@ -135,6 +136,7 @@ namespace DataLoader
 				{
 					if (_EventStop.WaitOne(100))
 					{
+						_EventStop.Reset();
 						s.Close();
 						throw new DataLoaderException("Can't connect to " + ServerHost + ":" + ServerPort);
 					}
@@ -205,7 +207,7 @@ namespace DataLoader
 		/// обертка для асинхронной пакетной закачки списка устройств
 		/// </summary>
 		Task<IEnumerable<ResponseDataHeader>> IDataLoader.GetDataHeaderAsync(IEnumerable<RequestData> devices)
-		{ return Task.Factory.StartNew(() => this.GetData<ResponseDataHeader>(devices, true)); }
+		{ return Task.Factory.StartNew<IEnumerable<ResponseDataHeader>>(() => this.GetData<ResponseDataHeader>(devices, true).ToList()); }
 
 		/// <summary>
 		/// обертка для пакетной закачки списка устройств
@@ -236,7 +238,7 @@ namespace DataLoader
 		/// </summary>
 		Task<IEnumerable<ResponseData>> IDataLoader.GetDataAsync(IEnumerable<RequestData> devices, FileTotalInfoDelegate initResponse, FileProgressDelegate progress)
 		{
-			return Task.Factory.StartNew(() => this.GetData<ResponseData>(devices, false, initResponse: initResponse, progress: progress), TaskCreationOptions.LongRunning);
+			return Task.Factory.StartNew<IEnumerable<ResponseData>>(() => this.GetData<ResponseData>(devices, false, initResponse: initResponse, progress: progress).ToList(), TaskCreationOptions.LongRunning);
 		}
 		#endregion
 		#region GetDeviceList
@@ -400,7 +402,7 @@ namespace DataLoader
 
 		Task<IEnumerable<ResponseLastPosition>> IDataLoader.GetLastPositionAsync(IEnumerable<RequestLastPosition> devices)
 		{
-			return Task.Factory.StartNew(() => this.GetLastPosition(devices));
+			return Task.Factory.StartNew<IEnumerable<ResponseLastPosition>>(() => this.GetLastPosition(devices).ToList());
 		}
 
 		/// <summary>

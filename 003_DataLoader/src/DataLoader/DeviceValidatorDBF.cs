@@ -53,7 +53,14 @@ namespace DataLoader
 
         private void ReadATGFiles(object obj)
         {
-            devices = readDevices(true);
+            try
+            {
+                devices = readDevices(true);
+            }
+            catch (Exception ex)
+            {
+                logger.Error("{0}\t{1}\t{2}", "ATG", DBFPath, ex.Message);
+            }
         }
 
         Dictionary<int, string> readDevices(bool reason=false)

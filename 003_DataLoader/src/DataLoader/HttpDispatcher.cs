@@ -56,10 +56,11 @@ namespace DataLoader
     void OnBeginGetContext(IAsyncResult ar)
     {
       HttpListener ls = (HttpListener)ar.AsyncState;
+      HttpListenerContext req = null;
 
       try
       {
-        HttpListenerContext req = ls.EndGetContext(ar);
+        req = ls.EndGetContext(ar);
 
         string[] spl = req.Request.Url.PathAndQuery.Split('/').Skip(1).ToArray();
 
@@ -84,6 +85,20 @@ namespace DataLoader
       catch(Exception x)
       {
         logger.Error("BeginGetContext: {0}", x.Message);
+        if (req != null)
+        {
+          try
+          {
+            req.Response.StatusCode = 400;
+            req.Response.Close();
+          }
+          catch(Exception)
+          {
+            req.Response.Abort();
+          }
+        }
+        if (ls.IsListening)
+          ls.BeginGetContext(OnBeginGetContext, ls);
       }
     }
 

@@ -63,7 +63,7 @@ namespace DataLoader
       short len = br.ReadInt16();
       return len <= 0 ? 
         "" :
-        System.Text.Encoding.Default.GetString(System.Text.Encoding.Convert(System.Text.Encoding.Unicode, System.Text.Encoding.Default, br.ReadBytes(len))).Trim('\0');
+        System.Text.Encoding.Unicode.GetString(br.ReadBytes(len)).Trim('\0');
     }
   }
 }

@@ -136,7 +136,7 @@ namespace DataLoader.ServerLoader
             if (credentialCache == null)
             {
                 credentialCache = new CredentialCache();
-                credentialCache.Add(new Uri(url), "Basic", new NetworkCredential(_UserLogin, _UserPass)); // предоставляются регистрационные данные
+                credentialCache.Add(new Uri(getUrl()), "Basic", new NetworkCredential(_UserLogin, _UserPass)); // предоставляются регистрационные данные
             }
 
             return credentialCache;
@@ -149,8 +149,8 @@ namespace DataLoader.ServerLoader
             if (request is HttpWebRequest)
             {
                 (request as HttpWebRequest).AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
-                if (startPosition > 0)
-                    (request as HttpWebRequest).AddRange(startPosition, startPosition + length);
+                if (startPosition > 0 || length > 0)
+                    (request as HttpWebRequest).AddRange(startPosition, startPosition + length - 1);
             }
 
             using (var response = request.GetResponse())
@@ -177,7 +177,8 @@ namespace DataLoader.ServerLoader
         private Exception throwDataLoaderException(WebException we)
         {
             var isRight = ServerErrorCode.InternalServerError;
-            switch ((we.Response as HttpWebResponse).StatusCode)
+            var response = we.Response as HttpWebResponse;
+            switch (response?.StatusCode)
             {
                 case HttpStatusCode.Forbidden:
                     isRight = ServerErrorCode.AccessDenied;
@@ -194,7 +195,7 @@ namespace DataLoader.ServerLoader
                     break;
 
             }
-            var de = new DataLoaderException(string.Format("Server error: {0} [{1}]", we.Status, (we.Response as HttpWebResponse).StatusCode))
+            var de = new DataLoaderException(string.Format("Server error: {0} [{1}]", we.Status, response?.StatusCode))
             {
                 ErrorCode = isRight,
                 UserRights = UserRights.None
@@ -255,13 +256,13 @@ namespace DataLoader.ServerLoader
                 catch (WebException we)
                 {
                     var response = we.Response as HttpWebResponse;
-                    switch (response.StatusCode)
+                    switch (response?.StatusCode)
                     {
                         case HttpStatusCode.NotFound:
                         case HttpStatusCode.Unauthorized:
                             continue;
                         default:
-                            break;
+                            throw throwDataLoaderException(we);
                     }
                 }
                 var startFrom = requestFile.ID.ToString("D7") + "-" + (string.IsNullOrEmpty(requestFile.lastFileName) ? "000000" : requestFile.lastFileName.swapYD());
@@ -286,7 +287,7 @@ namespace DataLoader.ServerLoader
                     ServerFileLength = serverFile.Length,
                     FileName = srvFileName.swapYD(),
                     ClientFileLength = srvFileName == reqFileName ? (int)requestFile.lastFileLength : 0,
-                    Flags = (serverList.Any(p => string.Compare(Path.GetFileNameWithoutExtension(p.Name), srvFileName, true) > 0) ? ServerFlags.MultipleFiles : 0) |
+                    Flags = (serverList.Any(p => string.Compare(Path.GetFileNameWithoutExtension(p.Name), Path.GetFileNameWithoutExtension(serverFile.Name), true) > 0) ? ServerFlags.MultipleFiles : 0) |
                     (Path.GetExtension(serverFile.Name).ToLower() == ".sbin" ? ServerFlags.SBIN : 0),
                     FromRequest = requestFile,
                     Tag = requestFile.Tag
@@ -304,7 +305,7 @@ namespace DataLoader.ServerLoader
                 int delta = (int)(srvFileName == reqFileName ? (serverFile.Length - requestFile.lastFileLength) : serverFile.Length);
                 if (progress != null) progress(srvFileName, header.ID, 0, delta, header.Tag);
                 (header as ResponseData).Data = srvFileName != reqFileName ?
-                    readFromServer(getUrl(requestFile.ID) + "/" + serverFile.Name, false, 0, 0) :
+                    readFromServer(getUrl(requestFile.ID) + "/" + serverFile.Name, false, 0, delta) :
                     readFromServer(getUrl(requestFile.ID) + "/" + serverFile.Name, false, /* RequestData начать с позиции */ srvFileName != reqFileName ? 0 : (int)requestFile.lastFileLength, delta);
                 if (progress != null) progress(srvFileName, header.ID, delta, delta, header.Tag);
 
@@ -335,7 +336,7 @@ namespace DataLoader.ServerLoader
 
         Task<IEnumerable<ResponseDataHeader>> IDataLoader.GetDataHeaderAsync(IEnumerable<RequestData> devices)
         {
-            return Task.Factory.StartNew(() => this.GetData<ResponseDataHeader>(devices, true));
+            return Task.Factory.StartNew<IEnumerable<ResponseDataHeader>>(() => this.GetData<ResponseDataHeader>(devices, true).ToList());
         }
 
         IEnumerable<ResponseDataHeader> IDataLoader.GetDataHeader(IEnumerable<RequestData> devices)
@@ -355,7 +356,7 @@ namespace DataLoader.ServerLoader
 
         Task<IEnumerable<ResponseData>> IDataLoader.GetDataAsync(IEnumerable<RequestData> devices, FileTotalInfoDelegate initResponse, FileProgressDelegate progress)
         {
-            return Task.Factory.StartNew(() => this.GetData<ResponseData>(devices, false, initResponse, progress), TaskCreationOptions.LongRunning);
+            return Task.Factory.StartNew<IEnumerable<ResponseData>>(() => this.GetData<ResponseData>(devices, false, initResponse, progress).ToList(), TaskCreationOptions.LongRunning);
         }
 
         IEnumerable<ResponseData> IDataLoader.GetData(IEnumerable<RequestData> devices, FileTotalInfoDelegate initResponse, FileProgressDelegate progress)
