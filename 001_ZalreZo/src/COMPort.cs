@@ -90,6 +90,7 @@ namespace ZalreZo
                     // пробуем со следующим
                     if (ct.AddSeconds(-20) > st)
                     {
+                        COMport.Close();
                         throw new Exception("Нет ответа на команды");
                     }
 
@@ -151,10 +152,20 @@ namespace ZalreZo
             if (PortWasOpen == false)
             {
                 OpenPort();
+                if (PortWasOpen == false)
+                {
+                    return;
+                }
             }
 
+            DateTime StartTime = DateTime.Now;
             while (IsBusy)
             {
+                if (DateTime.Now.AddSeconds(-20) > StartTime)
+                {
+                    break; // таймаут 20 секунд, ответа на прошлую команду нет
+                }
+
                 Thread.Sleep(200);
                 Application.DoEvents();
             }
@@ -472,7 +483,7 @@ namespace ZalreZo
             {
                 SMSCHead += "005100";
                 NumOfParts = LengthOfMessage / 67 + 1;
-                FragGroupNum = MsgFragGroupNum++;
+                FragGroupNum = MsgFragGroupNum++ & 0xFF;
             }
             else
             {
@@ -540,8 +551,17 @@ namespace ZalreZo
                 CanSendMessageBody = false;
                 SendCommand(cmdText);
 
+                StartTime = DateTime.Now;
                 while (CanSendMessageBody == false)
                 {
+                    if (DateTime.Now.AddSeconds(-30) > StartTime)
+                    {
+                        ReceivedCtrlZ = true;
+                        ReceivedOK = true;
+                        WriteLog("timeout: " + SMSText, "");
+                        return; // таймаут 30 секунд, приглашения нет (модем ответил ошибкой)
+                    }
+
                     Thread.Sleep(200);
                     Application.DoEvents();
                 }

@@ -241,7 +241,7 @@ namespace ZalreZo
             set
             {
                 _UseModem = value;
-                if (UseModem && !COMPort.PortWasOpen)
+                if (UseModem)
                     COMPort.OpenPort();
                 else
                     COMPort.ClosePort();
@@ -767,8 +767,9 @@ namespace ZalreZo
 
                 xDoc.Save(fileName);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("Ошибка при сохранении настроек\r\n" + ex.Message, "Ошибка");
             }
         }
         #endregion

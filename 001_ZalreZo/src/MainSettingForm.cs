@@ -71,6 +71,11 @@ namespace ZalreZo
             Int32.TryParse(sizeEdit1.Text, out CS.FontSize);
             CS.UseJabber = chbUseJabber.Checked;
             CS.JServ = txtJBServ.Text;
+            int port;
+            if (!int.TryParse(txtJBPort.Text, out port))
+            {
+                txtJBPort.Text = "0";
+            }
             CS.JPort = int.Parse(txtJBPort.Text);
             CS.JID = txtJID.Text;
             CS.JPass = txtJBPassword.Text;
@@ -83,6 +88,10 @@ namespace ZalreZo
             CS.MailRedirect = chbMailRedirect.Checked;
             CS.SMTPServer = txtSMTPServer.Text;
             CS.ConnectionType = cmbConnectionType.SelectedIndex;
+            if (!int.TryParse(txtMailPort.Text, out port))
+            {
+                txtMailPort.Text = "25";
+            }
             CS.MailPort = int.Parse(txtMailPort.Text);
             CS.MailAddress = txtMailAddress.Text;
             CS.MailPassword = txtMailPassword.Text;
@@ -132,6 +141,10 @@ namespace ZalreZo
             CS.EnableSmsLog = chbEnableSMSLog.Checked;
             CS.PhotoControl = chbPhotoControl.Checked ;
             CS.ServerAddress = txtServerAddress.Text;
+            if (!int.TryParse(txtServerPort.Text, out port))
+            {
+                txtServerPort.Text = "2230";
+            }
             CS.ServerPort = int.Parse(txtServerPort.Text);
             CS.ServerUser = txtServerUser.Text;
             CS.ServerPassword = txtServerPassword.Text;

@@ -145,7 +145,7 @@ namespace ZalreZo
 			}
 			if (this.Mode == RingForm.RingFormMode.IncomingCall)
 			{
-				this.Mode = RingForm.RingFormMode.Talk;
+				this.Mode = RingForm.RingFormMode.BreakCall;
 				COMPort.BreakTheCall();
 				return;
 			}

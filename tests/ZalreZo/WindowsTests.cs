@@ -135,6 +135,27 @@ namespace ZalreZoTests
         }
 
         [Fact]
+        public void SettingsSaveWithEmptyOrWrongPortsStoresTheDefaults()
+        {
+            using (var form = new MainSettingForm())
+            {
+                form.Show();
+                Field<TextEdit>(form, "txtJBServ").Text = "jabber.local";
+                Field<TextEdit>(form, "txtJBPort").Text = "";
+                Field<TextEdit>(form, "txtMailPort").Text = "порт";
+                Field<TextEdit>(form, "txtServerPort").Text = "";
+                Field<SimpleButton>(form, "btnSave").PerformClick();
+                Assert.Equal("25", Field<TextEdit>(form, "txtMailPort").Text);
+                form.CanClose = true;
+            }
+            CS.LoadSettings();
+            Assert.Equal("jabber.local", CS.JServ);
+            Assert.Equal(0, CS.JPort);
+            Assert.Equal(25, CS.MailPort);
+            Assert.Equal(2230, CS.ServerPort);
+        }
+
+        [Fact]
         public void WindowsHideInsteadOfClosingWhileCanCloseIsFalse()
         {
             var form = new HistoryForm();
