@@ -548,7 +548,7 @@ namespace ZalreZo
         private void DeleteCoordsByTime(DateTime DT)
         {
             DateTime dtBORDER = DT.AddHours(-4);
-            CoordsList = CoordsList.Where(p => p.DT > dtBORDER).ToList();
+            CoordsList.RemoveAll(p => p.DT <= dtBORDER);
         }
 
         public bool CheckIsMove(CoordsInfo coordsInfo, int period, int radius)
@@ -824,7 +824,7 @@ namespace ZalreZo
                         }
                         if (3.6*calcSpeed < MaxSpeed)
                         {
-                            if ((calcSpeed - CurrSpeed) / (DT - CurrSpeedTime).TotalSeconds < MaxAccelerate)
+                            if ((calcSpeed - CurrSpeed / 3.6) / (DT - CurrSpeedTime).TotalSeconds < MaxAccelerate)
                             {
                                 CurrSpeed = Math.Round(3.6*calcSpeed, 1); // Перевод в км/ч
                                 CurrSpeedTime = DT;
@@ -1091,7 +1091,7 @@ namespace ZalreZo
                             }
                             if (bni == null) continue;
                             cgp.NotifiesItems.Add(bni);
-                            if (cst.Rows[0]["SettingsName"] != null)
+                            if (cst.Rows[0]["SettingsName"] != DBNull.Value)
                             {
                                 cgp.SettingsName[i] = (string) cst.Rows[0]["SettingsName"];
                             }

@@ -74,6 +74,7 @@ namespace ZalreZo
             }
             catch (Exception e)
             {
+                Polygon = null;
                 MessageBox.Show("Полигон \"" + Name + "\" является некорректным \r\n" + e.Message, "Ошибка",
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
@@ -99,8 +100,8 @@ namespace ZalreZo
         private void ParseParams(string prms)
         {
             string[] sprms = prms.Split(',');
-            MaxSpeed = sprms.Count() > 3 ? double.Parse(sprms[3]) : 0;
-            MinSpeed = sprms.Count() > 5 ? double.Parse(sprms[5]) : 0;
+            MaxSpeed = sprms.Count() > 3 ? double.Parse(sprms[3], CultureInfo.InvariantCulture) : 0;
+            MinSpeed = sprms.Count() > 5 ? double.Parse(sprms[5], CultureInfo.InvariantCulture) : 0;
         }
 
         private void ParsePolygonString(string PolStr, bool IsExternal)
@@ -196,6 +197,8 @@ namespace ZalreZo
                     if (string.IsNullOrEmpty(lr))
                         continue;
                     int eqp = lr.IndexOf('=');
+                    if (eqp < 0)
+                        continue;
                     switch (lr.Substring(0, eqp))
                     {
                         case "Name":
@@ -222,7 +225,7 @@ namespace ZalreZo
                 }
                 int i = 1;
 
-                arKT.AddRange(lKT.Where(chpItem => !string.IsNullOrEmpty(chpItem.Name) && !string.IsNullOrEmpty(chpItem.PExt)).Select(chpItem => new Checkpoint(i++, chpItem.Name, chpItem.PExt, chpItem.PInt, chpItem.Prms)));
+                arKT.AddRange(lKT.Where(chpItem => !string.IsNullOrEmpty(chpItem.Name) && !string.IsNullOrEmpty(chpItem.PExt)).Select(chpItem => new Checkpoint(i++, chpItem.Name, chpItem.PExt, chpItem.PInt, chpItem.Prms)).Where(chp => chp.Polygon != null));
                 /// <--
             }
             return arKT;
@@ -232,9 +235,9 @@ namespace ZalreZo
         {
             if (2 == type && -666 == PrevPointLat && -666 == PrevPointLong)
                 return null; // нет точки для LineString
-            if ((Lat < -90 || Lat > 90 || PrevPointLat < -90 || PrevPointLat > 90))
+            if ((Lat < -90 || Lat > 90 || (2 == type && (PrevPointLat < -90 || PrevPointLat > 90))))
                 return null; // выход широты за диапазон [-90;90]
-            if ((Lng < -180 || Lng > 180 || PrevPointLong < -180 || PrevPointLong > 180))
+            if ((Lng < -180 || Lng > 180 || (2 == type && (PrevPointLong < -180 || PrevPointLong > 180))))
                 return null; // выход долготы за диапазон [-180;180]
             Checkpoint chkPt = null;
             if (chpList.Count > 0)

@@ -20,7 +20,7 @@ namespace ZalreZo
         {
             this.CarNum = ACarNum;
             FilesInfo = new Dictionary<string, long>();
-            string[] _files = Directory.GetFiles(DirPath).Where(p => (p.Contains(".bin") || p.Contains(".sbin") ||p.Contains(".route"))).ToArray();
+            string[] _files = Directory.GetFiles(DirPath).Where(p => (Path.GetExtension(p) == ".bin" || Path.GetExtension(p) == ".sbin" || Path.GetExtension(p) == ".route")).ToArray();
             foreach (string file in _files)
             FilesInfo.Add(file, new FileInfo(file).Length);
         }

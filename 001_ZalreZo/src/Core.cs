@@ -158,7 +158,7 @@ namespace ZalreZo
 
                 if (!string.IsNullOrEmpty(lastTripChanging.Key))
                 {
-                    using (var fs = new FileStream(lastTripChanging.Key, FileMode.Open, FileAccess.Read))
+                    using (var fs = new FileStream(lastTripChanging.Key, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         fs.Seek(fs.Length - 8, SeekOrigin.Begin);
                         var OnTrip = fs.ReadByte();
@@ -227,7 +227,7 @@ namespace ZalreZo
             }
             if (ext == ".route")
             {
-                using (var fs = new FileStream(e.FullPath, FileMode.Open, FileAccess.Read))
+                using (var fs = new FileStream(e.FullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     fs.Seek(fsize - 8, SeekOrigin.Begin);
                     var OnTrip = fs.ReadByte();
@@ -743,7 +743,7 @@ namespace ZalreZo
             {
                 CurrentFileName = path;
                 CurrentPriority = SC.priority;
-                PlayMusic(isOutMessage);
+                new Thread(() => PlayMusic(isOutMessage)) { IsBackground = true }.Start();
                 return;
             }
 
@@ -751,7 +751,7 @@ namespace ZalreZo
             {
                 CurrentFileName = path;
                 CurrentPriority = SC.priority;
-                PlayMusic(isOutMessage);
+                new Thread(() => PlayMusic(isOutMessage)) { IsBackground = true }.Start();
             }
         }
 

@@ -131,6 +131,9 @@ namespace ZalreZo
                 case CS.NotifiesEnum.NT_Power:
                     notify = new PowerNotifyItem(_cgp, dataRow);
                     break;
+                case CS.NotifiesEnum.NT_Pressure:
+                    notify = new PressureNotifyItem(_cgp, dataRow);
+                    break;
                 case CS.NotifiesEnum.NT_KT:
                 case CS.NotifiesEnum.NT_Zone:
                     notify = new KTNotifyItem(_cgp, dataRow);

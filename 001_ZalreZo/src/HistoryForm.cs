@@ -27,10 +27,10 @@ namespace ZalreZo
         {
             if (!Visible) return;
             object selected = cmbCar.SelectedItem;
-            cmbCar.Items.Clear();
-            cmbCar.Items.AddRange(Core.CarsList.Values.Where(p => !p.IsGroup).OrderBy(p => p.Name).Select(p => (object)new CarItem(p)).ToArray());
+            cmbCar.Properties.Items.Clear();
+            cmbCar.Properties.Items.AddRange(Core.CarsList.Values.Where(p => !p.IsGroup).OrderBy(p => p.Name).Select(p => (object)new CarItem(p)).ToArray());
             if (selected != null)
-                cmbCar.SelectedItem = cmbCar.Items.Cast<CarItem>().FirstOrDefault(p => p.cgp == ((CarItem)selected).cgp);
+                cmbCar.SelectedItem = cmbCar.Properties.Items.Cast<CarItem>().FirstOrDefault(p => p.cgp == ((CarItem)selected).cgp);
         }
 
         private void btnRefresh_Click(object sender, EventArgs e)
@@ -72,7 +72,7 @@ namespace ZalreZo
             this.SuspendLayout();
             this.lblCar.Location = new System.Drawing.Point(12, 15);
             this.lblCar.Text = "ТС:";
-            this.cmbCar.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbCar.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             this.cmbCar.Location = new System.Drawing.Point(40, 12);
             this.cmbCar.Size = new System.Drawing.Size(300, 20);
             this.cmbCar.SelectedIndexChanged += new EventHandler(this.btnRefresh_Click);

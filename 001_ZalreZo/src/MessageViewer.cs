@@ -37,7 +37,11 @@ namespace ZalreZo
                 tabCars.TabPages.Add(page);
             }
             var memo = (TextBox)page.Controls[0];
-            memo.Font = new Font(CS.FontName, CS.FontSize);
+            var font = new Font(CS.FontName, CS.FontSize);
+            if (font.Equals(memo.Font))
+                font.Dispose();
+            else
+                memo.Font = font;
             foreach (DataRow row in NotifyDB.GetNewDataBySernum(cgp.CarDevice).Rows)
             {
                 memo.AppendText(DateTime.SpecifyKind((DateTime)row["DT"], DateTimeKind.Utc).ToLocalTime() + ": " + row["Message"] + "\r\n");

@@ -160,7 +160,10 @@ namespace ZalreZo
 
         public void AddPhotoInfo(DateTime _PhotoDT, int _CameraNum, CarGRParams _cgp)
         {
-            PhotoList.Add(new PhotoInfo(_PhotoDT, _CameraNum, _cgp));
+            lock (lockObj)
+            {
+                PhotoList.Add(new PhotoInfo(_PhotoDT, _CameraNum, _cgp));
+            }
         }
 
         public void SendPhotoRequest(int sernum, int CameraNum, CameraType camType)

@@ -50,7 +50,7 @@ namespace ZalreZo
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string res = "Основное питание: " + (CondID == 0 ? "есть" : "нет");
+                string res = "Давление в шинах: " + getAlertsString((WheelPressureAlert)CondID);
 
                 return res;
             }
@@ -145,6 +145,8 @@ namespace ZalreZo
             {
                 ExtraDT = dr.DT;
             }
+
+            wwi.PrevWarningState = res.Alerts;
         }
 
         private class WheelWarningItem

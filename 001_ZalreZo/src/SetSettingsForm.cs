@@ -24,7 +24,7 @@ namespace ZalreZo
         public SetSettingsForm()
         {
             InitializeComponent();
-            cmbExtra.Items.AddRange(new object[] { "Простое уведомление", "Условие составного 1", "Условие составного 2", "Условие составного 3" });
+            cmbExtra.Properties.Items.AddRange(new object[] { "Простое уведомление", "Условие составного 1", "Условие составного 2", "Условие составного 3" });
             cmbExtra.SelectedIndex = 0;
             for (int i = (int)CS.NotifiesEnum.NT_Priem; i <= (int)CS.NotifiesEnum.NT_Pressure; i++)
             {
@@ -124,7 +124,7 @@ namespace ZalreZo
             this.lstCars.Location = new System.Drawing.Point(12, 12);
             this.lstCars.Size = new System.Drawing.Size(200, 420);
             this.lstCars.SelectedIndexChanged += new EventHandler(this.Selection_Changed);
-            this.cmbExtra.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbExtra.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             this.cmbExtra.Location = new System.Drawing.Point(220, 12);
             this.cmbExtra.Size = new System.Drawing.Size(180, 20);
             this.cmbExtra.SelectedIndexChanged += new EventHandler(this.Selection_Changed);

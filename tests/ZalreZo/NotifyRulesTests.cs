@@ -1,8 +1,10 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using BINParser;
 using Tests.BINParser;
 using Xunit;
@@ -10,7 +12,7 @@ using ZalreZo;
 
 namespace ZalreZoTests
 {
-    /// <summary>Rules the notification jobs rest on: trip flag from .route, enable masks and alert masks, .chp reload.</summary>
+    /// <summary>Rules the notification jobs rest on: trip flag from .route, enable masks and alert masks, .chp reading and reload, the speed filter.</summary>
     [Collection("ZalreZo")]
     public class NotifyRulesTests
     {
@@ -77,6 +79,53 @@ namespace ZalreZoTests
             var t = ProgramRun.Now().AddMinutes(-5);
             ProgramRun.Append(car, ".bin", BinFiles.Main(t, 55.765, 37.61), BinFiles.Main(t.AddSeconds(60), 55.805, 37.61));
             Assert.Equal("Вход в зону: База", ProgramRun.WaitRows(car, 1).Single()["Message"]);
+        }
+
+        [Fact]
+        public void ZoneFileWithHeaderAndBrokenZoneMatchesFromTheFirstFix()
+        {
+            var car = ProgramRun.NewCar();
+            string chp = Path.Combine(AppFolder.Path, car.CarDevice + ".chp");
+            File.WriteAllText(chp, "[Зоны]\r\nName=Битая\r\nPExt=(55.76 37.60,55.76 x)\r\nName=Склад\r\nPExt=(55.76 37.60,55.76 37.62,55.77 37.62,55.77 37.60)\r\nPrms=0,0,0,90.5\r\n",
+                Encoding.GetEncoding(1251));
+            // loaded on the UI thread under a culture with a decimal comma; the broken zone's message box is closed as the user does
+            var set = Program.MainMessengerForm.BeginInvoke((Action)(() =>
+            {
+                var culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
+                try { car.SetParams("NT_Zone", CS.NotifiesEnum.NT_Priem, 0, 0, 0, -273, -273, -273, chp, 0, "0", true); }
+                finally { Thread.CurrentThread.CurrentCulture = culture; }
+            }));
+            Assert.True(ProgramRun.Wait(() => ProgramRun.UI(() =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null) box.Close();
+                return box != null;
+            })));
+            try
+            {
+                Program.MainMessengerForm.EndInvoke(set);
+                ProgramRun.UI(() => car.zone = true);
+                Assert.Equal(90.5, ((KTNotifyItem)car.GetNotifyItemByType(CS.NotifiesEnum.NT_Zone)).KTList.Single().MaxSpeed);
+                ProgramRun.Append(car, ".bin", BinFiles.Main(ProgramRun.Now().AddMinutes(-1), 55.765, 37.61));
+                Assert.Equal("Вход в зону: Склад", ProgramRun.WaitRows(car, 1).Single()["Message"]);
+            }
+            finally
+            {
+                File.Delete(chp); // else the other tests' loads of the list show its message box again
+            }
+        }
+
+        [Fact]
+        public void SpeedJumpBeyondTheMaximumAccelerationIsNotTaken()
+        {
+            var car = ProgramRun.NewCar();
+            ProgramRun.UI(() => { car.SetParams("NT_Speed", CS.NotifiesEnum.NT_Priem, 0, 100, 300, 30, -273, -273, "", 0, "0", true); car.speed = true; return 0; });
+            var t = ProgramRun.Now().AddMinutes(-5);
+            // 20 m/s, then 60 m/s for 10 s (4 m/s² over the 3 m/s² allowed), then 40 m/s
+            ProgramRun.Append(car, ".bin", BinFiles.Main(t, 55.75, 37.61), BinFiles.Main(t.AddSeconds(100), 55.768, 37.61),
+                BinFiles.Main(t.AddSeconds(110), 55.7734, 37.61), BinFiles.Main(t.AddSeconds(120), 55.777, 37.61));
+            Assert.Equal("Порог скорости 100 км/ч превышен, текущая скорость - " + 144.3 + "км/ч", ProgramRun.WaitRows(car, 1).Single()["Message"]);
         }
     }
 }

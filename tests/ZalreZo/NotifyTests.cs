@@ -148,6 +148,20 @@ namespace ZalreZoTests
         }
 
         [Fact]
+        public void CompositeWithTyrePressureNamesTheAlertsInItsText()
+        {
+            var car = ProgramRun.NewCar();
+            Set(car, CS.NotifiesEnum.NT_Extra1, 0, 1);
+            Set(car, CS.NotifiesEnum.NT_Pressure, (int)WheelPressureAlert.LowPressure, 0, extra: CS.NotifiesEnum.NT_Extra1);
+            // as at start-up: the composite and its parts from the list's tables
+            car = ProgramRun.UI(() => { car.extra1 = true; Core.CarsList = CarGRParams.Load(); return Core.CarsList[car.ID]; });
+            var t = ProgramRun.Now().AddMinutes(-1);
+            ProgramRun.Append(car, ".sbin", BinFiles.SBIN(t, RecordType.WheelPressure, 0x10 | 80 << 8, 0, InputFlags.PMain),
+                BinFiles.SBIN(t.AddSeconds(10), RecordType.WheelPressure, 0x10 | 80 << 8 | 1 << 16, 0, InputFlags.PMain));
+            Assert.Equal("Сработка составного события 1 (Давление в шинах: низкое давл.)", ProgramRun.WaitRows(car, 1).Single()["Message"]);
+        }
+
+        [Fact]
         public void PreloadRaisesNothingAndOldRecordIsStoredNotAlerted()
         {
             int serial = ProgramRun.NextSerial();
@@ -204,8 +218,12 @@ namespace ZalreZoTests
             CS.SoundsEnabled = CS.SoundsLoop = true;
             try
             {
-                SensorsOn(cars[0], ProgramRun.Now());
+                // the looping sound does not hold up the records after the one that started it
+                var t = ProgramRun.Now();
+                ProgramRun.Append(cars[0], ".bin", BinFiles.Main(t, 0, 0, InputFlags.PMain, 0), BinFiles.Main(t.AddSeconds(1), 0, 0, InputFlags.PMain | InputFlags.I2, 0),
+                    BinFiles.Main(t.AddSeconds(2), 0, 0, InputFlags.PMain, 0));
                 Assert.True(ProgramRun.Wait(() => (string)current.GetValue(null) == Path.Combine(dir, "NT_Sens2.wav")));
+                Assert.Equal("Отключение датчика 2", ProgramRun.WaitRows(cars[0], 2).Last()["Message"]);
                 SensorsOn(cars[1], ProgramRun.Now());
                 Assert.True(ProgramRun.Wait(() => (string)current.GetValue(null) == Path.Combine(dir, "NT_Sens1.wav")));
                 SensorsOn(cars[2], ProgramRun.Now());
