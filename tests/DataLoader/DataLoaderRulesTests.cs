@@ -15,7 +15,7 @@ namespace Tests.DataLoader
 {
     public class DataLoaderRulesTests : Servers
     {
-        static string Exchange(NetworkStream s, byte[] packet)
+        internal static string Exchange(NetworkStream s, byte[] packet)
         {
             s.Write(packet, 0, packet.Length);
             var buf = new byte[256];

@@ -268,7 +268,7 @@ namespace DataLoader
 				{
 					sck.ReadInt32();
 					var r = new ResponsePutFile();
-					r.User = sck.ReadUnicodeString(sck.ReadInt32() / 2);
+					r.User = sck.ReadUnicodeString(sck.ReadInt16() / 2);
 					r.FileName = sck.ReadUnicodeString(128);
 					r.Offset = sck.ReadInt32();
 					r.Length = sck.ReadInt32();

@@ -15,6 +15,7 @@ namespace DataServer
         readonly string Path;
         FileSystemWatcher watcher;
         Timer watcherTimer;
+        readonly object watcherTimerLock = new object();
         Dictionary<int, string> devices = new Dictionary<int, string>();
         readonly Logger logger;
 
@@ -45,17 +46,21 @@ namespace DataServer
         void watcher_Changed(object sender, FileSystemEventArgs e)
         {
             // file watcher monitors the directory so there are can be many events on the time of whole recopy !!!
-            if (watcherTimer != null)
-                watcherTimer.Change(3000, -1);
-            else
-                watcherTimer = new Timer(WatcherTimerCallback, e, 3000, -1);
+            lock (watcherTimerLock)
+                if (watcherTimer != null)
+                    watcherTimer.Change(3000, -1);
+                else
+                    watcherTimer = new Timer(WatcherTimerCallback, e, 3000, -1);
         }
 
         void WatcherTimerCallback(object e)
         {
-            try { watcherTimer.Dispose(); }
-            catch { }
-            watcherTimer = null;
+            lock (watcherTimerLock)
+            {
+                try { watcherTimer.Dispose(); }
+                catch { }
+                watcherTimer = null;
+            }
 
             var args = e as FileSystemEventArgs;
             logger.Info("{0}\tFile changed: {1}\t{2}", ME, args.ChangeType, args.FullPath);

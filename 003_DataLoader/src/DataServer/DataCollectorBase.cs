@@ -60,11 +60,13 @@ namespace DataServer
 
             while (remotePeers.Any())
             {
-                int key = remotePeers.Keys.First();
+                int key = remotePeers.Keys.FirstOrDefault(); // the last peer may have left after Any()
                 PeerStateCollector peer;
                 if (remotePeers.TryGetValue(key, out peer))
                 {
-                    peer.RemoteSocket.Disconnect(false);
+                    try { peer.RemoteSocket.Disconnect(false); }
+                    catch (Exception ex) { logger.Error("{0}\tDisconnect error: {1}", key, ex.Message); }
+                    peer.RemoteSocket.Close();
                     remotePeers.TryRemove(key, out peer);
                 }
             }
@@ -131,6 +133,9 @@ namespace DataServer
             {
                 if (!(ex is ObjectDisposedException))
                     logger.Error("{0}\tConnection error: [{1}] {2}", endpoint, ex.GetType(), ex.Message);
+                // one client's failure must not stop the listener
+                if (!isTerminate)
+                    listener.BeginAccept(OnAccept, listener);
             }
         }
 
@@ -184,13 +189,20 @@ namespace DataServer
         protected void OnSend(IAsyncResult ar)
         {
             var state = ar.AsyncState as PeerStateCollector;
-            SocketError sockErr;
-            int bytesSent = state.RemoteSocket.EndSend(ar, out sockErr);
-            state.Sent += bytesSent;
-            state.BufferOffset = 0;
-            state.RemoteSocket.BeginReceive(state.Buffer, 0, state.Buffer.Length, SocketFlags.None, out sockErr, OnEndRecieve, state);
-            if (sockErr != SocketError.Success)
-                CloseSocket(state, "closed from remote side");
+            try
+            {
+                SocketError sockErr;
+                int bytesSent = state.RemoteSocket.EndSend(ar, out sockErr);
+                state.Sent += bytesSent;
+                state.BufferOffset = 0;
+                state.RemoteSocket.BeginReceive(state.Buffer, 0, state.Buffer.Length, SocketFlags.None, out sockErr, OnEndRecieve, state);
+                if (sockErr != SocketError.Success)
+                    CloseSocket(state, "closed from remote side");
+            }
+            catch (Exception ex)
+            {
+                CloseSocket(state, ex.Message);
+            }
         }
 
         protected abstract DataRecvAction OnDataArrived(PeerStateCollector remotePeer);

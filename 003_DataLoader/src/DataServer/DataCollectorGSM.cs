@@ -79,6 +79,7 @@ namespace DataServer
                     logger.Error("{0}\t{1}\tConnection close, {2}", peer, serial, v);
                     return DataRecvAction.Disconnect;
                 }
+                peer.IsValidated = true;
                 monitor.OnConnected(this, serial);
             }
 
@@ -218,7 +219,8 @@ namespace DataServer
                                 logger.Error("{0}\tCan't write [message]: {1}", serial, ex.Message);
                             }
                         }
-                        break;
+                        Write(peer, "DATA ACCEPT=" + aknum + "\r\n");
+                        return DataRecvAction.NoAction;
 
                     case 2:
                         if (record.Length != 28)

@@ -79,23 +79,22 @@ namespace DataServer
             int nTry = 3;
             while (nTry > 0)
             {
-                using (FileStream fData = new FileStream(fnDataUniq, FileMode.Append, FileAccess.Write, FileShare.Read))
+                FileStream fData = null;
+                try
                 {
-                    try
-                    {
-                        fData.Write(bi.Data, 0, bi.Data.Length);
-                        logger.Debug("{0}\t{1}\t+{2} bytes", bi.ID, fnDataUniq, bi.Data.Length);
-                        break;
-                    }
-                    catch (Exception ex)
-                    {
-                        logger.Error("{0}\tCan't write: {1}, {2}", bi.ID, fnDataUniq, ex.Message);
-                        if (nTry-- > 0)
-                            Thread.Sleep(1000);
-                        else break;
-                    }
-                    finally { fData.Close(); }
+                    fData = new FileStream(fnDataUniq, FileMode.Append, FileAccess.Write, FileShare.Read);
+                    fData.Write(bi.Data, 0, bi.Data.Length);
+                    logger.Debug("{0}\t{1}\t+{2} bytes", bi.ID, fnDataUniq, bi.Data.Length);
+                    break;
                 }
+                catch (Exception ex)
+                {
+                    logger.Error("{0}\tCan't write: {1}, {2}", bi.ID, fnDataUniq, ex.Message);
+                    if (nTry-- > 0)
+                        Thread.Sleep(1000);
+                    else break;
+                }
+                finally { if (fData != null) fData.Close(); }
             }
         }
 
@@ -154,7 +153,7 @@ namespace DataServer
 
     public class DataCollectorStoreDiskBuffered : DataCollectorStoreDisk
     {
-        readonly ConcurrentDictionary<int, ConcurrentBag<BlockItem>> buffer = new ConcurrentDictionary<int, ConcurrentBag<BlockItem>>();
+        readonly ConcurrentDictionary<int, ConcurrentQueue<BlockItem>> buffer = new ConcurrentDictionary<int, ConcurrentQueue<BlockItem>>();
         readonly TimeSpan bufferDuration;
 
         public DataCollectorStoreDiskBuffered(string DataPath, Logger logger, TimeSpan bufferDuration)
@@ -169,8 +168,8 @@ namespace DataServer
         protected override void WriteBlock(BlockItem bi)
         {
             buffer.AddOrUpdate(bi.ID,
-                id => new ConcurrentBag<BlockItem>() { bi },
-                (id, item) => { item.Add(bi); return item; }
+                id => new ConcurrentQueue<BlockItem>(new[] { bi }),
+                (id, item) => { item.Enqueue(bi); return item; }
             );
         }
 
@@ -191,7 +190,7 @@ namespace DataServer
                 logger.Info("Flush: {0}, start", ids.Length);
                 for (int i = 0; i < ids.Length; i++)
                 {
-                    ConcurrentBag<BlockItem> saq;
+                    ConcurrentQueue<BlockItem> saq;
 
                     if (!buffer.TryRemove(ids[i], out saq) || saq.Count() == 0)
                         continue;

@@ -50,17 +50,20 @@ namespace DataServer
             try
             {
                 peer = listener.EndAccept(ar);
+                var peerState = new PeerStateDispatcher(peer, 4);
+                logger.Info("{0}\tIncoming connection", peerState);
+                peer.BeginReceive(peerState.Buffer, 0, 4, SocketFlags.None, OnReceivedRequestLength, peerState);
+            }
+            catch (ObjectDisposedException)
+            {
+                return; // слушатель закрыт в Stop
             }
             catch (Exception ex)
             {
                 logger.Warn("{0}\tIncoming connection accept error: {1}", ex.Message);
+                if (peer != null)
+                    peer.Close();
             }
-            if (peer == null)
-                return;
-
-            var peerState = new PeerStateDispatcher(peer, 4);
-            logger.Info("{0}\tIncoming connection", peerState);
-            peer.BeginReceive(peerState.Buffer, 0, 4, SocketFlags.None, OnReceivedRequestLength, peerState);
             listener.BeginAccept(OnBeginAccept, listener);
         }
 
@@ -76,8 +79,10 @@ namespace DataServer
                 int reqLen = BitConverter.ToInt32(peer.Buffer, 0) - 4;
                 if (reqLen > 0)
                 {
-                    peer.Buffer = new byte[reqLen];
-                    peer.RemoteSocket.BeginReceive(peer.Buffer, 0, reqLen, SocketFlags.None, OnReceivedRequestBody, peer);
+                    // буфер растет по мере прихода данных, а не сразу на заявленную длину
+                    peer.RequestLength = reqLen;
+                    peer.Buffer = new byte[Math.Min(reqLen, peer.RemoteSocket.ReceiveBufferSize)];
+                    peer.RemoteSocket.BeginReceive(peer.Buffer, 0, peer.Buffer.Length, SocketFlags.None, OnReceivedRequestBody, peer);
                 }
                 else
                 {
@@ -104,38 +109,51 @@ namespace DataServer
             int recv = peer.RemoteSocket.EndReceive(ar, out err);
 
             peer.Recv += recv;
+            int body = peer.Recv - 4; // Recv считает и 4 байта длины запроса
             if (recv == 0)
             {
-                logger.Warn("{0}\tInvalid request body size: arriving {1} bytes, expected {2} bytes [{3}]", peer, recv, peer.Buffer.Length, err);
+                logger.Warn("{0}\tInvalid request body size: arriving {1} bytes, expected {2} bytes [{3}]", peer, recv, peer.RequestLength, err);
                 logger.Warn("{0}\tForce disconnecting", peer);
                 peer.Reason = DisconnectReason.IncorrectData;
                 peer.RemoteSocket.BeginDisconnect(false, OnDisconnect, peer);
             }
-            else if (peer.Recv >= peer.Buffer.Length)
+            else if (body >= peer.RequestLength)
             {
-                var reader = new BinaryReader(new MemoryStream(peer.Buffer));
-                var reqType = (Version3.ServerRequestType)reader.ReadUInt16();
-                //логируем только по завершении передачи данных
-                switch (reqType)
+                try
                 {
-                    case Version3.ServerRequestType.HeaderRequest:
-                    case Version3.ServerRequestType.DataRequest:
-                        {
-                            processGetData(reqType == Version3.ServerRequestType.HeaderRequest, reader, peer);
-                            break;
-                        }
+                    var reader = new BinaryReader(new MemoryStream(peer.Buffer));
+                    var reqType = (Version3.ServerRequestType)reader.ReadUInt16();
+                    //логируем только по завершении передачи данных
+                    switch (reqType)
+                    {
+                        case Version3.ServerRequestType.HeaderRequest:
+                        case Version3.ServerRequestType.DataRequest:
+                            {
+                                processGetData(reqType == Version3.ServerRequestType.HeaderRequest, reader, peer);
+                                break;
+                            }
 
-                    default:
-                        {
-                            processUnknownRequest((ushort) reqType, reader, peer);
-                            break;
-                        }
+                        default:
+                            {
+                                processUnknownRequest((ushort) reqType, reader, peer);
+                                break;
+                            }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    logger.Warn("{0}\tInvalid request data: {1}", peer, ex.Message);
+                    logger.Warn("{0}\tForce disconnecting", peer);
+                    peer.Reason = DisconnectReason.IncorrectData;
+                    peer.RemoteSocket.BeginDisconnect(false, OnDisconnect, peer);
                 }
             }
             else
             {
-                logger.Trace("{0}\tReceive block {1} ({2} from {3})", peer, recv, peer.Recv, peer.Buffer.Length);
-                peer.RemoteSocket.BeginReceive(peer.Buffer, peer.Recv, peer.Buffer.Length - peer.Recv, SocketFlags.None, OnReceivedRequestBody, peer);
+                logger.Trace("{0}\tReceive block {1} ({2} from {3})", peer, recv, body, peer.RequestLength);
+                if (body == peer.Buffer.Length)
+                    Array.Resize(ref peer.Buffer, (int)Math.Min(peer.RequestLength, 2L * body));
+                peer.RemoteSocket.BeginReceive(peer.Buffer, body, peer.Buffer.Length - body, SocketFlags.None, OnReceivedRequestBody, peer);
             }
         }
 

@@ -76,8 +76,6 @@ namespace DataServer
             if (requestCount <= 0) return;
             var requests = FileRequest.Read(br, requestCount, true);
 
-            var up = (IUserValidator)Validator;
-
             var putInfoMap = new MemoryStream();
             var putSuccessCount = 0;
 
@@ -90,11 +88,11 @@ namespace DataServer
                     continue;
                 }
 
-                var user = string.IsNullOrEmpty(requests[i].UserName) ? peer.User : up.FindUser(requests[i].UserName);
+                var user = this.findUser(requests[i].UserName, peer);
 
                 if (user == null)
                 {
-                    logger.Warn("{0}\tPutFile [{1}/{2}]: File {3} ({4}) have invalid user (not found), skip", peer, i + 1, requestCount, requests[i].FileName, requests[i].UserName);
+                    logger.Warn("{0}\tPutFile [{1}/{2}]: File {3} ({4}) have invalid user (not found or not allowed), skip", peer, i + 1, requestCount, requests[i].FileName, requests[i].UserName);
                     if (requests[i].Length > 0) br.ReadBytes(requests[i].Length);
                     continue;
                 }
@@ -112,7 +110,7 @@ namespace DataServer
                     var unionResponse = Encoding.Convert(Encoding.Default, Encoding.Unicode, Encoding.Default.GetBytes(requests[i].UserName));
                     var fileResponse = Encoding.Convert(Encoding.Default, Encoding.Unicode, Encoding.Default.GetBytes(requests[i].FileName));
                     Array.Resize(ref fileResponse, 256);
-                    var responseTotal = Extenders.Combine(BitConverter.GetBytes(272 + unionResponse.Length), BitConverter.GetBytes(unionResponse.Length), unionResponse, fileResponse, BitConverter.GetBytes(requests[i].Offset), BitConverter.GetBytes(requests[i].Length), BitConverter.GetBytes((UInt16)requests[i].Flags));
+                    var responseTotal = Extenders.Combine(BitConverter.GetBytes(272 + unionResponse.Length), BitConverter.GetBytes((UInt16)unionResponse.Length), unionResponse, fileResponse, BitConverter.GetBytes(requests[i].Offset), BitConverter.GetBytes(requests[i].Length), BitConverter.GetBytes((UInt16)requests[i].Flags));
 
                     putInfoMap.Write(responseTotal, 0, responseTotal.Length);
                     putSuccessCount++;
@@ -229,6 +227,8 @@ namespace DataServer
         private UserOperationRequest processUserOperation_GetSettings(UserOperationRequest r)
         {
             var user = ((IUserValidator)Validator).FindUser(r.UserName);
+            if (user == null)
+                return r;
             r.UserPassHash = user.PassHash;
             r.Rights = user.Rights;
             r.dtFrom = (int)(user.ValidFrom?.Subtract(ServerUser.DT_FROM).TotalSeconds ?? 0);
@@ -272,11 +272,10 @@ namespace DataServer
             var requestCount = br.ReadInt32();
             if (requestCount <= 0) return;
             var requests = FileRequest.Read(br, requestCount, true);
-            var up = (IUserValidator)Validator;
 
             for (int i = 0; i < requestCount; i++)
             {
-                this.processGetFileRequest(requests[i], string.IsNullOrEmpty(requests[i].UserName) ? peer.User : up.FindUser(requests[i].UserName));
+                this.processGetFileRequest(requests[i], this.findUser(requests[i].UserName, peer));
             }
             requests = requests.Where(p => p.Data != null).ToArray();
 
@@ -302,6 +301,18 @@ namespace DataServer
                                                      BitConverter.GetBytes(0),
                                                      BitConverter.GetBytes(requests.Length),
                                                      srvInfoStream.ToArray(), srvDataStream.ToArray()));
+        }
+
+        /// <summary>
+        /// Пользователь запроса файлов: пустое имя - текущий пользователь; папку другого пользователя - только администратору
+        /// </summary>
+        private ServerUser findUser(string userName, PeerStateDispatcher peer)
+        {
+            if (string.IsNullOrEmpty(userName))
+                return peer.User;
+            if (!peer.User.IsAdmin && string.Compare(userName, peer.User.LoginFull, true) != 0)
+                return null;
+            return ((IUserValidator)Validator).FindUser(userName);
         }
 
         private bool processGetFileRequest(FileRequest req, ServerUser forUser)

@@ -199,7 +199,14 @@ namespace DataServer
         protected void OnDisconnect(IAsyncResult ar)
         {
             PeerStateDispatcher peer = ar.AsyncState as PeerStateDispatcher;
-            peer.RemoteSocket.EndDisconnect(ar);
+            try
+            {
+                peer.RemoteSocket.EndDisconnect(ar);
+            }
+            catch (Exception ex)
+            {
+                logger.Warn("{0}\tDisconnect error: {1}", peer, ex.Message);
+            }
             peer.RemoteSocket.Close();
             double seconds = DateTime.Now.Subtract(peer.Created).TotalSeconds;
             logger.Info("{0}\tClosed connection, reason: {1}, {2} bytes sent, {3} bytes received, duration: {4} seconds, avg speed: {5} KB/sec", peer, peer.Reason, peer.Sent, peer.Recv, seconds.ToString("F3", CultureInfo.InvariantCulture), (peer.Sent / seconds / 1024.0).ToString("F1", CultureInfo.InvariantCulture));

@@ -5,6 +5,7 @@ namespace DataServer
   public sealed class PeerStateDispatcher: PeerStateBase
   {
     internal int Data;
+    internal int RequestLength;
     internal DisconnectReason Reason;
 
     internal ServerUser User;

@@ -97,7 +97,12 @@ namespace DataServer
         {
           curFullLogin = loginSplitted[i] + curFullLogin;
 
-          ServerUser curUser = ServerUser.Load(Path.Combine(totalSearchPath, loginSplitted[i]), curFullLogin);
+          // каждая часть логина - папка внутри папки пользователей
+          string userPath = Path.Combine(totalSearchPath, loginSplitted[i]);
+          if(!Path.GetFullPath(userPath).StartsWith(Path.GetFullPath(totalSearchPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+            return null;
+
+          ServerUser curUser = ServerUser.Load(userPath, curFullLogin);
 
           if(curUser == null)
             return null;
