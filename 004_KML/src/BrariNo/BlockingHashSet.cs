@@ -26,8 +26,7 @@ namespace BrariNo
 			if (_stopped)
 				return false;
 
-			var hs = values;
-			lock (hs)
+			lock (values)
 			{
 				if (_stopped)
 					return false;
@@ -47,8 +46,7 @@ namespace BrariNo
 			if (_stopped)
 				return default(T);
 
-			var hs = values;
-			lock (hs)
+			lock (values)
 			{
 				if (_stopped)
 					return default(T);
@@ -71,8 +69,7 @@ namespace BrariNo
 			if (_stopped)
 				return;
 
-			var hs = values;
-			lock (hs)
+			lock (values)
 			{
 				if (_stopped)
 					return;
