@@ -115,7 +115,7 @@ namespace KML
         /// </returns>
         public override object Clone()
         {
-            var retVal = new KMLFile(Name,
+            return new KMLFile(Name,
                 Items.Select(p => p.Clone() as KMLBaseObject).ToArray())
             {
                 Styles = Styles != null
@@ -125,7 +125,6 @@ namespace KML
                     ? StyleMap.ToDictionary(p => p.Key, p => p.Value.Clone() as KMLStyleMap)
                     : null
             };
-            return retVal;
         }
 
         #endregion
@@ -306,8 +305,7 @@ namespace KML
                 }
             }
 
-            var ele = rets.Select(p => p.Value.ToXElement()).ToArray();
-            return ele;
+            return rets.Select(p => p.Value.ToXElement()).ToArray();
         }
 
         #region Implementation of ISerializableKML
