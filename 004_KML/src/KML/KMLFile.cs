@@ -264,8 +264,8 @@ namespace KML
         {
             if (obj is KMLFolder)
             {
-                KMLFolder mu = obj as KMLFolder;
-                foreach (KMLBaseObject o in mu.Items)
+                KMLFolder folder = obj as KMLFolder;
+                foreach (KMLBaseObject o in folder.Items)
                     fetchStyles(o);
             }
             else if (obj is KMLGeoObject)
