@@ -29,7 +29,7 @@ namespace BrariNo
         public String Read(string Section, string Key)
         {
             var RetVal = new StringBuilder(255);
-            int len = GetPrivateProfileString(Section, Key, "", RetVal, 255, this.path);
+            GetPrivateProfileString(Section, Key, "", RetVal, 255, this.path);
             return RetVal.ToString();
         }
     }
