@@ -126,17 +126,17 @@ namespace BrariNo
 					ServerUser = userList.Last();
 					if (ServerUser.EnableAllDevices)
 					{
-						var all = false;
+						var restricted = false;
 						foreach (var m in userList)
 						{
 							if (!m.EnableAllDevices)
 							{
 								ServerUser.Devices = m.BillingDevices;
-								all = true;
+								restricted = true;
 								break;
 							}
 						}
-						if (!all) ServerUser.Devices = Directory.EnumerateFiles(dbfDirectory, AGServerUser.ATG_EXT)
+						if (!restricted) ServerUser.Devices = Directory.EnumerateFiles(dbfDirectory, AGServerUser.ATG_EXT)
 								.Select(p => from w in File.ReadAllLines(p).Select(w => AGServerUser.rxATGLINE.Match(w))
 											 where w.Success
 											 select int.Parse(w.Groups[1].Value)).SelectMany(w => w).Distinct().ToArray();
