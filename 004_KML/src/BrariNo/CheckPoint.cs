@@ -42,12 +42,12 @@ namespace BrariNo
         public static KMLFile ImportChpFile(string pathFile)
         {
             var file = new KMLFile(Path.GetFileName(pathFile));
-            StreamReader srr = null;
+            StreamReader reader = null;
             try
             {
                 Stream myStream = new FileStream(pathFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-                srr = new StreamReader(myStream, Encoding.GetEncoding(1251));
-                string line = srr.ReadLine();
+                reader = new StreamReader(myStream, Encoding.GetEncoding(1251));
+                string line = reader.ReadLine();
                 while (line != null)
                 {
                     if (line.StartsWith(constName))
@@ -64,7 +64,7 @@ namespace BrariNo
                         Color color = Color.Green;
                         while (true)
                         {
-                            line = srr.ReadLine();
+                            line = reader.ReadLine();
                             if ((line == null) || line.StartsWith(constName))
                             {
                                 if (arrayExternalCheckPoint != null && arrayExternalCheckPoint.Length > 0)
@@ -156,7 +156,7 @@ namespace BrariNo
                         }
                     }
                     else
-                        line = srr.ReadLine();
+                        line = reader.ReadLine();
                 }
             }
             catch
@@ -165,7 +165,7 @@ namespace BrariNo
             }
             finally
             {
-                if (srr != null) srr.Close();
+                if (reader != null) reader.Close();
             }
             return file;
         }
