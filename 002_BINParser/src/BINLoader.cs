@@ -40,20 +40,20 @@ namespace BINParser
             while ((stm.Read(buffer, 0, recordLength) == recordLength) && (currentYEAR < 0))
             {
                 uint fATR = (uint) ((((buffer[0] | (buffer[1] << 8)) | (buffer[2] << 0x10)) | (buffer[3] << 0x18)) & 0xffffffff);
-                uint num2 = (uint) ((((buffer[4] | (buffer[5] << 8)) | (buffer[6] << 0x10)) | (buffer[7] << 0x18)) & 0xffffffff);
-                uint num3 = (uint) ((((buffer[8] | (buffer[9] << 8)) | (buffer[10] << 0x10)) | (buffer[11] << 0x18)) & 0xffffffff);
-                if (((fATR & 0x8000000) == 0) && ((num2 & 0xff) == 1))
+                uint w1 = (uint) ((((buffer[4] | (buffer[5] << 8)) | (buffer[6] << 0x10)) | (buffer[7] << 0x18)) & 0xffffffff);
+                uint w2 = (uint) ((((buffer[8] | (buffer[9] << 8)) | (buffer[10] << 0x10)) | (buffer[11] << 0x18)) & 0xffffffff);
+                if (((fATR & 0x8000000) == 0) && ((w1 & 0xff) == 1))
                 {
-                    int num4 = (int) ((num3 >> 0x12) & 0x7f);
-                    if (num4 != 0x7f)
+                    int yearOffset = (int) ((w2 >> 0x12) & 0x7f);
+                    if (yearOffset != 0x7f)
                     {
-                        currentYEAR = 0x7d0 + num4;
+                        currentYEAR = 0x7d0 + yearOffset;
                         break;
                     }
                 }
                 else if ((fATR & 0x8000000) > 0)
                 {
-                    currentYEAR = year - ((((year - 0x7d8 - (((int) num3) & 15)) % 16) + 16) % 16); // год - 2008 по модулю 16: последний такой год, не позже текущего
+                    currentYEAR = year - ((((year - 0x7d8 - (((int) w2) & 15)) % 16) + 16) % 16); // год - 2008 по модулю 16: последний такой год, не позже текущего
                     if (currentYEAR > year)
                     {
                         currentYEAR = year;
@@ -65,31 +65,31 @@ namespace BINParser
 
         internal static DateTime unpackDateTime(uint F_ATR, uint F_2, int year)
         {
-            int num = ((int) F_ATR) & 0x1ffff;
-            if (num > 0x15180)
+            int seconds = ((int) F_ATR) & 0x1ffff;
+            if (seconds > 0x15180)
             {
                 return DateTime.MinValue;
             }
-            int num2 = (int) ((F_ATR >> 0x11) & 15);
-            if ((num2 >= 1) && (num2 <= 12))
+            int month = (int) ((F_ATR >> 0x11) & 15);
+            if ((month >= 1) && (month <= 12))
             {
-                int num3 = (int) ((F_ATR >> 0x15) & 0x1f);
-                if ((num3 >= 1) && (num3 <= 0x1f))
+                int day = (int) ((F_ATR >> 0x15) & 0x1f);
+                if ((day >= 1) && (day <= 0x1f))
                 {
-                    if ((num2 == 2) && ((num3 > 0x1d) || (!DateTime.IsLeapYear(year) && (num3 > 0x1c))))
+                    if ((month == 2) && ((day > 0x1d) || (!DateTime.IsLeapYear(year) && (day > 0x1c))))
                     {
                         return DateTime.MinValue;
                     }
                     try
                     {
-                        return new DateTime(year, num2, num3, 0, 0, 0, DateTimeKind.Utc).AddSeconds((double) num);
+                        return new DateTime(year, month, day, 0, 0, 0, DateTimeKind.Utc).AddSeconds((double) seconds);
                     }
                     catch
                     {
                     }
                 }
             }
-            return new DateTime().AddSeconds((double) num);
+            return new DateTime().AddSeconds((double) seconds);
         }
 
         private void Process(Stream stm, LoaderParams parms, ref bool breakFlag)
@@ -112,8 +112,8 @@ namespace BINParser
             Match match = AbstractLoader.rxFILENAME.Match(Path.GetFileNameWithoutExtension(parms.fileName));
             if (match.Success)
             {
-                int year = int.Parse(match.Groups[1].Value);
-                if (year > 21999)
+                int serial = int.Parse(match.Groups[1].Value);
+                if (serial > 21999)
                 {
                     calculateYear(stm, base.RECORD_LENGTH, ref currentYEAR);
                 }
@@ -129,18 +129,18 @@ namespace BINParser
             stm.Position = 0L;
             base.Items = new List<DeviceRecord>(((int) (stm.Length / ((long) base.RECORD_LENGTH))) + 1);
             int num2 = (int) (stm.Length / ((long) base.RECORD_LENGTH));
-            int num3 = 1;
+            int index = 1;
             base.seekOfNeed(stm, parms);
             DeviceMainRecord mainRecordPrev = null;
-            DateTime t = DateTime.UtcNow.AddDays(1.0);
+            DateTime maxDT = DateTime.UtcNow.AddDays(1.0);
             DateTime fileDate = this.extractFileDate(parms.fileName);
             while ((stm.Read(buffer, 0, base.RECORD_LENGTH) == base.RECORD_LENGTH) && (!parms.RequiredCount.HasValue || (base.Items.Count < parms.RequiredCount.Value)) && !breakFlag)
             {
                 uint fATR = (uint) ((((buffer[0] | (buffer[1] << 8)) | (buffer[2] << 0x10)) | (buffer[3] << 0x18)) & 0xffffffff);
-                uint num5 = (uint) ((((buffer[4] | (buffer[5] << 8)) | (buffer[6] << 0x10)) | (buffer[7] << 0x18)) & 0xffffffff);
-                uint num6 = (uint) ((((buffer[8] | (buffer[9] << 8)) | (buffer[10] << 0x10)) | (buffer[11] << 0x18)) & 0xffffffff);
-                DateTime dT = unpackDateTime(fATR, num6, currentYEAR);
-                if ((dT != DateTime.MinValue) && (dT <= t))
+                uint w1 = (uint) ((((buffer[4] | (buffer[5] << 8)) | (buffer[6] << 0x10)) | (buffer[7] << 0x18)) & 0xffffffff);
+                uint w2 = (uint) ((((buffer[8] | (buffer[9] << 8)) | (buffer[10] << 0x10)) | (buffer[11] << 0x18)) & 0xffffffff);
+                DateTime dT = unpackDateTime(fATR, w2, currentYEAR);
+                if ((dT != DateTime.MinValue) && (dT <= maxDT))
                 {
                     if (parms.SD.HasValue && (dT < parms.SD.Value))
                     {
@@ -152,16 +152,16 @@ namespace BINParser
                     }
                 }
                 DeviceRecord record = null;
-                byte num7 = (byte) (num5 & 0xff);
-                byte num8 = (byte) (num6 & 0xff);
-                if (((fATR & 0x8000000) != 0) || ((num7 == 0) || (num7 != num8)))
+                byte w1Type = (byte) (w1 & 0xff);
+                byte w2Type = (byte) (w2 & 0xff);
+                if (((fATR & 0x8000000) != 0) || ((w1Type == 0) || (w1Type != w2Type)))
                 {
                     if ((parms.OnlyTypes == RecordType.All) || (parms.OnlyTypes == RecordType.Main))
                     {
-                        DeviceMainRecord record2 = new DeviceMainRecord(fATR, num5, num6);
-                        if (((record2.Lattitude <= 90.0) && (record2.Lattitude >= -90.0)) && ((record2.Longitude <= 180.0) && (record2.Longitude >= -180.0)))
+                        DeviceMainRecord mainRecord = new DeviceMainRecord(fATR, w1, w2);
+                        if (((mainRecord.Lattitude <= 90.0) && (mainRecord.Lattitude >= -90.0)) && ((mainRecord.Longitude <= 180.0) && (mainRecord.Longitude >= -180.0)))
                         {
-                            record = record2;
+                            record = mainRecord;
                         }
                         else
                         {
@@ -169,7 +169,7 @@ namespace BINParser
                             {
                                 continue;
                             }
-                            DeviceUnknownRecord record3 = new DeviceUnknownRecord(fATR, num5, num6) {
+                            DeviceUnknownRecord record3 = new DeviceUnknownRecord(fATR, w1, w2) {
                                 TypeId = RecordType.Unknown
                             };
                             record = record3;
@@ -182,41 +182,41 @@ namespace BINParser
                 }
                 else
                 {
-                    if ((parms.OnlyTypes != RecordType.All) && (((int) parms.OnlyTypes) != num7))
+                    if ((parms.OnlyTypes != RecordType.All) && (((int) parms.OnlyTypes) != w1Type))
                     {
                         continue;
                     }
                     if (fATR == uint.MaxValue)
                     {
-                        DeviceDeletedRecord record4 = new DeviceDeletedRecord(fATR, num5, num6) {
+                        DeviceDeletedRecord record4 = new DeviceDeletedRecord(fATR, w1, w2) {
                             TypeId = RecordType.Deleted
                         };
                         record = record4;
                     }
                     else
                     {
-                        switch (((RecordType) num7))
+                        switch (((RecordType) w1Type))
                         {
                             case RecordType.Analog:
                             {
-                                record = new DeviceAnalogRecord(fATR, num5, num6);
-                                int num9 = (int) ((num6 >> 0x12) & 0x7f);
-                                if ((num9 >= 100) || (num9 <= 0))
+                                record = new DeviceAnalogRecord(fATR, w1, w2);
+                                int yearOffset = (int) ((w2 >> 0x12) & 0x7f);
+                                if ((yearOffset >= 100) || (yearOffset <= 0))
                                 {
                                     break;
                                 }
-                                currentYEAR = 0x7d0 + ((int) ((num6 >> 0x12) & 0x7f));
+                                currentYEAR = 0x7d0 + ((int) ((w2 >> 0x12) & 0x7f));
                                 break;
                             }
                             case RecordType.Counter12:
                             case RecordType.Counter34:
-                                record = new DeviceCounterRecord(fATR, num5, num6);
+                                record = new DeviceCounterRecord(fATR, w1, w2);
                                 break;
 
                             case RecordType.Motion:
                             {
-                                record = new DeviceMotionRecord(fATR, num5, num6);
-                                if ((mainRecordPrev != null) && (mainRecordPrev.Index == (num3 - 1)))
+                                record = new DeviceMotionRecord(fATR, w1, w2);
+                                if ((mainRecordPrev != null) && (mainRecordPrev.Index == (index - 1)))
                                 {
                                     mainRecordPrev.Speed = ((DeviceMotionRecord) record).Speed;
                                     mainRecordPrev.Azimuth = ((DeviceMotionRecord) record).Azimuth;
@@ -225,35 +225,35 @@ namespace BINParser
                             }
                             case RecordType.LLS1234:
                             case RecordType.LLS5678:
-                                record = new DeviceLLSRecord(fATR, num5, num6);
+                                record = new DeviceLLSRecord(fATR, w1, w2);
                                 break;
 
                             case RecordType.iButton:
-                                record = new DeviceIButtonRecord(fATR, num5, num6);
+                                record = new DeviceIButtonRecord(fATR, w1, w2);
                                 break;
 
                             case RecordType.CANMotion:
-                                record = new DeviceCAN1Record(fATR, num5, num6, 0);
+                                record = new DeviceCAN1Record(fATR, w1, w2, 0);
                                 break;
 
                             case RecordType.CANLevels:
-                                record = new DeviceCAN2Record(fATR, num5, num6, 0);
+                                record = new DeviceCAN2Record(fATR, w1, w2, 0);
                                 break;
 
                             case RecordType.CANEngine:
-                                record = new DeviceCAN3Record(fATR, num5, num6, 0);
+                                record = new DeviceCAN3Record(fATR, w1, w2, 0);
                                 break;
 
                             case RecordType.CANTemperature:
-                                record = new DeviceCAN4Record(fATR, num5, num6, 0);
+                                record = new DeviceCAN4Record(fATR, w1, w2, 0);
                                 break;
 
                             case RecordType.CANDistance:
-                                record = new DeviceCAN5Record(fATR, num5, num6, 0);
+                                record = new DeviceCAN5Record(fATR, w1, w2, 0);
                                 break;
 
                             case RecordType.CANEvent:
-                                record = new DeviceEventRecord(fATR, num5, num6);
+                                record = new DeviceEventRecord(fATR, w1, w2);
                                 break;
 
                             case RecordType.CANAxis01:
@@ -272,28 +272,28 @@ namespace BINParser
                             case RecordType.CANAxis14:
                             case RecordType.CANAxis15:
                             case RecordType.CANAxis16:
-                                record = new DeviceCAN6Record(fATR, num5, num6);
+                                record = new DeviceCAN6Record(fATR, w1, w2);
                                 break;
 
                             case RecordType.CANUser1:
                             case RecordType.CANUser2:
                             case RecordType.CANUser3:
                             case RecordType.CANUser4:
-                                record = new DeviceCAN7Record(fATR, num5, num6, 0);
+                                record = new DeviceCAN7Record(fATR, w1, w2, 0);
                                 break;
 
                             case RecordType.Wire1_Temperature1234:
                             case RecordType.Wire1_Temperature5678:
-                                record = new DeviceTempSensorRecord(fATR, num5, num6);
+                                record = new DeviceTempSensorRecord(fATR, w1, w2);
                                 break;
 
                             default:
-                                record = new DeviceUnknownRecord(fATR, num5, num6);
+                                record = new DeviceUnknownRecord(fATR, w1, w2);
                                 break;
                         }
                         if (record.TypeId == RecordType.Main)
                         {
-                            record.TypeId = (RecordType) num7;
+                            record.TypeId = (RecordType) w1Type;
                         }
                     }
                 }
@@ -302,8 +302,8 @@ namespace BINParser
                 record.MainRecordPrev = mainRecordPrev;
                 if (record is DeviceMainRecord)
                 {
-                    DeviceMainRecord record5 = record as DeviceMainRecord;
-                    if ((record5.Lattitude != 0.0) || (record5.Longitude != 0.0))
+                    DeviceMainRecord mainRecord = record as DeviceMainRecord;
+                    if ((mainRecord.Lattitude != 0.0) || (mainRecord.Longitude != 0.0))
                     {
                         mainRecordPrev = record as DeviceMainRecord;
                     }
@@ -311,7 +311,7 @@ namespace BINParser
                 record.MainRecord = mainRecordPrev ?? new DeviceMainRecord(0, 0, 0, 0);
                 if (!(record is DeviceMainRecord))
                     record.Inputs = record.MainRecord.Inputs;  // входы записываются только в основной записи
-                record.Index = num3++;
+                record.Index = index++;
                 DateTime key = record.DT.Date;
                 if (base.ItemsByDate.ContainsKey(key))
                 {
