@@ -42,16 +42,16 @@ namespace BINParser
                 uint fATR = (uint) ((((buffer[0] | (buffer[1] << 8)) | (buffer[2] << 0x10)) | (buffer[3] << 0x18)) & 0xffffffff);
                 uint w1 = (uint) ((((buffer[4] | (buffer[5] << 8)) | (buffer[6] << 0x10)) | (buffer[7] << 0x18)) & 0xffffffff);
                 uint w2 = (uint) ((((buffer[8] | (buffer[9] << 8)) | (buffer[10] << 0x10)) | (buffer[11] << 0x18)) & 0xffffffff);
-                if (((fATR & 0x8000000) == 0) && ((w1 & 0xff) == 1))
+                if (((fATR & FLAG_MAIN_RECORD) == 0) && ((w1 & 0xff) == (uint)RecordType.Analog))
                 {
                     int yearOffset = (int) ((w2 >> 0x12) & 0x7f);
                     if (yearOffset != 0x7f)
                     {
-                        currentYEAR = 0x7d0 + yearOffset;
+                        currentYEAR = YEAR_START + yearOffset;
                         break;
                     }
                 }
-                else if ((fATR & 0x8000000) > 0)
+                else if ((fATR & FLAG_MAIN_RECORD) > 0)
                 {
                     currentYEAR = year - ((((year - 0x7d8 - (((int) w2) & 15)) % 16) + 16) % 16); // год - 2008 по модулю 16: последний такой год, не позже текущего
                     if (currentYEAR > year)
@@ -119,7 +119,7 @@ namespace BINParser
                 }
                 if (currentYEAR < 0)
                 {
-                    currentYEAR = 0x7d0 + int.Parse(match.Groups[2].Value);
+                    currentYEAR = YEAR_START + int.Parse(match.Groups[2].Value);
                 }
             }
             else
@@ -154,7 +154,7 @@ namespace BINParser
                 DeviceRecord record = null;
                 byte w1Type = (byte) (w1 & 0xff);
                 byte w2Type = (byte) (w2 & 0xff);
-                if (((fATR & 0x8000000) != 0) || ((w1Type == 0) || (w1Type != w2Type)))
+                if (((fATR & FLAG_MAIN_RECORD) != 0) || ((w1Type == 0) || (w1Type != w2Type)))
                 {
                     if ((parms.OnlyTypes == RecordType.All) || (parms.OnlyTypes == RecordType.Main))
                     {
@@ -205,7 +205,7 @@ namespace BINParser
                                 {
                                     break;
                                 }
-                                currentYEAR = 0x7d0 + ((int) ((w2 >> 0x12) & 0x7f));
+                                currentYEAR = YEAR_START + ((int) ((w2 >> 0x12) & 0x7f));
                                 break;
                             }
                             case RecordType.Counter12:
