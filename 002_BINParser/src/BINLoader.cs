@@ -82,14 +82,14 @@ namespace BINParser
                     }
                     try
                     {
-                        return new DateTime(year, month, day, 0, 0, 0, DateTimeKind.Utc).AddSeconds((double) seconds);
+                        return new DateTime(year, month, day, 0, 0, 0, DateTimeKind.Utc).AddSeconds(seconds);
                     }
                     catch
                     {
                     }
                 }
             }
-            return new DateTime().AddSeconds((double) seconds);
+            return new DateTime().AddSeconds(seconds);
         }
 
         private void Process(Stream stm, LoaderParams parms, ref bool breakFlag)
@@ -127,8 +127,7 @@ namespace BINParser
                 calculateYear(stm, base.RECORD_LENGTH, ref currentYEAR);
             }
             stm.Position = 0L;
-            base.Items = new List<DeviceRecord>(((int) (stm.Length / ((long) base.RECORD_LENGTH))) + 1);
-            int num2 = (int) (stm.Length / ((long) base.RECORD_LENGTH));
+            base.Items = new List<DeviceRecord>(((int) (stm.Length / base.RECORD_LENGTH)) + 1);
             int index = 1;
             base.seekOfNeed(stm, parms);
             DeviceMainRecord mainRecordPrev = null;
@@ -169,10 +168,9 @@ namespace BINParser
                             {
                                 continue;
                             }
-                            DeviceUnknownRecord record3 = new DeviceUnknownRecord(fATR, w1, w2) {
+                            record = new DeviceUnknownRecord(fATR, w1, w2) {
                                 TypeId = RecordType.Unknown
                             };
-                            record = record3;
                         }
                     }
                     else
@@ -188,10 +186,9 @@ namespace BINParser
                     }
                     if (fATR == uint.MaxValue)
                     {
-                        DeviceDeletedRecord record4 = new DeviceDeletedRecord(fATR, w1, w2) {
+                        record = new DeviceDeletedRecord(fATR, w1, w2) {
                             TypeId = RecordType.Deleted
                         };
-                        record = record4;
                     }
                     else
                     {
@@ -205,7 +202,7 @@ namespace BINParser
                                 {
                                     break;
                                 }
-                                currentYEAR = YEAR_START + ((int) ((w2 >> 0x12) & 0x7f));
+                                currentYEAR = YEAR_START + yearOffset;
                                 break;
                             }
                             case RecordType.Counter12:
@@ -305,7 +302,7 @@ namespace BINParser
                     DeviceMainRecord mainRecord = record as DeviceMainRecord;
                     if ((mainRecord.Lattitude != 0.0) || (mainRecord.Longitude != 0.0))
                     {
-                        mainRecordPrev = record as DeviceMainRecord;
+                        mainRecordPrev = mainRecord;
                     }
                 }
                 record.MainRecord = mainRecordPrev ?? new DeviceMainRecord(0, 0, 0, 0);
