@@ -31,11 +31,11 @@ namespace BINParser
             remove { onDeleteFileDelegate = (DSHDeleteFileDelegate)Delegate.Remove(onDeleteFileDelegate, value); }
         }
 
-        private DSHReadWriteFileDelegate onDeletReadWriteFileDelegate;
+        private DSHReadWriteFileDelegate onReadWriteFileDelegate;
         public event DSHReadWriteFileDelegate OnReadWriteFileDelegate
         {
-            add { onDeletReadWriteFileDelegate = (DSHReadWriteFileDelegate)Delegate.Combine(onDeletReadWriteFileDelegate, value); }
-            remove { onDeletReadWriteFileDelegate = (DSHReadWriteFileDelegate)Delegate.Remove(onDeletReadWriteFileDelegate, value); }
+            add { onReadWriteFileDelegate = (DSHReadWriteFileDelegate)Delegate.Combine(onReadWriteFileDelegate, value); }
+            remove { onReadWriteFileDelegate = (DSHReadWriteFileDelegate)Delegate.Remove(onReadWriteFileDelegate, value); }
         }
 
         private readonly string unsortedSubdir;
@@ -79,8 +79,8 @@ namespace BINParser
             List<DeviceRecord> binaryRecords = AbstractLoader.LoaderByFileName(lastFileName, new MemoryStream(data)).Items;
             if (!binaryRecords.Any())
                 return;
-            if (onDeletReadWriteFileDelegate != null)
-                onDeletReadWriteFileDelegate(serial, DSHFileOperation.Read, lastFileName, binaryRecords.Count, data.Length);
+            if (onReadWriteFileDelegate != null)
+                onReadWriteFileDelegate(serial, DSHFileOperation.Read, lastFileName, binaryRecords.Count, data.Length);
 
             bool isGsmRecords = Path.GetExtension(lastFileName).ToLower() == ".sbin";
             int recordSize = isGsmRecords ? 16 : 12;
@@ -95,8 +95,8 @@ namespace BINParser
                     group.OrderBy(p => p.DT).ThenBy(p => p.Index).ToArray();
 
                 int length = writeRecords(fileName, records, recordSize);
-                if (onDeletReadWriteFileDelegate != null)
-                    onDeletReadWriteFileDelegate(serial, DSHFileOperation.Write, fileName, length / recordSize, length);
+                if (onReadWriteFileDelegate != null)
+                    onReadWriteFileDelegate(serial, DSHFileOperation.Write, fileName, length / recordSize, length);
             }
         }
 
@@ -129,31 +129,31 @@ namespace BINParser
                 .SelectMany(p =>
                 {
                     List<DeviceRecord> items = AbstractLoader.LoaderByFileName(p).Items;
-                    if (onDeletReadWriteFileDelegate != null)
-                        onDeletReadWriteFileDelegate(serial, DSHFileOperation.Read, p, items.Count, 0);
+                    if (onReadWriteFileDelegate != null)
+                        onReadWriteFileDelegate(serial, DSHFileOperation.Read, p, items.Count, 0);
                     return items;
                 });
 
 
-            DeviceRecord[] files = records
+            DeviceRecord[] sortedRecords = records
                 .Where(p => p.DT > INVALID_DT_THRESHOLD)
                 .OrderBy(p => p.DT)
                 .ThenBy(p => p.Index)
                 .ToArray();
 
-            if (!files.Any())
+            if (!sortedRecords.Any())
                 return;
 
             bool isGsmRecords = Path.GetExtension(lastFileFullName).ToLower() == ".sbin";
             int recordSize = isGsmRecords ? 16 : 12;
 
             // handle not only last file
-            foreach (var group in files.GroupBy(p => fileNameByDateTime(p.DT.ToLocalTime())))
+            foreach (var group in sortedRecords.GroupBy(p => fileNameByDateTime(p.DT.ToLocalTime())))
             {
                 string fileName = Path.Combine(deviceDirectory, serial.ToString("D7") + "-" + group.Key + (isGsmRecords ? ".sbin" : ".bin"));
                 int length = writeRecords(fileName, group.ToArray(), recordSize);
-                if (onDeletReadWriteFileDelegate != null)
-                    onDeletReadWriteFileDelegate(serial, DSHFileOperation.Write, fileName, group.Count(), length);
+                if (onReadWriteFileDelegate != null)
+                    onReadWriteFileDelegate(serial, DSHFileOperation.Write, fileName, group.Count(), length);
             }
         }
     }
