@@ -23,15 +23,15 @@ namespace BINParser
             Byte[] workingData = new Byte[data.Length];
             Array.Copy(data, workingData, data.Length);
 
-            Int32 totalLength = data.Length % 6 != 0 ? data.Length + 6 - (data.Length % 6) : data.Length;
+            Int32 totalLength = data.Length % DeviceLongRecordBody.MAX_BLOCK_LENGTH != 0 ? data.Length + DeviceLongRecordBody.MAX_BLOCK_LENGTH - (data.Length % DeviceLongRecordBody.MAX_BLOCK_LENGTH) : data.Length;
 
             // дополни нулевыми байтами
             Array.Resize(ref workingData, totalLength);
 
-            Int32 recordsCount = workingData.Length / 6;
+            Int32 recordsCount = workingData.Length / DeviceLongRecordBody.MAX_BLOCK_LENGTH;
 
-            byte[] block = new byte[6];
-            Array.Copy(workingData, 0, block, 0, 6);
+            byte[] block = new byte[DeviceLongRecordBody.MAX_BLOCK_LENGTH];
+            Array.Copy(workingData, 0, block, 0, DeviceLongRecordBody.MAX_BLOCK_LENGTH);
 
             yield return new DeviceLongRecordHeader(0, 0, 0, 0)
                 {
@@ -44,8 +44,8 @@ namespace BINParser
 
             for (Int32 i=0; i<recordsCount; i++)
             {
-                block = new byte[6];
-                Array.Copy(workingData, i*6, block, 0, 6); 
+                block = new byte[DeviceLongRecordBody.MAX_BLOCK_LENGTH];
+                Array.Copy(workingData, i*DeviceLongRecordBody.MAX_BLOCK_LENGTH, block, 0, DeviceLongRecordBody.MAX_BLOCK_LENGTH); 
                 
                 yield return new DeviceLongRecordBody(0, 0, 0, 0)
                 {
