@@ -34,7 +34,7 @@ namespace BINParser
                     valueAsStr = ((Int32)Value).ToString();
                     break;
                 case ISOBUSDataType.LongUInt:
-                    valueAsStr = ((UInt32)Value).ToString();
+                    valueAsStr = Value.ToString();
                     break;
             }
 

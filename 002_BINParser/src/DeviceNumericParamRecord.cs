@@ -40,7 +40,7 @@ namespace BINParser
         }
         public override Byte[] ToSBIN()
         {
-            return this.BinaryFinalize(RecordType.NumericParam, (UInt32)((Int32)ParamType << 8), (UInt32)(ParamValue)); 
+            return this.BinaryFinalize(RecordType.NumericParam, (UInt32)((Int32)ParamType << 8), ParamValue); 
         }
     }
 }
