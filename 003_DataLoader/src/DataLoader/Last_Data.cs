@@ -20,7 +20,7 @@ namespace DataLoader
         public RequestLastValue(int serial)
         {
             this.ID = serial;
-            this.Data = Extenders.Combine(new byte[][] { BitConverter.GetBytes(8), BitConverter.GetBytes(ID) });
+            this.Data = Extenders.Combine(new byte[][] { BitConverter.GetBytes(DATA_SIZE), BitConverter.GetBytes(ID) });
         }
         internal ResponseLastValue Failed()
         {

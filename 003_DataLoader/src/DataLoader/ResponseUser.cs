@@ -32,8 +32,8 @@ namespace DataLoader
         public ResponseUser()
         {
             WeekSchedule = new Dictionary<int, bool[]>();
-            for (int i = 0; i < 7; i++)
-                WeekSchedule.Add(i, Enumerable.Range(0, 24).Select(p => true).ToArray());
+            for (int i = 0; i < DAYS; i++)
+                WeekSchedule.Add(i, Enumerable.Range(0, HOURS).Select(p => true).ToArray());
         }
 
         internal ResponseUser(Socket sck)
@@ -61,7 +61,7 @@ namespace DataLoader
 
             byte[] sched = sck.ReadBytes(HOURS * DAYS);
             WeekSchedule = new Dictionary<int, bool[]>();
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < DAYS; i++)
             {
                 bool[] day = new bool[HOURS];
                 for (int j = 0; j < HOURS; j++)
@@ -98,11 +98,11 @@ namespace DataLoader
 
         internal byte[] ScheduleToBytes()
         {
-            byte[] bSchedule = new byte[168]; // 7*24
-            for (int b = 0; b < 7; b++)
+            byte[] bSchedule = new byte[HOURS * DAYS];
+            for (int b = 0; b < DAYS; b++)
             {
-                for (int i = 0; i < 24; i++)
-                    bSchedule[b * 24 + i] = (byte)(WeekSchedule[b][i] ? 1 : 0);
+                for (int i = 0; i < HOURS; i++)
+                    bSchedule[b * HOURS + i] = (byte)(WeekSchedule[b][i] ? 1 : 0);
             }
             return bSchedule;
         }
