@@ -209,7 +209,7 @@ namespace DataServer
 
             var ms2 = new MemoryStream();
             var bw2 = new BinaryWriter(ms2);
-            ushort cmd = (ushort)(isOnlyHeaders ? 1 : 2);
+            ushort cmd = (ushort)(isOnlyHeaders ? Version3.ServerRequestType.HeaderRequest : Version3.ServerRequestType.DataRequest);
             if (result.Any())
             {
                 int packetLength = (isOnlyHeaders ? result.Sum(p => p.Header.Length) + sizeof(int) + sizeof(int) + sizeof(ushort) : result.Sum(p => p.Header.Length + p.Body.Length) + sizeof(int) + sizeof(int) + sizeof(ushort));

@@ -39,8 +39,8 @@ namespace DataServer
                     validUser == null ? "user not found" : !validUser.PassValid ? "password invalid" : !validUser.State ? "user disabled" : "",
                     rType.ToString("X"));
 
-                this.Send(peer, Extenders.Combine(BitConverter.GetBytes(14), BitConverter.GetBytes((UInt16)0xFFFF),
-                    BitConverter.GetBytes(0), BitConverter.GetBytes((UInt16)(validUser == null || validUser.State ? 3 : 4)),
+                this.Send(peer, Extenders.Combine(BitConverter.GetBytes(14), BitConverter.GetBytes((UInt16)DataLoader.Version4.ServerRequestType.ERROR),
+                    BitConverter.GetBytes(0), BitConverter.GetBytes((UInt16)(validUser == null || validUser.State ? ServerErrorCode.AuthError : ServerErrorCode.AccessDenied)),
                     BitConverter.GetBytes((UInt16)0))); //server flag
                 return;
             }
@@ -49,7 +49,7 @@ namespace DataServer
             {
                 case DataLoader.Version4.ServerRequestType.HeaderRequest				    :
 				case DataLoader.Version4.ServerRequestType.DataRequest					    :
-					this.processGetData((UInt16)rType == 7, br, peer);
+					this.processGetData(rType == (int)DataLoader.Version4.ServerRequestType.HeaderRequest, br, peer);
 					break;
 				case DataLoader.Version4.ServerRequestType.GetFileForUser			        :
 					this.processGetFileForUser(br, peer);
@@ -66,7 +66,7 @@ namespace DataServer
 	            default                                                                     :
                 case DataLoader.Version4.ServerRequestType.PhotoRequest                     :
                     Send(peer, Extenders.Combine(BitConverter.GetBytes(14), BitConverter.GetBytes((UInt16)rType),
-                        BitConverter.GetBytes(0), BitConverter.GetBytes((UInt16)2), BitConverter.GetBytes((UInt16)0))); //server flag)
+                        BitConverter.GetBytes(0), BitConverter.GetBytes((UInt16)ServerErrorCode.RequestCorrupted), BitConverter.GetBytes((UInt16)0))); //server flag)
                     return;
             }
         }
@@ -122,7 +122,7 @@ namespace DataServer
             }
 
             this.Send(peer, Extenders.Combine(BitConverter.GetBytes(14 + (int)putInfoMap.Length),
-                BitConverter.GetBytes((UInt16)132),
+                BitConverter.GetBytes((UInt16)DataLoader.Version4.ServerRequestType.PutFile),
                 BitConverter.GetBytes(0), BitConverter.GetBytes(putSuccessCount), putInfoMap.ToArray()));
         }
         private void processUserOperation(BinaryReader br, PeerStateDispatcher peer)
@@ -133,8 +133,8 @@ namespace DataServer
 
             if (!peer.User.IsAdmin)
             {
-                this.Send(peer, Extenders.Combine(BitConverter.GetBytes(14), BitConverter.GetBytes((UInt16)131),
-                        BitConverter.GetBytes(0), BitConverter.GetBytes((UInt16)4), BitConverter.GetBytes((UInt16)0))); //server flag
+                this.Send(peer, Extenders.Combine(BitConverter.GetBytes(14), BitConverter.GetBytes((UInt16)DataLoader.Version4.ServerRequestType.UserOperation),
+                        BitConverter.GetBytes(0), BitConverter.GetBytes((UInt16)ServerErrorCode.AccessDenied), BitConverter.GetBytes((UInt16)0))); //server flag
                 return;
             }
 
@@ -195,7 +195,7 @@ namespace DataServer
             this.Send(peer,
                 Extenders.Combine(
                     BitConverter.GetBytes(14 + (int)srvDataUser.Length + (int)srvDataData.Length),
-                    BitConverter.GetBytes((UInt16)131),
+                    BitConverter.GetBytes((UInt16)DataLoader.Version4.ServerRequestType.UserOperation),
                     BitConverter.GetBytes((int)peer.User.Rights),
                     BitConverter.GetBytes(requests.Length),
                     //actual data
@@ -262,7 +262,7 @@ namespace DataServer
             }
 
             this.Send(peer, Extenders.Combine(BitConverter.GetBytes(14 + (int)srvInfoStream.Length + (int)srvDataStream.Length),
-                                                     BitConverter.GetBytes((UInt16)13),
+                                                     BitConverter.GetBytes((UInt16)DataLoader.Version4.ServerRequestType.GetFile),
                                                      BitConverter.GetBytes(0),
                                                      BitConverter.GetBytes(requests.Length),
                                                      srvInfoStream.ToArray(), srvDataStream.ToArray()));
@@ -297,7 +297,7 @@ namespace DataServer
             }
 
             this.Send(peer, Extenders.Combine(BitConverter.GetBytes(14 + (int)srvInfoStream.Length + (int)srvDataStream.Length),
-                                                     BitConverter.GetBytes((UInt16)15),
+                                                     BitConverter.GetBytes((UInt16)DataLoader.Version4.ServerRequestType.GetFileForUser),
                                                      BitConverter.GetBytes(0),
                                                      BitConverter.GetBytes(requests.Length),
                                                      srvInfoStream.ToArray(), srvDataStream.ToArray()));
@@ -421,7 +421,7 @@ namespace DataServer
                 }
                 j.LastFileName = StringHelpers.swapYD(dataFile.YMD);
                 j.ClientLength = dataFile.Offs;
-                j.Flags = (ServerFlags)((dataFile.MoreFileExists ? 2 : 0) | (Path.GetExtension(dataFile.FileName).ToLower() == ".sbin" ? 1 : 0));
+                j.Flags = (dataFile.MoreFileExists ? ServerFlags.MoreFilesExists : 0) | (Path.GetExtension(dataFile.FileName).ToLower() == ".sbin" ? ServerFlags.IsSBIN : 0);
                 if (isOnlyHeaders)
                 {
                     j.Data = new byte[0];
@@ -442,7 +442,7 @@ namespace DataServer
             logger.Debug("{0}\tGetData: prepare response [{1}]", peer, requests.Length);
             foreach (var j in requests)
             {
-                srvInfo.Write(24);
+                srvInfo.Write(DataLoader.Version4.Consts.RESPONSE_HEADER_DATA_SIZE);
                 srvInfo.Write(j.ID);
                 var lastFileNameBytes = Encoding.Default.GetBytes(j.LastFileName);
                 Array.Resize(ref lastFileNameBytes, 6);
@@ -456,7 +456,7 @@ namespace DataServer
 
             var response = Extenders.Combine(BitConverter.GetBytes(14 + (int)srvInfoStream.Length + (int)srvDataStream.Length), //размер полного ответа 
                     //Тип ответа (7 - только заголовки файлов, 8 - заголовки и файлы)
-                    BitConverter.GetBytes(isOnlyHeaders ? (UInt16)7 : (UInt16)8),
+                    BitConverter.GetBytes((UInt16)(isOnlyHeaders ? DataLoader.Version4.ServerRequestType.HeaderRequest : DataLoader.Version4.ServerRequestType.DataRequest)),
                     BitConverter.GetBytes(0),
                     BitConverter.GetBytes(requests.Length),
                     //Массив описаний запрошенных файлов
