@@ -62,7 +62,7 @@ namespace DataLoader
 		public override IEnumerable<T> GetData<T>(IEnumerable<RequestData> devices, bool onlyHeaders,
 			FileTotalInfoDelegate initResponse = null, FileProgressDelegate progress = null)
 		{
-			var byID = devices.ToDictionary(p => (int)p.ID);
+			var byID = devices.ToDictionary(p => p.ID);
 			var answers = new Dictionary<int, T>();
 
 			using (var sck = getSocket())
@@ -118,7 +118,7 @@ namespace DataLoader
 
 		public override IEnumerable<ResponseLastPosition> GetLastPosition(IEnumerable<RequestLastPosition> devices)
 		{
-			var byID = devices.ToDictionary(p => (int)p.ID);
+			var byID = devices.ToDictionary(p => p.ID);
 			var answers = new Dictionary<int, ResponseLastPosition>();
 
 			using (var sck = getSocket())

@@ -59,8 +59,8 @@ namespace DataLoader
 				BitConverter.GetBytes((short)userUTF16.Length), 
 				userUTF16, 
 				fileNameUTF16,
-				BitConverter.GetBytes((int)0),
-				BitConverter.GetBytes((int)0)
+				BitConverter.GetBytes(0),
+				BitConverter.GetBytes(0)
 			});
         }
 
@@ -97,7 +97,7 @@ namespace DataLoader
 				userUTF16, 
 				fileNameUTF16, 
 				BitConverter.GetBytes(this.Offset), 
-				BitConverter.GetBytes((int)(this.Length < 0 ? this.Data.Length : this.Length))
+				BitConverter.GetBytes(this.Length < 0 ? this.Data.Length : this.Length)
 			});
         }
 

@@ -65,7 +65,7 @@ namespace DataLoader
             short status = SocketHelpers.ReadInt16(sck);
 
             int dir = SocketHelpers.ReadInt32(sck);
-            this.DT = DT_FROM.AddSeconds((double)dir);
+            this.DT = DT_FROM.AddSeconds(dir);
             this.Lat = SocketHelpers.ReadInt32(sck) / 1000000.0;
             this.Lng = SocketHelpers.ReadInt32(sck) / 1000000.0;
             byte[] lhdop = SocketHelpers.ReadBytes(sck, 1);

@@ -162,9 +162,9 @@ namespace DataServer
             using (var ms = new MemoryStream())
             using (var bw = new BinaryWriter(ms))
             {
-                bw.Write((int)10);
+                bw.Write(10);
                 bw.Write((ushort)rType);
-                bw.Write((int)0);
+                bw.Write(0);
                 bw.Flush();
 
                 logger.Debug("{0}\tSending response (unknown request: {2}), {1} bytes", peer, ms.Length, rType);

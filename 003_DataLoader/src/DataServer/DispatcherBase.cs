@@ -49,7 +49,7 @@ namespace DataServer
                 bw.Write(Version3.Consts.RESPONSE_SIZE);
                 bw.Write(serial);
                 bw.Write(dos.Item2);
-                bw.Write((int)0);
+                bw.Write(0);
                 bw.Write((int)(readData ? filedata.Length : new FileInfo(fileName).Length));
                 bw.Write((byte)1); //flag: new file (1 - starting from beginning of file, 0 - delta)
                 bw.Write((byte)((Path.GetExtension(fileName) == NEWFILE_EXT) ? 1 : 0)); //flag: sbin (new) file type (1 - sbin, 0 - bin)

@@ -85,7 +85,7 @@ namespace DataLoader.ServerLoader
         /// </summary>
         protected bool InvokeDataArrived(ResponseData r)
         {
-            return OnDataArrived == null || OnDataArrived(r as ResponseData);
+            return OnDataArrived == null || OnDataArrived(r);
         }
 
         #endregion
