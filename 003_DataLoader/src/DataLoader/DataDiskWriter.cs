@@ -42,9 +42,7 @@ namespace DataLoader
             string dataDir=Path.Combine(DataDirectory, idString);
             Match reDate = rxFILENAME.Match(data.FileName);
 
-            string fileName = Path.Combine(dataDir, String.IsNullOrEmpty(subdir)?"":subdir, String.Format("{0}-{1}.{2}", idString, reDate.Groups[3].Value + reDate.Groups[2].Value + reDate.Groups[1].Value, data.Flags.HasFlag(ServerFlags.IsSBIN) ? "sbin" : "bin"));
-
-            return fileName;
+            return Path.Combine(dataDir, String.IsNullOrEmpty(subdir)?"":subdir, String.Format("{0}-{1}.{2}", idString, reDate.Groups[3].Value + reDate.Groups[2].Value + reDate.Groups[1].Value, data.Flags.HasFlag(ServerFlags.IsSBIN) ? "sbin" : "bin"));
         }
 
         bool IDataWriter.Rename(ResponseData data, string subdir, string newExtension)

@@ -169,11 +169,9 @@ namespace DataServer
 
     IEnumerable<ServerUser> IUserValidator.GetUsers()
     {
-      var res = Directory.EnumerateDirectories(this.UsersDirectory)
+      return Directory.EnumerateDirectories(this.UsersDirectory)
         .Select(p => ServerUser.Load(p, Path.GetFileName(p)))
         .ToArray();
-
-      return res;
     }
 
     void BrariNo.IStartStop.Start()

@@ -195,12 +195,11 @@ namespace DataLoader.ServerLoader
                     break;
 
             }
-            var de = new DataLoaderException(string.Format("Server error: {0} [{1}]", we.Status, response?.StatusCode))
+            return new DataLoaderException(string.Format("Server error: {0} [{1}]", we.Status, response?.StatusCode))
             {
                 ErrorCode = isRight,
                 UserRights = UserRights.None
             };
-            return de;
         }
 
         #endregion
@@ -222,8 +221,7 @@ namespace DataLoader.ServerLoader
 
         private string fixName(string fullName)
         {
-            var result = Path.GetFileNameWithoutExtension(fullName).Substring(8);
-            return result;
+            return Path.GetFileNameWithoutExtension(fullName).Substring(8);
         }
 
 
