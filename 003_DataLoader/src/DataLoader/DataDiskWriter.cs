@@ -47,19 +47,19 @@ namespace DataLoader
 
         bool IDataWriter.Rename(ResponseData data, string subdir, string newExtension)
         {
-            string flnm = getFileName(data, subdir);
-            if (File.Exists(flnm))
+            string fileName = getFileName(data, subdir);
+            if (File.Exists(fileName))
             {
-                string fln=Path.ChangeExtension(flnm,newExtension);
+                string newFileName=Path.ChangeExtension(fileName,newExtension);
                 try
                 {
-                    if (File.Exists(fln)) File.Delete(fln);
-                    File.Move(flnm, fln);
+                    if (File.Exists(newFileName)) File.Delete(newFileName);
+                    File.Move(fileName, newFileName);
                     return true;
                 }
                 catch (Exception e)
                 {
-                    logger.Warn("Can't rename file {0} to {1}: {2}", flnm, fln, e.Message);
+                    logger.Warn("Can't rename file {0} to {1}: {2}", fileName, newFileName, e.Message);
                     return false;
                 }
             }

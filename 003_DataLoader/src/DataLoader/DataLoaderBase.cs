@@ -129,10 +129,10 @@ namespace DataLoader
 					_EventStop.Reset();
 					throw new System.InvalidOperationException("Stop requested");
 				}
-				int cto = this.connectionTimeout;
-				if (cto == 0) cto = 30000;
-				var dwh = s.BeginConnect(ServerHost, ServerPort, null, null).AsyncWaitHandle;
-				while (cto > 0 && !dwh.WaitOne(100))
+				int timeLeft = this.connectionTimeout;
+				if (timeLeft == 0) timeLeft = 30000;
+				var connectHandle = s.BeginConnect(ServerHost, ServerPort, null, null).AsyncWaitHandle;
+				while (timeLeft > 0 && !connectHandle.WaitOne(100))
 				{
 					if (_EventStop.WaitOne(100))
 					{
@@ -140,7 +140,7 @@ namespace DataLoader
 						s.Close();
 						throw new DataLoaderException("Can't connect to " + ServerHost + ":" + ServerPort);
 					}
-					cto -= 200;
+					timeLeft -= 200;
 				}
 
 				if (s.Connected)

@@ -42,18 +42,18 @@ namespace DataLoader
             List<PhotoListEntry> entries = new List<PhotoListEntry>();
             for (int i = 0; i < FileCount; i++)
             {
-                PhotoListEntry pc = new PhotoListEntry();
-                pc.Serial = SocketHelpers.ReadInt32(sck);
-                pc.Camera = SocketHelpers.ReadBytes(sck, 1)[0];
+                PhotoListEntry entry = new PhotoListEntry();
+                entry.Serial = SocketHelpers.ReadInt32(sck);
+                entry.Camera = SocketHelpers.ReadBytes(sck, 1)[0];
 
                 int dateTime = SocketHelpers.ReadInt32(sck);
-                pc.DT = new DateTime(1980 + (dateTime >> 25), (dateTime >> 21) & 15, (dateTime >> 16) & 31, (dateTime >> 11) & 31, (dateTime >> 5) & 63, (dateTime & 31) << 1, DateTimeKind.Utc);
+                entry.DT = new DateTime(1980 + (dateTime >> 25), (dateTime >> 21) & 15, (dateTime >> 16) & 31, (dateTime >> 11) & 31, (dateTime >> 5) & 63, (dateTime & 31) << 1, DateTimeKind.Utc);
 
-                pc.Id = SocketHelpers.ReadInt16(sck);
-                pc.Size = SocketHelpers.ReadInt32(sck);
-                pc.Loaded = SocketHelpers.ReadBytes(sck, 1)[0] > 0;
+                entry.Id = SocketHelpers.ReadInt16(sck);
+                entry.Size = SocketHelpers.ReadInt32(sck);
+                entry.Loaded = SocketHelpers.ReadBytes(sck, 1)[0] > 0;
 
-                entries.Add(pc);
+                entries.Add(entry);
             }
             Entries = entries.ToArray();
         }

@@ -64,8 +64,8 @@ namespace DataLoader
 
             short status = SocketHelpers.ReadInt16(sck);
 
-            int dir = SocketHelpers.ReadInt32(sck);
-            this.DT = DT_FROM.AddSeconds(dir);
+            int seconds = SocketHelpers.ReadInt32(sck);
+            this.DT = DT_FROM.AddSeconds(seconds);
             this.Lat = SocketHelpers.ReadInt32(sck) / 1000000.0;
             this.Lng = SocketHelpers.ReadInt32(sck) / 1000000.0;
             byte[] lhdop = SocketHelpers.ReadBytes(sck, 1);
@@ -74,7 +74,7 @@ namespace DataLoader
             this.Altitute = SocketHelpers.ReadInt32(sck);
             this.Inputs = SocketHelpers.ReadBytes(sck, 1)[0];
             this.Flags = SocketHelpers.ReadInt16(sck);
-            this.Success = dir > 0;
+            this.Success = seconds > 0;
         }
 
         public RequestLastPosition Continue()

@@ -35,11 +35,11 @@ namespace DataLoader
           file.DeleteAlternateDataStream("hash");
 
         DateTime dtHashCalc = DateTime.UtcNow;
-        string str = "";
+        string hash = "";
 
         using(var fs = new FileStream(file.FullName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
         {
-          str = SHA1.Create().ComputeHash(fs).Select(p => p.ToString("X2")).Aggregate((acc, sel) => acc + sel);
+          hash = SHA1.Create().ComputeHash(fs).Select(p => p.ToString("X2")).Aggregate((acc, sel) => acc + sel);
           fs.Close();
         }
 
@@ -47,12 +47,12 @@ namespace DataLoader
         {
           StreamWriter sw = new StreamWriter(fs);
           sw.WriteLine(dtHashCalc.Ticks);
-          sw.WriteLine(str);
+          sw.WriteLine(hash);
           sw.Close();
         }
 
         File.SetLastWriteTimeUtc(file.FullName, dtHashCalc);
-        return str;
+        return hash;
       }
       else
         return hashValue;

@@ -99,11 +99,11 @@ namespace DataLoader
                 return;
 
             bool isStatus = Path.GetExtension(validsDates.First().FileName).ToLower() == SBIN_EXT;
-            int recordLenggth = isStatus ? 16 : 12;
+            int recordLength = isStatus ? 16 : 12;
 
             foreach (var fileGroup in validsDates.GroupBy(p => Path.GetFileNameWithoutExtension(p.FileName)))
             {
-                MemoryStream memory = new MemoryStream(fileGroup.Count() * recordLenggth);
+                MemoryStream memory = new MemoryStream(fileGroup.Count() * recordLength);
 
                 foreach (DeviceRecord f in fileGroup)
                     f.WriteEntireRecord(memory);

@@ -176,28 +176,28 @@ namespace DataLoader.ServerLoader
 
         private Exception throwDataLoaderException(WebException we)
         {
-            var isRight = ServerErrorCode.InternalServerError;
+            var errorCode = ServerErrorCode.InternalServerError;
             var response = we.Response as HttpWebResponse;
             switch (response?.StatusCode)
             {
                 case HttpStatusCode.Forbidden:
-                    isRight = ServerErrorCode.AccessDenied;
+                    errorCode = ServerErrorCode.AccessDenied;
                     break;
                 case HttpStatusCode.MethodNotAllowed:
-                    isRight = ServerErrorCode.MalformedPacket;
+                    errorCode = ServerErrorCode.MalformedPacket;
                     break;
                 case HttpStatusCode.NotFound:
-                    isRight = ServerErrorCode.RequestCorrupted;
+                    errorCode = ServerErrorCode.RequestCorrupted;
                     break;
                 case HttpStatusCode.Unauthorized:
                 case HttpStatusCode.ProxyAuthenticationRequired:
-                    isRight = ServerErrorCode.AuthError;
+                    errorCode = ServerErrorCode.AuthError;
                     break;
 
             }
             return new DataLoaderException(string.Format("Server error: {0} [{1}]", we.Status, response?.StatusCode))
             {
-                ErrorCode = isRight,
+                ErrorCode = errorCode,
                 UserRights = UserRights.None
             };
         }
