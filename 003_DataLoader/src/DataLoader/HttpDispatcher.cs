@@ -55,50 +55,50 @@ namespace DataLoader
 
     void OnBeginGetContext(IAsyncResult ar)
     {
-      HttpListener ls = (HttpListener)ar.AsyncState;
-      HttpListenerContext req = null;
+      HttpListener listener = (HttpListener)ar.AsyncState;
+      HttpListenerContext context = null;
 
       try
       {
-        req = ls.EndGetContext(ar);
+        context = listener.EndGetContext(ar);
 
-        string[] spl = req.Request.Url.PathAndQuery.Split('/').Skip(1).ToArray();
+        string[] segments = context.Request.Url.PathAndQuery.Split('/').Skip(1).ToArray();
 
-        switch(spl[0])
+        switch(segments[0])
         {
           case "FileList":
-            processFileList(req.Request, req.Response);
+            processFileList(context.Request, context.Response);
             break;
 
           case "FileDownload":
-            processFileDownload(req.Request, req.Response);
+            processFileDownload(context.Request, context.Response);
             break;
 
           default:
-            req.Response.StatusCode = 400;
-            req.Response.Close(new byte[0], false);
+            context.Response.StatusCode = 400;
+            context.Response.Close(new byte[0], false);
             break;
         }
 
-        ls.BeginGetContext(OnBeginGetContext, ls);
+        listener.BeginGetContext(OnBeginGetContext, listener);
       }
       catch(Exception x)
       {
         logger.Error("BeginGetContext: {0}", x.Message);
-        if (req != null)
+        if (context != null)
         {
           try
           {
-            req.Response.StatusCode = 400;
-            req.Response.Close();
+            context.Response.StatusCode = 400;
+            context.Response.Close();
           }
           catch(Exception)
           {
-            req.Response.Abort();
+            context.Response.Abort();
           }
         }
-        if (ls.IsListening)
-          ls.BeginGetContext(OnBeginGetContext, ls);
+        if (listener.IsListening)
+          listener.BeginGetContext(OnBeginGetContext, listener);
       }
     }
 

@@ -190,12 +190,12 @@ namespace DataServer
                 logger.Info("Flush: {0}, start", ids.Length);
                 for (int i = 0; i < ids.Length; i++)
                 {
-                    ConcurrentQueue<BlockItem> saq;
+                    ConcurrentQueue<BlockItem> blocksQueue;
 
-                    if (!buffer.TryRemove(ids[i], out saq) || saq.Count() == 0)
+                    if (!buffer.TryRemove(ids[i], out blocksQueue) || blocksQueue.Count() == 0)
                         continue;
 
-                    BlockItem[] blocks = saq.ToArray();
+                    BlockItem[] blocks = blocksQueue.ToArray();
 
                     ms.SetLength(0);
                     for (int j = 0; j < blocks.Length; j++)

@@ -179,7 +179,7 @@ namespace DataServer
 
             for (int i = 0; i < deviceCnt; i++)
             {
-                int langId = br.ReadInt32();
+                int recordSize = br.ReadInt32();
                 int serial = br.ReadInt32();
                 string devicePass = new string(br.ReadChars(8)).Trim(new char[] { '\0', ' ' });
                 string lastBinFile = new string(br.ReadChars(6)).Trim(new char[] { '?', '\0', ' ' });
@@ -207,39 +207,39 @@ namespace DataServer
                 }
             }
 
-            var ms2 = new MemoryStream();
-            var bw2 = new BinaryWriter(ms2);
+            var ms = new MemoryStream();
+            var bw = new BinaryWriter(ms);
             ushort cmd = (ushort)(isOnlyHeaders ? Version3.ServerRequestType.HeaderRequest : Version3.ServerRequestType.DataRequest);
             if (result.Any())
             {
                 int packetLength = (isOnlyHeaders ? result.Sum(p => p.Header.Length) + sizeof(int) + sizeof(int) + sizeof(ushort) : result.Sum(p => p.Header.Length + p.Body.Length) + sizeof(int) + sizeof(int) + sizeof(ushort));
-                bw2.Write(packetLength);
-                bw2.Write(cmd);
-                bw2.Write(result.Count);
+                bw.Write(packetLength);
+                bw.Write(cmd);
+                bw.Write(result.Count);
                 foreach (var item in result)
                 {
-                    bw2.Write(item.Header);
+                    bw.Write(item.Header);
                 }
                 if (!isOnlyHeaders)
                 {
                     foreach (var item in result)
                     {
-                        bw2.Write(item.Body);
+                        bw.Write(item.Body);
                     }
                 }
             }
             else
             {
-                bw2.Write(10);
-                bw2.Write(cmd);
-                bw2.Write(0);
+                bw.Write(10);
+                bw.Write(cmd);
+                bw.Write(0);
             }
-            bw2.Flush();
+            bw.Flush();
 
-            peer.Data = (int) ms2.Length;
-            logger.Debug("{0}\tSending response, {1} bytes", peer, ms2.Length);
-            peer.RemoteSocket.BeginSend(ms2.ToArray(), 0, peer.Data, SocketFlags.None, OnSendResponse, peer);
-            peer.Sent += (int) ms2.Length;
+            peer.Data = (int) ms.Length;
+            logger.Debug("{0}\tSending response, {1} bytes", peer, ms.Length);
+            peer.RemoteSocket.BeginSend(ms.ToArray(), 0, peer.Data, SocketFlags.None, OnSendResponse, peer);
+            peer.Sent += (int) ms.Length;
         }
 
         protected virtual void OnSendResponse(IAsyncResult ar)

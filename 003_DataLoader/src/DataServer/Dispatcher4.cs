@@ -105,12 +105,12 @@ namespace DataServer
                     File.WriteAllBytes(fName, br.ReadBytes(requests[i].Length));
                     logger.Info("{0}\tPutFile [{1}/{2}]: File {3} ({4}) {6}written ({5} bytes)", peer, i + 1, requestCount, requests[i].FileName, requests[i].UserName, requests[i].Length, isNewFile ? "over" : "");
 
-                    var sFile = OtherExtenders.getFileHash(new FileInfo(fName));
+                    var hash = OtherExtenders.getFileHash(new FileInfo(fName));
 
-                    var unionResponse = Encoding.Convert(Encoding.Default, Encoding.Unicode, Encoding.Default.GetBytes(requests[i].UserName));
+                    var userResponse = Encoding.Convert(Encoding.Default, Encoding.Unicode, Encoding.Default.GetBytes(requests[i].UserName));
                     var fileResponse = Encoding.Convert(Encoding.Default, Encoding.Unicode, Encoding.Default.GetBytes(requests[i].FileName));
                     Array.Resize(ref fileResponse, 256);
-                    var responseTotal = Extenders.Combine(BitConverter.GetBytes(272 + unionResponse.Length), BitConverter.GetBytes((UInt16)unionResponse.Length), unionResponse, fileResponse, BitConverter.GetBytes(requests[i].Offset), BitConverter.GetBytes(requests[i].Length), BitConverter.GetBytes((UInt16)requests[i].Flags));
+                    var responseTotal = Extenders.Combine(BitConverter.GetBytes(272 + userResponse.Length), BitConverter.GetBytes((UInt16)userResponse.Length), userResponse, fileResponse, BitConverter.GetBytes(requests[i].Offset), BitConverter.GetBytes(requests[i].Length), BitConverter.GetBytes((UInt16)requests[i].Flags));
 
                     putInfoMap.Write(responseTotal, 0, responseTotal.Length);
                     putSuccessCount++;

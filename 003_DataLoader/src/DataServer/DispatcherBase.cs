@@ -44,11 +44,11 @@ namespace DataServer
             using (var bw = new BinaryWriter(ms))
             {
                 byte[] filedata = readData ? File.ReadAllBytes(fileName) : null;
-                var dos = clientFileName(fileName);
-                logger.Debug("{0}\t{1}\tServer file: {2} ({3} bytes){4}", peer, serial, dos.Item1, readData ? filedata.Length : 0, addtoLog);
+                var clientFile = clientFileName(fileName);
+                logger.Debug("{0}\t{1}\tServer file: {2} ({3} bytes){4}", peer, serial, clientFile.Item1, readData ? filedata.Length : 0, addtoLog);
                 bw.Write(Version3.Consts.RESPONSE_SIZE);
                 bw.Write(serial);
-                bw.Write(dos.Item2);
+                bw.Write(clientFile.Item2);
                 bw.Write(0);
                 bw.Write((int)(readData ? filedata.Length : new FileInfo(fileName).Length));
                 bw.Write((byte)1); //flag: new file (1 - starting from beginning of file, 0 - delta)
@@ -123,14 +123,14 @@ namespace DataServer
             }
             else
             {
-                var dos = filenameSwap(item.lastFile);
+                var lastFileYMD = filenameSwap(item.lastFile);
                 try
                 {
                     string currentFile = null;
                     Tuple<string,byte[]> clientFile = null;
-                    logger.Debug("{0}\t{1}\tClient file: {2}", peer, item.serial, dos);
+                    logger.Debug("{0}\t{1}\tClient file: {2}", peer, item.serial, lastFileYMD);
                     //получаем файл указанный клиентом
-                    string curFile = Directory.EnumerateFiles(wayToFile, serialStr + "-" + dos + ".*bin").FirstOrDefault();
+                    string curFile = Directory.EnumerateFiles(wayToFile, serialStr + "-" + lastFileYMD + ".*bin").FirstOrDefault();
                     if (string.IsNullOrEmpty(curFile))
                     {
                         logger.Debug("{0}\tServer file: none, exit", item.serial);
@@ -173,7 +173,7 @@ namespace DataServer
                         else
                         {
                             //если размер текущего файла меньше или равен указанному - проверяем наличие следующего
-                            var fileName = serialStr + "-" + dos;
+                            var fileName = serialStr + "-" + lastFileYMD;
                             Func<string, bool> cmp = p => string.Compare(Path.GetFileNameWithoutExtension(p), fileName) > 0;
                             currentFile = Directory.EnumerateFiles(wayToFile, serialStr + "-" + "*.*bin").OrderBy(p => p).FirstOrDefault(cmp);
                             if (string.IsNullOrEmpty(currentFile))
@@ -190,7 +190,7 @@ namespace DataServer
                 }
                 catch (Exception ex)
                 {
-                    logger.Warn("{0}\tCan't read file {1} (will read at next request): {2}", peer, dos, ex.Message);
+                    logger.Warn("{0}\tCan't read file {1} (will read at next request): {2}", peer, lastFileYMD, ex.Message);
                     return null;
                 }
             }

@@ -81,11 +81,11 @@ namespace DataServer
 
     internal static ServerUser Load(string path, string fullName)
     {
-      string par = Path.Combine(path, "UserSettings.ini");
-      if(!File.Exists(par))
+      string settingsFile = Path.Combine(path, "UserSettings.ini");
+      if(!File.Exists(settingsFile))
         return null;
 
-      Dictionary<string, string> settings = File.ReadAllLines(par)
+      Dictionary<string, string> settings = File.ReadAllLines(settingsFile)
         .Select (p => { 
           string[] spl = p.Split('=');
           if(spl.Length != 2)
@@ -121,13 +121,13 @@ namespace DataServer
 
       if(settings.ContainsKey(PARM_SCHEDULE))
       {
-        var s1 = settings[PARM_SCHEDULE];
+        var scheduleHex = settings[PARM_SCHEDULE];
 
-        if(s1.Length == 7 * 24 * 2)
+        if(scheduleHex.Length == 7 * 24 * 2)
         {
-          int[] b = Enumerable.Range(0, s1.Length / 2).Select(i => int.Parse(s1.Substring(i * 2, 2), NumberStyles.HexNumber)).ToArray();
+          int[] hourFlags = Enumerable.Range(0, scheduleHex.Length / 2).Select(i => int.Parse(scheduleHex.Substring(i * 2, 2), NumberStyles.HexNumber)).ToArray();
           su.Schedule = Enumerable.Range(0, 7)
-            .Select(p => b.Skip(p * 24).Take(24).Select(v => v > 0).ToArray())
+            .Select(p => hourFlags.Skip(p * 24).Take(24).Select(v => v > 0).ToArray())
             .ToArray();
         }
       }

@@ -39,10 +39,10 @@ namespace DataServer
     {
       if(string.Compare(login, globalUserName, true) == 0)
       {
-        ServerUser adminRights = getAdminUser();
-        adminRights.PassValid = passHash.SequenceEqual(globalUserPassHash);
+        ServerUser adminUser = getAdminUser();
+        adminUser.PassValid = passHash.SequenceEqual(globalUserPassHash);
 
-        return adminRights;
+        return adminUser;
       }
       else
       {
