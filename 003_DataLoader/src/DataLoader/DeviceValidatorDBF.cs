@@ -63,9 +63,9 @@ namespace DataLoader
             }
         }
 
-        Dictionary<int, string> readDevices(bool reason=false)
+        Dictionary<int, string> readDevices(bool changed=false)
         {
-            logger.Info("{0}\tReading: {1}", "ATG", reason ? "Change" : "Init");
+            logger.Info("{0}\tReading: {1}", "ATG", changed ? "Change" : "Init");
             Dictionary<int, string> res = new Dictionary<int, string>();
 
             foreach (var i in Directory.EnumerateFiles(DBFPath, ATG_FILES, SearchOption.AllDirectories)

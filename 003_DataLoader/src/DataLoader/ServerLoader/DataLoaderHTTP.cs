@@ -174,7 +174,7 @@ namespace DataLoader.ServerLoader
             }
         }
 
-        private Exception throwDataLoaderException(WebException we)
+        private Exception toDataLoaderException(WebException we)
         {
             var errorCode = ServerErrorCode.InternalServerError;
             var response = we.Response as HttpWebResponse;
@@ -260,7 +260,7 @@ namespace DataLoader.ServerLoader
                         case HttpStatusCode.Unauthorized:
                             continue;
                         default:
-                            throw throwDataLoaderException(we);
+                            throw toDataLoaderException(we);
                     }
                 }
                 var startFrom = requestFile.ID.ToString("D7") + "-" + (string.IsNullOrEmpty(requestFile.lastFileName) ? "000000" : requestFile.lastFileName.swapYD());
@@ -410,7 +410,7 @@ namespace DataLoader.ServerLoader
             }
             catch (WebException we)
             {
-                throw throwDataLoaderException(we);
+                throw toDataLoaderException(we);
             }
         }
 
