@@ -42,26 +42,24 @@ namespace DataLoader
             string dataDir=Path.Combine(DataDirectory, idString);
             Match reDate = rxFILENAME.Match(data.FileName);
 
-            string fileName = Path.Combine(dataDir, String.IsNullOrEmpty(subdir)?"":subdir, String.Format("{0}-{1}.{2}", idString, reDate.Groups[3].Value + reDate.Groups[2].Value + reDate.Groups[1].Value, data.Flags.HasFlag(ServerFlags.IsSBIN) ? "sbin" : "bin"));
-
-            return fileName;
+            return Path.Combine(dataDir, String.IsNullOrEmpty(subdir)?"":subdir, String.Format("{0}-{1}.{2}", idString, reDate.Groups[3].Value + reDate.Groups[2].Value + reDate.Groups[1].Value, data.Flags.HasFlag(ServerFlags.IsSBIN) ? "sbin" : "bin"));
         }
 
         bool IDataWriter.Rename(ResponseData data, string subdir, string newExtension)
         {
-            string flnm = getFileName(data, subdir);
-            if (File.Exists(flnm))
+            string fileName = getFileName(data, subdir);
+            if (File.Exists(fileName))
             {
-                string fln=Path.ChangeExtension(flnm,newExtension);
+                string newFileName=Path.ChangeExtension(fileName,newExtension);
                 try
                 {
-                    if (File.Exists(fln)) File.Delete(fln);
-                    File.Move(flnm, fln);
+                    if (File.Exists(newFileName)) File.Delete(newFileName);
+                    File.Move(fileName, newFileName);
                     return true;
                 }
                 catch (Exception e)
                 {
-                    logger.Warn("Can't rename file {0} to {1}: {2}", flnm, fln, e.Message);
+                    logger.Warn("Can't rename file {0} to {1}: {2}", fileName, newFileName, e.Message);
                     return false;
                 }
             }

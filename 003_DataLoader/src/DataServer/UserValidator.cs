@@ -39,10 +39,10 @@ namespace DataServer
     {
       if(string.Compare(login, globalUserName, true) == 0)
       {
-        ServerUser adminRights = getAdminUser();
-        adminRights.PassValid = passHash.SequenceEqual(globalUserPassHash);
+        ServerUser adminUser = getAdminUser();
+        adminUser.PassValid = passHash.SequenceEqual(globalUserPassHash);
 
-        return adminRights;
+        return adminUser;
       }
       else
       {
@@ -169,11 +169,9 @@ namespace DataServer
 
     IEnumerable<ServerUser> IUserValidator.GetUsers()
     {
-      var res = Directory.EnumerateDirectories(this.UsersDirectory)
+      return Directory.EnumerateDirectories(this.UsersDirectory)
         .Select(p => ServerUser.Load(p, Path.GetFileName(p)))
         .ToArray();
-
-      return res;
     }
 
     void BrariNo.IStartStop.Start()

@@ -71,7 +71,7 @@ namespace DataLoader.ServerLoader
             _UserLogin = userName;
             _UserPass = userPass;
 
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | (SecurityProtocolType)768 | (SecurityProtocolType)3072;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             ServicePointManager.ServerCertificateValidationCallback = delegate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors errors)
             {
                 return errors == System.Net.Security.SslPolicyErrors.None;
@@ -85,7 +85,7 @@ namespace DataLoader.ServerLoader
         /// </summary>
         protected bool InvokeDataArrived(ResponseData r)
         {
-            return OnDataArrived == null || OnDataArrived(r as ResponseData);
+            return OnDataArrived == null || OnDataArrived(r);
         }
 
         #endregion
@@ -174,33 +174,32 @@ namespace DataLoader.ServerLoader
             }
         }
 
-        private Exception throwDataLoaderException(WebException we)
+        private Exception toDataLoaderException(WebException we)
         {
-            var isRight = ServerErrorCode.InternalServerError;
+            var errorCode = ServerErrorCode.InternalServerError;
             var response = we.Response as HttpWebResponse;
             switch (response?.StatusCode)
             {
                 case HttpStatusCode.Forbidden:
-                    isRight = ServerErrorCode.AccessDenied;
+                    errorCode = ServerErrorCode.AccessDenied;
                     break;
                 case HttpStatusCode.MethodNotAllowed:
-                    isRight = ServerErrorCode.MalformedPacket;
+                    errorCode = ServerErrorCode.MalformedPacket;
                     break;
                 case HttpStatusCode.NotFound:
-                    isRight = ServerErrorCode.RequestCorrupted;
+                    errorCode = ServerErrorCode.RequestCorrupted;
                     break;
                 case HttpStatusCode.Unauthorized:
                 case HttpStatusCode.ProxyAuthenticationRequired:
-                    isRight = ServerErrorCode.AuthError;
+                    errorCode = ServerErrorCode.AuthError;
                     break;
 
             }
-            var de = new DataLoaderException(string.Format("Server error: {0} [{1}]", we.Status, response?.StatusCode))
+            return new DataLoaderException(string.Format("Server error: {0} [{1}]", we.Status, response?.StatusCode))
             {
-                ErrorCode = isRight,
+                ErrorCode = errorCode,
                 UserRights = UserRights.None
             };
-            return de;
         }
 
         #endregion
@@ -222,8 +221,7 @@ namespace DataLoader.ServerLoader
 
         private string fixName(string fullName)
         {
-            var result = Path.GetFileNameWithoutExtension(fullName).Substring(8);
-            return result;
+            return Path.GetFileNameWithoutExtension(fullName).Substring(8);
         }
 
 
@@ -262,7 +260,7 @@ namespace DataLoader.ServerLoader
                         case HttpStatusCode.Unauthorized:
                             continue;
                         default:
-                            throw throwDataLoaderException(we);
+                            throw toDataLoaderException(we);
                     }
                 }
                 var startFrom = requestFile.ID.ToString("D7") + "-" + (string.IsNullOrEmpty(requestFile.lastFileName) ? "000000" : requestFile.lastFileName.swapYD());
@@ -412,7 +410,7 @@ namespace DataLoader.ServerLoader
             }
             catch (WebException we)
             {
-                throw throwDataLoaderException(we);
+                throw toDataLoaderException(we);
             }
         }
 
