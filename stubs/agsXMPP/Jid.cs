@@ -48,7 +48,7 @@ namespace agsXMPP.protocol.client
 
 namespace agsXMPP.Collections
 {
-    /// <summary>Holds the namespace that 001_ZalreZo names in a using line (VFormMain.cs); nothing in it is used.</summary>
+    /// <summary>Holds the namespace that 001_ZalreZo names in a using line (Delegates.cs); nothing in it is used.</summary>
     internal static class NamespaceHolder
     {
     }
