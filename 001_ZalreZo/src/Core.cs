@@ -237,9 +237,9 @@ namespace ZalreZo
                 return;
             }
 
-            var something = (ext == ".sbin") ? 16 : 12;
+            var recordSize = (ext == ".sbin") ? 16 : 12;
 
-            int ReadChars = (int)(delta / something);
+            int ReadChars = (int)(delta / recordSize);
 
             var loader = AbstractLoader.LoaderByFileName(e.FullPath, ReadChars);
             CheckEvents(cgp, loader.Items);

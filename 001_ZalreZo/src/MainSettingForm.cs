@@ -206,12 +206,12 @@ namespace ZalreZo
             cmbStopBits.SelectedItem = CS.StopBits.ToString();
             txtWriteTimeout.Text = CS.WriteTimeout.ToString();
             txtReadTimeout.Text = CS.ReadTimeout.ToString();
-            string str = "";
-            foreach (string str2 in CS.InitializeStrings)
+            string initStr = "";
+            foreach (string s in CS.InitializeStrings)
             {
-                str = str + str2 + "\r\n";
+                initStr = initStr + s + "\r\n";
             }
-            memoInitializeStrings.Text = str;
+            memoInitializeStrings.Text = initStr;
             chbUseModem_CheckedChanged(null, null);
             SoundsFill();
             chbSMSRedirect.Checked = CS.SMSRedirect;

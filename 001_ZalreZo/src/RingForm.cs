@@ -103,7 +103,7 @@ namespace ZalreZo
 					}
 					case RingForm.RingFormMode.BreakCall:
 					{
-						this.Invoke(new System.Action(this.gz));
+						this.Invoke(new System.Action(this.ResetTopMost));
 						this.ChangeStatus(" Звонок завершен");
 						this.ChangeButtonsText(0, 2, false);
 						break;
@@ -288,12 +288,12 @@ namespace ZalreZo
 			base.Dispose(disposing);
 		}
 
-		private void gz()
+		private void ResetTopMost()
 		{
 			base.TopMost = false;
 		}
 
-		private void ha()
+		private void FillCarInfo()
 		{
 			this.Mode = RingForm.RingFormMode.Ready;
 			this.pictureEdit1.Image = (this.cgp != null ? this.cgp.Icon : null);
@@ -549,7 +549,7 @@ namespace ZalreZo
 			{
 				return;
 			}
-			base.Invoke(new System.Action(this.ha));
+			base.Invoke(new System.Action(this.FillCarInfo));
 		}
 
 		public void SetParams(CarGRParams cgpitem)

@@ -54,20 +54,20 @@ namespace EmbeddedAssemblies
                 {
                     RSACryptoServiceProvider.UseMachineKeyStore = true;
                     MD5 md5 = new MD5CryptoServiceProvider();
-                    byte[] buffer1 = Encoding.Unicode.GetBytes(this.GetShortName(args.Name.Trim()));
-                    string resourceName = "b0494a1f-4bd3-" + Convert.ToBase64String(md5.ComputeHash(buffer1));
-                    Stream stream1 = typeof(AssemblyResolver).Assembly.GetManifestResourceStream(resourceName);
-                    if (stream1 != null)
+                    byte[] nameBytes = Encoding.Unicode.GetBytes(this.GetShortName(args.Name.Trim()));
+                    string resourceName = "b0494a1f-4bd3-" + Convert.ToBase64String(md5.ComputeHash(nameBytes));
+                    Stream stream = typeof(AssemblyResolver).Assembly.GetManifestResourceStream(resourceName);
+                    if (stream != null)
                     {
                         try
                         {
-                            BinaryReader reader1 = new BinaryReader(stream1);
-                            reader1.BaseStream.Position = 0;
-                            byte[] buffer2 = new byte[stream1.Length];
-                            reader1.Read(buffer2, 0, buffer2.Length);
-                            reader1.Close();
-                            Assembly ass = Assembly.Load(buffer2);
-                            loadedAssemblies.Add(GetShortName(ass.FullName.Trim()), ass);
+                            BinaryReader reader = new BinaryReader(stream);
+                            reader.BaseStream.Position = 0;
+                            byte[] assemblyBytes = new byte[stream.Length];
+                            reader.Read(assemblyBytes, 0, assemblyBytes.Length);
+                            reader.Close();
+                            Assembly assembly = Assembly.Load(assemblyBytes);
+                            loadedAssemblies.Add(GetShortName(assembly.FullName.Trim()), assembly);
                         }
                         catch
                         {
