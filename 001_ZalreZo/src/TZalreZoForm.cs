@@ -750,17 +750,17 @@ namespace ZalreZo
         {
             if (tlCarList.FocusedNode != null)
             {
-                AddNewDevice AddGroupForm = new AddNewDevice();
-                AddGroupForm.ShowDialog();
-                if (!AddGroupForm.IsOK)
+                AddNewDevice AddDeviceForm = new AddNewDevice();
+                AddDeviceForm.ShowDialog();
+                if (!AddDeviceForm.IsOK)
                     return;
 
                 CarGRParams cgp = CarGRParams.GetItemByID((Int64)tlCarList.FocusedNode.GetValue(colID));
                 if (cgp != null)
                 {
                     string str;
-                    if (!CarGRParams.AddNewCar(cgp.IsGroup ? cgp.ID : cgp.ParentID > -1 ? cgp.ParentID : -1, AddGroupForm._Name,
-                        AddGroupForm._DevNum, false, AddGroupForm._TelNum, out str))
+                    if (!CarGRParams.AddNewCar(cgp.IsGroup ? cgp.ID : cgp.ParentID > -1 ? cgp.ParentID : -1, AddDeviceForm._Name,
+                        AddDeviceForm._DevNum, false, AddDeviceForm._TelNum, out str))
                     {
                         MessageBox.Show(str);
                         return;
