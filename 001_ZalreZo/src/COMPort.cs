@@ -201,10 +201,8 @@ namespace ZalreZo
             }
 
             var arrParses = S.Split(new[] {"\r", "\n"}, StringSplitOptions.RemoveEmptyEntries);
-            foreach (string first in arrParses)
+            foreach (string FirstParse in arrParses)
             {
-                string FirstParse = first;
-
                 if (FirstParse.Contains("^"))
                 {
                     continue;
@@ -679,8 +677,7 @@ namespace ZalreZo
 
         private static bool IsDigitPlusAsterixSharp(char p)
         {
-            bool res = char.IsDigit(p) || p == '+' || p == '*' || p == '#';
-            return res;
+            return char.IsDigit(p) || p == '+' || p == '*' || p == '#';
         }
 
         #endregion

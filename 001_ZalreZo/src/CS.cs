@@ -780,8 +780,7 @@ namespace ZalreZo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Rectangle getCorrectedBounds(this Rectangle rect, BoundsSpecified specified)
         {
-            var newSize = getCorrectedBounds(rect, specified, rect);
-            return newSize;
+            return getCorrectedBounds(rect, specified, rect);
         }
         /// <summary>
         /// Расширенный GetCorrectedBounds. Закругляет размеры окна в соответствии с размерами экрана. Принимает такой же набор параметров, что и обычный GetCorrectedBounds (https://msdn.microsoft.com/en-us/library/system.windows.forms.form.getcorrectedbounds(v=vs.110).aspx)

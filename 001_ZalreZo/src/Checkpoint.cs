@@ -294,8 +294,7 @@ namespace ZalreZo
         /// <returns></returns>
         public static Checkpoint CheckIntersect(List<Checkpoint> chpList, Checkpoint PreviousChp, double Lat, double Lng, double PrevPointLat, double PrevPointLong)
         {
-            Checkpoint chkPt = GetIntersectedKTName(chpList, PreviousChp, Lat, Lng, PrevPointLat, PrevPointLong, 1);
-            return chkPt;
+            return GetIntersectedKTName(chpList, PreviousChp, Lat, Lng, PrevPointLat, PrevPointLong, 1);
         }
 
         /// <summary>
@@ -303,8 +302,7 @@ namespace ZalreZo
         /// </summary>
         public static Checkpoint CheckIntersectLine(List<Checkpoint> chpList, Checkpoint PreviousChp, double Lat, double Lng, double PrevPointLat, double PrevPointLong)
         {
-            Checkpoint chkPt = GetIntersectedKTName(chpList, PreviousChp, Lat, Lng, PrevPointLat, PrevPointLong, 2);
-            return chkPt;
+            return GetIntersectedKTName(chpList, PreviousChp, Lat, Lng, PrevPointLat, PrevPointLong, 2);
         }
 
     }

@@ -94,8 +94,7 @@ namespace ZalreZo
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string _currStateStr = (NotifyType == NotifiesEnum.NT_KT ? "КТ: " : "Геозона: ") + (PrevKT != null ? PrevKT.Name : (string.IsNullOrEmpty(CurrKTName) ? "-" : CurrKTName) + (CondID == 2 ? "(Скорость: " + cgp.CurrSpeed + "км/ч)" : ""));
-                return _currStateStr;
+                return (NotifyType == NotifiesEnum.NT_KT ? "КТ: " : "Геозона: ") + (PrevKT != null ? PrevKT.Name : (string.IsNullOrEmpty(CurrKTName) ? "-" : CurrKTName) + (CondID == 2 ? "(Скорость: " + cgp.CurrSpeed + "км/ч)" : ""));
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -29,9 +29,7 @@ namespace ZalreZo
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string res = "Основное питание: " + (CondID == 0 ? "есть" : "нет");
-
-                return res;
+                return "Основное питание: " + (CondID == 0 ? "есть" : "нет");
             }
 
         }

@@ -50,9 +50,7 @@ namespace ZalreZo
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string res = "Давление в шинах: " + getAlertsString((WheelPressureAlert)CondID);
-
-                return res;
+                return "Давление в шинах: " + getAlertsString((WheelPressureAlert)CondID);
             }
 
         }
@@ -66,8 +64,7 @@ namespace ZalreZo
         [MethodImpl(MethodImplOptions.NoInlining)]
         private WheelWarningItem GetWheelWarningItem(int Shaft, int Wheel)
         {
-            WheelWarningItem res = prevStatesList.FirstOrDefault(p => p.Shaft == Shaft && p.Wheel == Wheel);
-            return res;
+            return prevStatesList.FirstOrDefault(p => p.Shaft == Shaft && p.Wheel == Wheel);
         }
 
 

@@ -67,9 +67,8 @@ namespace ZalreZo
 			}
 			set
 			{
-				RingForm.RingFormMode mode = value;
-				this._Mode = mode;
-				switch (mode)
+				this._Mode = value;
+				switch (value)
 				{
 					case RingForm.RingFormMode.Ready:
 					{
@@ -188,8 +187,7 @@ namespace ZalreZo
 				{
 					if (this.btnCall.ImageIndex < 4)
 					{
-						SimpleButton _btnCall = this.btnCall;
-						_btnCall.ImageIndex = _btnCall.ImageIndex + 4;
+						this.btnCall.ImageIndex += 4;
 					}
 				}
 				else
@@ -300,11 +298,7 @@ namespace ZalreZo
 			this.txtTelNum.Properties.Items.Clear();
 			if (this._cgp != null)
 			{
-				TextEdit textEdit = this.txtCarName;
-				object[] name = new object[] { "ТС: ", this._cgp.Name, " (№ прибора: ", null, null };
-				name[3] = this._cgp.CarDevice;
-				name[4] = ")";
-				textEdit.Text = string.Concat(name);
+				this.txtCarName.Text = "ТС: " + this._cgp.Name + " (№ прибора: " + this._cgp.CarDevice + ")";
 				this.txtTelNum.Properties.Items.AddRange(this._cgp.TelNum.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries));
 				if (this.txtTelNum.Properties.Items.Count > 0)
 				{

@@ -28,8 +28,7 @@ namespace ZalreZo
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string _currStateStr = "Датчик " + (string.IsNullOrEmpty(cgp.GetSettingName(NotifyType)) ? SensNum.ToString() : "\"" + cgp.GetSettingName(NotifyType) + "\"") + (CondID == 0 ? ": выкл" : ": вкл");
-                return _currStateStr;
+                return "Датчик " + (string.IsNullOrEmpty(cgp.GetSettingName(NotifyType)) ? SensNum.ToString() : "\"" + cgp.GetSettingName(NotifyType) + "\"") + (CondID == 0 ? ": выкл" : ": вкл");
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]

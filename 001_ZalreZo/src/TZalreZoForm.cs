@@ -231,8 +231,7 @@ namespace ZalreZo
         byte[] GetImage()
         {
             Image img = Properties.Resources.blinknotify1;
-            byte[] imageBytes = ByteImageConverter.ToByteArray(img, System.Drawing.Imaging.ImageFormat.Gif);
-            return imageBytes;
+            return ByteImageConverter.ToByteArray(img, System.Drawing.Imaging.ImageFormat.Gif);
         }
 
         private void tlCarList_CustomNodeCellEdit(object sender, GetCustomNodeCellEditEventArgs e)

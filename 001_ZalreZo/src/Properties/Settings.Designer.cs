@@ -12,8 +12,7 @@ namespace ZalreZo.Properties {
         public static Settings Default {
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
-                global::ZalreZo.Properties.Settings e = defaultInstance;
-                return e;
+                return defaultInstance;
             }
         }
         
@@ -24,8 +23,7 @@ namespace ZalreZo.Properties {
         public string CarListTableConnectionString {
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
-                string e = ((string)(this["CarListTableConnectionString"]));
-                return e;
+                return ((string)(this["CarListTableConnectionString"]));
             }
         }
         
@@ -36,8 +34,7 @@ namespace ZalreZo.Properties {
         public string NotifiesConnectionString {
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
-                string e = ((string)(this["NotifiesConnectionString"]));
-                return e;
+                return ((string)(this["NotifiesConnectionString"]));
             }
         }
     }
