@@ -239,7 +239,7 @@ namespace ZalreZo
 
             var recordSize = (ext == ".sbin") ? 16 : 12;
 
-            int ReadChars = (int)(delta / recordSize);
+            int ReadChars = delta / recordSize;
 
             var loader = AbstractLoader.LoaderByFileName(e.FullPath, ReadChars);
             CheckEvents(cgp, loader.Items);

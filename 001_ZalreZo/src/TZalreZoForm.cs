@@ -510,7 +510,7 @@ namespace ZalreZo
 
         private void tlCarList_DragDrop(object sender, DragEventArgs e)
         {
-            Int64 id = (Int64)(((TreeListNode)e.Data.GetData(typeof(TreeListNode)) as TreeListNode).GetValue(colID));
+            Int64 id = (Int64)(((TreeListNode)e.Data.GetData(typeof(TreeListNode))).GetValue(colID));
             if (id > -1)
             {
                 var t = new Timer();

@@ -77,7 +77,7 @@ namespace ZalreZo
             if (devTempRec == null)
                 return;
             int tempState = 3;
-            CurrTemp = (double)(devTempRec.Values[(TempNum - 1) % 4].Value ?? 0);
+            CurrTemp = devTempRec.Values[(TempNum - 1) % 4].Value ?? 0;
             if (T1 != -273 && CurrTemp > T1)
                 tempState = 1;
             else if (T2 != -273 && CurrTemp > T2)
@@ -119,7 +119,7 @@ namespace ZalreZo
             if (devTempRec == null)
                 return;
             int tempState = 3;
-            CurrTemp = (double)(devTempRec.Values[(TempNum - 1) % 4].Value ?? 0);
+            CurrTemp = devTempRec.Values[(TempNum - 1) % 4].Value ?? 0;
             if (T1 != -273 && CurrTemp > T1)
                 tempState = 1;
             else if (T2 != -273 && CurrTemp > T2)
