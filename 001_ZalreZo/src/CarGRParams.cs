@@ -305,35 +305,35 @@ namespace ZalreZo
         }
         public double? currT1
         {
-            get { return _CurrTemps[0] > -273 && _CurrTemps[0] < 200 ? _CurrTemps[0] : (double?)null; }
+            get { return _CurrTemps[0] > CS.NULLTEMP && _CurrTemps[0] < 200 ? _CurrTemps[0] : (double?)null; }
         }
         public double? currT2
         {
-            get { return _CurrTemps[1] > -273 && _CurrTemps[1] < 200 ? _CurrTemps[1] : (double?)null; }
+            get { return _CurrTemps[1] > CS.NULLTEMP && _CurrTemps[1] < 200 ? _CurrTemps[1] : (double?)null; }
         }
         public double? currT3
         {
-            get { return _CurrTemps[2] > -273 && _CurrTemps[2] < 200 ? _CurrTemps[2] : (double?)null; }
+            get { return _CurrTemps[2] > CS.NULLTEMP && _CurrTemps[2] < 200 ? _CurrTemps[2] : (double?)null; }
         }
         public double? currT4
         {
-            get { return _CurrTemps[3] > -273 && _CurrTemps[3] < 200 ? _CurrTemps[3] : (double?)null; }
+            get { return _CurrTemps[3] > CS.NULLTEMP && _CurrTemps[3] < 200 ? _CurrTemps[3] : (double?)null; }
         }
         public double? currT5
         {
-            get { return _CurrTemps[4] > -273 && _CurrTemps[4] < 200 ? _CurrTemps[4] : (double?)null; }
+            get { return _CurrTemps[4] > CS.NULLTEMP && _CurrTemps[4] < 200 ? _CurrTemps[4] : (double?)null; }
         }
         public double? currT6
         {
-            get { return _CurrTemps[5] > -273 && _CurrTemps[5] < 200 ? _CurrTemps[5] : (double?)null; }
+            get { return _CurrTemps[5] > CS.NULLTEMP && _CurrTemps[5] < 200 ? _CurrTemps[5] : (double?)null; }
         }
         public double? currT7
         {
-            get { return _CurrTemps[6] > -273 && _CurrTemps[6] < 200 ? _CurrTemps[6] : (double?)null; }
+            get { return _CurrTemps[6] > CS.NULLTEMP && _CurrTemps[6] < 200 ? _CurrTemps[6] : (double?)null; }
         }
         public double? currT8
         {
-            get { return _CurrTemps[7] > -273 && _CurrTemps[7] < 200 ? _CurrTemps[7] : (double?)null; }
+            get { return _CurrTemps[7] > CS.NULLTEMP && _CurrTemps[7] < 200 ? _CurrTemps[7] : (double?)null; }
         }   
         public int statePower
         {
@@ -503,14 +503,14 @@ namespace ZalreZo
             sensmask = _sensmark;
             tempmask = _tempmask;
             IconFN = _iconFN;
-            states = new int[28];
-            SettingsName = new string[28];
+            states = new int[CS.NTCOUNT];
+            SettingsName = new string[CS.NTCOUNT];
             _CurrTemps = new double[8];
             for (int i = 0; i < _CurrTemps.Length; i++)
             {
-                _CurrTemps[i] = -273;
+                _CurrTemps[i] = CS.NULLTEMP;
             }
-            StartTimes = new DateTime[28];
+            StartTimes = new DateTime[CS.NTCOUNT];
             CoordsList = new List<CoordsInfo>();
             IsLoading = false;
         }
@@ -609,7 +609,7 @@ namespace ZalreZo
             try
             {
                 SqlGeographyBuilder sgb = new SqlGeographyBuilder();
-                sgb.SetSrid(4326);
+                sgb.SetSrid(CS.SRID);
                 sgb.BeginGeography(OpenGisGeographyType.LineString);
                 sgb.BeginFigure(Lat1, Lng1);
                 sgb.AddLine(Lat2, Lng2);
@@ -808,7 +808,7 @@ namespace ZalreZo
                         if (Lat2 != Lat || Lng2 != Lng)
                         {
                             SqlGeographyBuilder sgb = new SqlGeographyBuilder();
-                            sgb.SetSrid(4326);
+                            sgb.SetSrid(CS.SRID);
                             sgb.BeginGeography(OpenGisGeographyType.LineString);
                             sgb.BeginFigure(Lat, Lng);
                             sgb.AddLine(Lat2, Lng2);
@@ -1034,7 +1034,7 @@ namespace ZalreZo
                 }
                 foreach (CarGRParams cgp in ret.Values)
                 {
-                    for (int i = 0; i < 28; i++)
+                    for (int i = 0; i < CS.NTCOUNT; i++)
                     {
                         NotifyDBDataSet.CarSettingsDataTable cst;
                         NotifySettings.GetRowByIDAndType(ret, cgp, ((CS.NotifiesEnum)i).ToString(), out cst);
@@ -1101,7 +1101,7 @@ namespace ZalreZo
                             }
                         }
                     }
-                    for (int i = 0; i < 28; i++)
+                    for (int i = 0; i < CS.NTCOUNT; i++)
                     {
                         for (int ExtraID = 1; ExtraID < 4; ExtraID++)
                         {

@@ -113,7 +113,7 @@ namespace ZalreZo
             {
                 SqlGeography curPolygon = new SqlGeography();
                 SqlGeometryBuilder SqlGeometryBuilder = new SqlGeometryBuilder();
-                SqlGeometryBuilder.SetSrid(4326);
+                SqlGeometryBuilder.SetSrid(CS.SRID);
 
                 string[] arrCoords = sOneRing.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 int nCoordsType = 0; // 1 - points (double), 2 - circle
@@ -133,7 +133,7 @@ namespace ZalreZo
                         IsCircle = true;
                         SqlGeometry geomPoint = SqlGeometryBuilder.ConstructedGeometry;
                         // дублирую и объединяю прямоугольник с самим собой (без этого не работал SqlGeography.STIntersects), отбрасывая истинную точку
-                        curPolygon = SqlGeography.STGeomFromWKB(geomPoint.MakeValid().STUnion(geomPoint.STUnion(geomPoint.STStartPoint())).STAsBinary(), 4326);
+                        curPolygon = SqlGeography.STGeomFromWKB(geomPoint.MakeValid().STUnion(geomPoint.STUnion(geomPoint.STStartPoint())).STAsBinary(), CS.SRID);
                     }
                     else
                     {
@@ -155,7 +155,7 @@ namespace ZalreZo
                                 SqlGeometryBuilder.EndGeometry();
                                 SqlGeometry geomPoly = SqlGeometryBuilder.ConstructedGeometry;
                                 // дублирую и объединяю полигон с самим собой (без этого не работал SqlGeography.STIntersects)
-                                curPolygon = SqlGeography.STGeomFromWKB(geomPoly.MakeValid().STUnion(geomPoly.STUnion(geomPoly.STStartPoint())).STAsBinary(), 4326);
+                                curPolygon = SqlGeography.STGeomFromWKB(geomPoly.MakeValid().STUnion(geomPoly.STUnion(geomPoly.STStartPoint())).STAsBinary(), CS.SRID);
                             }
                         }
                     }
@@ -246,7 +246,7 @@ namespace ZalreZo
                 {
                     SqlGeography pnt;
                     SqlGeographyBuilder sqlPoint = new SqlGeographyBuilder();
-                    sqlPoint.SetSrid(4326);
+                    sqlPoint.SetSrid(CS.SRID);
                     if (1 == type)
                     {
                         sqlPoint.BeginGeography(OpenGisGeographyType.Point);

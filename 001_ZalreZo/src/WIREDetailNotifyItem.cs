@@ -78,13 +78,13 @@ namespace ZalreZo
                 return;
             int tempState = 3;
             CurrTemp = devTempRec.Values[(TempNum - 1) % 4].Value ?? 0;
-            if (T1 != -273 && CurrTemp > T1)
+            if (T1 != CS.NULLTEMP && CurrTemp > T1)
                 tempState = 1;
-            else if (T2 != -273 && CurrTemp > T2)
+            else if (T2 != CS.NULLTEMP && CurrTemp > T2)
                 tempState = 2;
-            else if (T3 != -273 && CurrTemp > T3)
+            else if (T3 != CS.NULLTEMP && CurrTemp > T3)
                 tempState = 3;
-            else if (T3 != -273 && CurrTemp < T3)
+            else if (T3 != CS.NULLTEMP && CurrTemp < T3)
                 tempState = 4;
             if (PrevState > -1 && tempState != PrevState)
             {
@@ -120,13 +120,13 @@ namespace ZalreZo
                 return;
             int tempState = 3;
             CurrTemp = devTempRec.Values[(TempNum - 1) % 4].Value ?? 0;
-            if (T1 != -273 && CurrTemp > T1)
+            if (T1 != CS.NULLTEMP && CurrTemp > T1)
                 tempState = 1;
-            else if (T2 != -273 && CurrTemp > T2)
+            else if (T2 != CS.NULLTEMP && CurrTemp > T2)
                 tempState = 2;
-            else if (T3 != -273 && CurrTemp > T3)
+            else if (T3 != CS.NULLTEMP && CurrTemp > T3)
                 tempState = 3;
-            else if (T3 != -273 && CurrTemp < T3)
+            else if (T3 != CS.NULLTEMP && CurrTemp < T3)
                 tempState = 4;
             switch (CondID)
             {
