@@ -67,9 +67,8 @@ namespace ZalreZo
 			}
 			set
 			{
-				RingForm.RingFormMode mode = value;
-				this._Mode = mode;
-				switch (mode)
+				this._Mode = value;
+				switch (value)
 				{
 					case RingForm.RingFormMode.Ready:
 					{
@@ -103,7 +102,7 @@ namespace ZalreZo
 					}
 					case RingForm.RingFormMode.BreakCall:
 					{
-						this.Invoke(new System.Action(this.gz));
+						this.Invoke(new System.Action(this.ResetTopMost));
 						this.ChangeStatus(" Звонок завершен");
 						this.ChangeButtonsText(0, 2, false);
 						break;
@@ -188,8 +187,7 @@ namespace ZalreZo
 				{
 					if (this.btnCall.ImageIndex < 4)
 					{
-						SimpleButton _btnCall = this.btnCall;
-						_btnCall.ImageIndex = _btnCall.ImageIndex + 4;
+						this.btnCall.ImageIndex += 4;
 					}
 				}
 				else
@@ -288,23 +286,19 @@ namespace ZalreZo
 			base.Dispose(disposing);
 		}
 
-		private void gz()
+		private void ResetTopMost()
 		{
 			base.TopMost = false;
 		}
 
-		private void ha()
+		private void FillCarInfo()
 		{
 			this.Mode = RingForm.RingFormMode.Ready;
 			this.pictureEdit1.Image = (this.cgp != null ? this.cgp.Icon : null);
 			this.txtTelNum.Properties.Items.Clear();
 			if (this._cgp != null)
 			{
-				TextEdit textEdit = this.txtCarName;
-				object[] name = new object[] { "ТС: ", this._cgp.Name, " (№ прибора: ", null, null };
-				name[3] = this._cgp.CarDevice;
-				name[4] = ")";
-				textEdit.Text = string.Concat(name);
+				this.txtCarName.Text = "ТС: " + this._cgp.Name + " (№ прибора: " + this._cgp.CarDevice + ")";
 				this.txtTelNum.Properties.Items.AddRange(this._cgp.TelNum.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries));
 				if (this.txtTelNum.Properties.Items.Count > 0)
 				{
@@ -549,7 +543,7 @@ namespace ZalreZo
 			{
 				return;
 			}
-			base.Invoke(new System.Action(this.ha));
+			base.Invoke(new System.Action(this.FillCarInfo));
 		}
 
 		public void SetParams(CarGRParams cgpitem)

@@ -231,8 +231,7 @@ namespace ZalreZo
         byte[] GetImage()
         {
             Image img = Properties.Resources.blinknotify1;
-            byte[] imageBytes = ByteImageConverter.ToByteArray(img, System.Drawing.Imaging.ImageFormat.Gif);
-            return imageBytes;
+            return ByteImageConverter.ToByteArray(img, System.Drawing.Imaging.ImageFormat.Gif);
         }
 
         private void tlCarList_CustomNodeCellEdit(object sender, GetCustomNodeCellEditEventArgs e)
@@ -511,7 +510,7 @@ namespace ZalreZo
 
         private void tlCarList_DragDrop(object sender, DragEventArgs e)
         {
-            Int64 id = (Int64)(((TreeListNode)e.Data.GetData(typeof(TreeListNode)) as TreeListNode).GetValue(colID));
+            Int64 id = (Int64)(((TreeListNode)e.Data.GetData(typeof(TreeListNode))).GetValue(colID));
             if (id > -1)
             {
                 var t = new Timer();
@@ -750,17 +749,17 @@ namespace ZalreZo
         {
             if (tlCarList.FocusedNode != null)
             {
-                AddNewDevice AddGroupForm = new AddNewDevice();
-                AddGroupForm.ShowDialog();
-                if (!AddGroupForm.IsOK)
+                AddNewDevice AddDeviceForm = new AddNewDevice();
+                AddDeviceForm.ShowDialog();
+                if (!AddDeviceForm.IsOK)
                     return;
 
                 CarGRParams cgp = CarGRParams.GetItemByID((Int64)tlCarList.FocusedNode.GetValue(colID));
                 if (cgp != null)
                 {
                     string str;
-                    if (!CarGRParams.AddNewCar(cgp.IsGroup ? cgp.ID : cgp.ParentID > -1 ? cgp.ParentID : -1, AddGroupForm._Name,
-                        AddGroupForm._DevNum, false, AddGroupForm._TelNum, out str))
+                    if (!CarGRParams.AddNewCar(cgp.IsGroup ? cgp.ID : cgp.ParentID > -1 ? cgp.ParentID : -1, AddDeviceForm._Name,
+                        AddDeviceForm._DevNum, false, AddDeviceForm._TelNum, out str))
                     {
                         MessageBox.Show(str);
                         return;
